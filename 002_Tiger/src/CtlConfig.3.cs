@@ -2,7 +2,7 @@ using Configuration;
 using Gastables;
 using InstrumentComms;
 using InstrumentStatus;
-using Language;
+using static Tiger.Language;
 using log4net;
 using SourceGrid;
 using SourceGrid.Cells.Controllers;
@@ -134,8 +134,8 @@ namespace Tiger
         {
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.InitialDirectory = Path.Combine(Folders._InstrumentsRoot, _Instrument.SerialNo);
-            dialog.Filter = Language.Language.Gas_Table_Files + " (*.isg)|*.isg| " + Language.Language.All_Files + " (*.*)|*.*";
-            dialog.Title = Language.Language.Open_File;
+            dialog.Filter = Language.Gas_Table_Files + " (*.isg)|*.isg| " + Language.All_Files + " (*.*)|*.*";
+            dialog.Title = Language.Open_File;
             dialog.CheckFileExists = true;
             dialog.Multiselect = false;
             if (dialog.ShowDialog(Tiger.Global.Main) == System.Windows.Forms.DialogResult.OK)
@@ -190,11 +190,11 @@ namespace Tiger
 
             foreach (DataRow row in dt.Rows)
             {
-                cbCalibrationGasId.Items.Add(row[Language.Language.GT_COL_Gas_name].ToString());
+                cbCalibrationGasId.Items.Add(row[Language.GT_COL_Gas_name].ToString());
 
-                if (row[Language.Language.GT_COL_8_4_lamp] is float && (float)row[Language.Language.GT_COL_8_4_lamp] > 0)
+                if (row[Language.GT_COL_8_4_lamp] is float && (float)row[Language.GT_COL_8_4_lamp] > 0)
                 {
-                    cbTigerSelectGas.Items.Add(row[Language.Language.GT_COL_Gas_name].ToString());
+                    cbTigerSelectGas.Items.Add(row[Language.GT_COL_Gas_name].ToString());
                 }
             }
 
@@ -325,7 +325,7 @@ namespace Tiger
                 // Doubling single quotes keeps a name such as one containing an apostrophe from
                 // ending the string literal in the DataTable.Select filter.
                 string name2 = gasname.Replace("'", "''");
-                DataRow[] dr = _Gastable.DataTable.Select("[" + Language.Language.GT_COL_Gas_name + "] = '" + name2 + "'");
+                DataRow[] dr = _Gastable.DataTable.Select("[" + Language.GT_COL_Gas_name + "] = '" + name2 + "'");
 
                 if (dr.Length != 0)
                 {
@@ -338,31 +338,31 @@ namespace Tiger
                         {
                             if (_Gastable.is8point4Table())
                             {
-                                rtn = GetObjectAsDouble(dr[0][Language.Language.GT_COL_8_4_lamp]);
+                                rtn = GetObjectAsDouble(dr[0][Language.GT_COL_8_4_lamp]);
                             }
                             else
                             {
-                                rtn = GetObjectAsDouble(dr[0][Language.Language.GT_COL_9_8_lamp]);
+                                rtn = GetObjectAsDouble(dr[0][Language.GT_COL_9_8_lamp]);
                             }
                         }
                         else if (rbLamp9p8.Checked)
                         {
                             if (_Gastable.is8point4Table())
                             {
-                                rtn = GetObjectAsDouble(dr[0][Language.Language.GT_COL_9_8_lamp]);
+                                rtn = GetObjectAsDouble(dr[0][Language.GT_COL_9_8_lamp]);
                             }
                             else
                             {
-                                rtn = GetObjectAsDouble(dr[0][Language.Language.GT_COL_8_4_lamp]);
+                                rtn = GetObjectAsDouble(dr[0][Language.GT_COL_8_4_lamp]);
                             }
                         }
                         else if (rbLamp10p6.Checked)
                         {
-                            rtn = GetObjectAsDouble(dr[0][Language.Language.GT_COL_10_6_lamp]);
+                            rtn = GetObjectAsDouble(dr[0][Language.GT_COL_10_6_lamp]);
                         }
                         else if (rbLamp11p7.Checked)
                         {
-                            rtn = GetObjectAsDouble(dr[0][Language.Language.GT_COL_11_7_lamp]);
+                            rtn = GetObjectAsDouble(dr[0][Language.GT_COL_11_7_lamp]);
                         }
                     }
                     catch (Exception ex)
@@ -470,7 +470,7 @@ namespace Tiger
             _Instrument.FileWriteCompleted -= _Instrument_FileWriteCompleted;
             if (args.ResultCode < 0)
             {
-                CubMessageBox.Show(Language.Language.Failed_to_send_config_to_instrument);
+                CubMessageBox.Show(Language.Failed_to_send_config_to_instrument);
                 return;
             }
             else
@@ -530,7 +530,7 @@ namespace Tiger
             _Instrument.ConfigWriteCompleted -= _Instrument_ConfigWriteCompleted;
             if (args.ResultCode < 0)
             {
-                CubMessageBox.Show(Language.Language.Failed_to_send_config_to_instrument);
+                CubMessageBox.Show(Language.Failed_to_send_config_to_instrument);
             }
         }
 

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Security.Principal;
-using Tiger.Language;
+using static Tiger.Language;
 
 
 namespace Tiger

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using PDFTechSupport;
+using TechSupport;
 using System.IO;
 using T1Lib;
 
