@@ -142,11 +142,13 @@ namespace Tiger
 		public const string LogEnd = "Log End";
 		public const string LogStart = "Log Start";
 		public const string Logging_Started = "Logging Started";
+		public const string Login = "Login";
 		public const string Logo = "Logo";
 		public const string LogoRead_Done = "Logo Read done";
 		public const string LogoRead_Failed = "Logo Read failed";
 		public const string Low_Gain = "Low Gain";
 		public const string Lower_Alarm = "Lower Alarm";
+		public const string Major_firmware_upgrade = "This firmware is a major upgrade. Read its release notes before you proceed.";
 		public const string Manage = "Manage";
 		public const string Max_Reading = "Max Reading";
 		public const string MaximumFavourites = "At most 30 gases can be favourites";
@@ -164,6 +166,7 @@ namespace Tiger
 		public const string Overdue = "Overdue";
 		public const string PCVersionNeeded = "This instrument needs PC software version ";
 		public const string Page = "Page";
+		public const string Password = "Password";
 		public const string Pressure = "Pressure";
 		public const string Print = "Print";
 		public const string Problem_reading_configuration = "Problem reading configuration";
@@ -212,6 +215,7 @@ namespace Tiger
 		public const string Session_No = "Session No";
 		public const string Settings_cannot_adjust = "The settings cannot be adjusted.";
 		public const string Setup_Inhibited = "Setup Inhibited";
+		public const string Sign_in_refused = "The feature management server refused the sign-in.";
 		public const string Singlereading = "Single reading";
 		public const string Snapshots = "Snapshots";
 		public const string Start_Date = "Start Date";
