@@ -1,4 +1,4 @@
-using Config;
+using static Tiger.Config;
 using System;
 using System.Diagnostics;
 using System.Drawing;
