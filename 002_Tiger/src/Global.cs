@@ -14,6 +14,8 @@ namespace Tiger
 		public static TEvent _TEvent = new TEvent();
 		public static string FeatureManageLogin;
 		public static string FeatureManagePassword;
+		public static Instrument MyInstrument = new Instrument();
+		public static SoftwareLicence SoftwareLicence;
 	}
 
 	/// <summary>

@@ -41,13 +41,17 @@ namespace Tiger
 		public const string Datalog_Used = "Datalog Used";
 		public const string Delete_Session = "Delete Session";
 		public const string Delete_all_Datalogs = "Delete all Datalogs";
+		public const string Disabled = "Disabled";
 		public const string Disconnect_and_reconnect = "Disconnect and reconnect the instrument.";
 		public const string Disconnect_warning = "Do not disconnect the instrument until the upgrade has finished.";
 		public const string Do_not_ask_again = "Do not ask again";
 		public const string Do_you_want_to_continue = "Do you want to continue?";
 		public const string Do_you_want_to_proceed = "Do you want to proceed?";
+		public const string Enabled = "Enabled";
+		public const string Enabled_until = "Enabled until";
 		public const string Error = "Error";
 		public const string Excel_Files = "Excel Files";
+		public const string Expired = "Expired";
 		public const string Export = "Export";
 		public const string ExportAllSessionsToExcel = "Export All Sessions to Excel";
 		public const string ExportCSV = "Export CSV";
