@@ -74,6 +74,9 @@ namespace Tiger.Tests
 			Assert.Equal(File.ReadAllBytes(Path.Combine(_folder, "config.iss")), instrument.Config.GetBin());
 			Assert.True(Run(h => instrument.LogoReadCompleted += h, instrument.LogoReadBegin) >= 0);
 			Assert.Equal((byte)'B', instrument.LogoData[0]);
+			Assert.True(Run(h => instrument.GastableReadCompleted += h, instrument.GastableReadBegin) >= 0);
+			Assert.True(instrument.Gastable.Valid);
+			Assert.False(instrument.Gastable.is8point4Table());
 			Assert.True(Run(h => instrument.HandSReadCompleted += h, instrument.HandSReadBegin) >= 0);
 			HandS record = new HandS();
 			record.DecodeBlob(instrument.HandSData);
