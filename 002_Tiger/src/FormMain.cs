@@ -2063,7 +2063,7 @@ namespace Tiger
 			{
 				try
 				{
-					Global._TEvent.Raise(new TEventArgs("Health and Safety" + System.Text.Encoding.GetEncoding("UTF-8").GetString(Global.MyInstrument.DatalogData)));
+					Global._TEvent.Raise(new TEventArgs("Health and Safety" + System.Text.Encoding.GetEncoding("UTF-8").GetString(Global.MyInstrument.HandSData)));
 					TreeNode tnHand = tn.Nodes["HandS"];
 					handsControl.SetData( Global.MyInstrument.online, Global.MyInstrument.HandSData, tnHand, "HandSSession");
 					handsControl.SetInstrumentSerial(Global.MyInstrument.SerialNo);

@@ -198,7 +198,7 @@ namespace Tiger
 		/// Writes the session after the serial line that the caller wrote: the header, then one
 		/// line a reading, separated by the culture's list separator.
 		/// </summary>
-		private void WriteCSV(StreamWriter sw)
+		public void ExportCSV(StreamWriter sw, Instrument instrument)
 		{
 			string sep = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
 			foreach (string[] line in Header())
@@ -219,10 +219,13 @@ namespace Tiger
 			return v.IndexOf(sep) == -1 ? v : "\"" + v + "\"";
 		}
 
-		private bool WriteExcel(string file, string serial, bool append)
+		/// <summary>
+		/// Writes the session as one sheet of an Excel file, as Session.ExportExcel does.
+		/// </summary>
+		public bool ExportExcel(string file, Instrument instrument, bool append)
 		{
 			List<string[]> header = Header();
-			header.Insert(0, new string[] { Language.CSV_Instrument_IRN, serial });
+			header.Insert(0, new string[] { Language.CSV_Instrument_IRN, instrument != null ? instrument.SerialNo : "" });
 			return Session.SaveSheet(file, append, Language.Session + " " + sessionNo, header, Data, new List<string> { "STEL", "TWA" });
 		}
 

@@ -319,12 +319,14 @@ namespace Tiger
 		}
 
 		/// <summary>
-		/// The session as one sheet: its header as label and value rows, then its table.
+		/// Writes the session as one sheet of an Excel file, its header as label and value rows,
+		/// then its table: into a new workbook, or with append as one more sheet of the workbook
+		/// there. A failure is shown and gives false.
 		/// </summary>
-		private bool WriteExcel(string file, string serial, bool append)
+		public bool ExportExcel(string file, Instrument instrument, bool append)
 		{
 			List<string[]> header = new List<string[]>();
-			header.Add(new string[] { Language.CSV_Instrument_IRN, serial });
+			header.Add(new string[] { Language.CSV_Instrument_IRN, instrument != null ? instrument.SerialNo : "" });
 			header.Add(new string[] { Language.CSV_Session_Number, sessionNo });
 			header.Add(new string[] { Language.CSV_Zone, zoneName });
 			header.Add(new string[] { Language.Gas, gases.Trim() });
@@ -346,14 +348,18 @@ namespace Tiger
 		}
 
 		/// <summary>
-		/// The table's columns that are shown, in order.
+		/// The table's columns that the grid shows, in order after the time: ADC and mV only with
+		/// licence feature X or CubDiagnosticsX.
 		/// </summary>
 		private List<string> ShownColumns()
 		{
+			bool diagnostics = Global.SoftwareLicence != null &&
+				(Global.SoftwareLicence.FeatureEnabled(SoftwareLicence.FeatureId.X) || Global.SoftwareLicence.FeatureEnabled(SoftwareLicence.FeatureId.CubDiagnosticsX));
 			List<string> names = new List<string>();
 			foreach (DataColumn c in Data.Columns)
 			{
-				if (c.Ordinal > 0 && c.ColumnName != "DateTime" && c.ColumnName != "Reading")
+				if (c.Ordinal > 0 && c.ColumnName != "DateTime" && c.ColumnName != "Reading" &&
+					(diagnostics || (c.ColumnName != "ADC" && c.ColumnName != "mV")))
 				{
 					names.Add(c.ColumnName);
 				}
@@ -362,9 +368,8 @@ namespace Tiger
 		}
 
 		/// <summary>
-		/// Writes a sheet to file: into a new workbook, or with append as one more sheet of the
-		/// workbook there. Column 0 of the table (the time) becomes a date and a time cell; a
-		/// failure is shown and gives false.
+		/// Writes a sheet to file, as ExportExcel. Column 0 of the table (the time) becomes a date
+		/// and a time cell.
 		/// </summary>
 		internal static bool SaveSheet(string file, bool append, string sheetName, List<string[]> header, DataTable data, List<string> columns)
 		{

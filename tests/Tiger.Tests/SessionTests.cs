@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using OfficeOpenXml;
 using Xunit;
 
 namespace Tiger.Tests
@@ -95,6 +97,37 @@ namespace Tiger.Tests
 			Assert.Equal(1.5f, hands.GetRowValue(0, 0));
 			Assert.Equal(0.2f, hands.GetRowValue(1, 1));
 			Assert.True(float.IsNaN(hands.GetRowValue(2, 1)));
+		}
+	
+		[Fact]
+		public void SessionsExportToOneWorkbook()
+		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+			List<Session> sessions = Session.GetSessions(Datalog, false);
+			try
+			{
+				Assert.True(sessions[2].ExportExcel(file, new Instrument(), false));
+				Assert.True(sessions[0].ExportExcel(file, new Instrument(), false));
+				Assert.True(sessions[2].ExportExcel(file, new Instrument(), true));
+				Assert.True(HandSSession.GetSessions(HandSLog, false)[0].ExportExcel(file, new Instrument(), true));
+				using (ExcelPackage package = new ExcelPackage(new FileInfo(file)))
+				{
+					ExcelWorksheets sheets = package.Workbook.Worksheets;
+					Assert.Equal(new[] { "Session 7", "Session 9", "Session 1" }, new[] { sheets[1].Name, sheets[2].Name, sheets[3].Name });
+					ExcelWorksheet ws = sheets[1];
+					Assert.Equal(new object[] { "Date", "Time", "ppm", null }, new[] { ws.Cells[13, 1].Value, ws.Cells[13, 2].Value, ws.Cells[13, 3].Value, ws.Cells[13, 4].Value });
+					Assert.Equal(new DateTime(2026, 3, 2, 9, 1, 0), ws.Cells[15, 1].GetValue<DateTime>().AddDays(ws.Cells[15, 2].GetValue<double>()));
+					Assert.Equal(62.5, ws.Cells[15, 3].Value);
+					Assert.Equal("", ws.Cells[16, 3].Value);
+					Assert.Equal("Final value", sheets[2].Cells[16, 1].Value);
+					Assert.Equal(2.25, sheets[3].Cells[15, 3].Value);
+					Assert.Equal(0.2, sheets[3].Cells[15, 4].Value);
+				}
+			}
+			finally
+			{
+				File.Delete(file);
+			}
 		}
 	}
 }
