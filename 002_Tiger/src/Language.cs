@@ -8,6 +8,7 @@ namespace Tiger
 		public const string All_Files = "All Files";
 		public const string AD_Reading = "A/D Reading";
 		public const string A_new_version_is_available = "A new version is available";
+		public const string A_newer_gas_table_is_available = "A newer gas table is available. Load it into the instrument?";
 		public const string Allow_Insert_Delete = "Allow Insert/Delete";
 		public const string Average = "Average";
 		public const string CSV_Download_date = "Download date";
