@@ -62,5 +62,16 @@ namespace Tiger.Properties
 			get { return (bool)this["ShowAdvanced"]; }
 			set { this["ShowAdvanced"] = value; }
 		}
+
+		/// <summary>
+		/// The hash of the password that locks and unlocks the config view; empty until one is set.
+		/// </summary>
+		[UserScopedSetting]
+		[DefaultSettingValue("")]
+		public string Password
+		{
+			get { return (string)this["Password"]; }
+			set { this["Password"] = value; }
+		}
 	}
 }

@@ -162,7 +162,7 @@ public partial class CtlConfig : UserControl
 		{
 			// The USB protocol choice is shown only to administrators. USBProtocol 0 selects CDC
 			// and any other value selects bulk.
-			gbProtocol.Visible = IsUserAnAdmin();
+			gbProtocol.Visible = IsAdministrator();
 			log.Debug("usb protocol: " + config.USBProtocol);
 			rbCDC.Checked = config.USBProtocol == 0;
 			rbBulk.Checked = !rbCDC.Checked;

@@ -21,16 +21,19 @@ namespace Tiger
 		public const string CalibrationDue = "Calibration Due";
 		public const string Calibration_Date = "Calibration Date";
 		public const string Cancel = "Cancel";
+		public const string Change_Password = "Change Password";
 		public const string Clock = "Clock";
 		public const string Code_Upgrade = "Code Upgrade";
 		public const string Comma_Separated_Files = "Comma Separated Files";
 		public const string Config = "Config";
 		public const string Configuration = "Configuration";
 		public const string Confirm_Delete = "Confirm Delete";
+		public const string Confirm_new_password = "Confirm new password";
 		public const string Confirm_delete_from_instrument = "Delete all datalogs from the instrument?";
 		public const string Confirm_delete_from_snapshot = "Delete all datalogs from the snapshot?";
 		public const string Create_Snapshot_Question = "Do you want to take a snapshot of the instrument?";
 		public const string Create_Snapshot_Reason = "A snapshot keeps a copy of everything read from the instrument.";
+		public const string Current_password = "Current password";
 		public const string CurrentCalibration = "Current Calibration";
 		public const string Custom_Calibration = "Custom Calibration";
 		public const string DO_NOT_DISCONNECT_INSTRUMENT = "DO NOT DISCONNECT THE INSTRUMENT";
@@ -46,6 +49,7 @@ namespace Tiger
 		public const string Do_not_ask_again = "Do not ask again";
 		public const string Do_you_want_to_continue = "Do you want to continue?";
 		public const string Do_you_want_to_proceed = "Do you want to proceed?";
+		public const string Enter_Password = "Enter Password";
 		public const string Error = "Error";
 		public const string Excel_Files = "Excel Files";
 		public const string Export = "Export";
@@ -130,6 +134,7 @@ namespace Tiger
 		public const string High_Gain = "High Gain";
 		public const string Home = "Home";
 		public const string Ignore_Recommendation = "Ignore recommendation";
+		public const string Incorrect_password = "Incorrect password";
 		public const string Instrument = "Instrument";
 		public const string Instrument_Summary = "Instrument Summary";
 		public const string Instrument_s = "Instrument(s)";
@@ -154,6 +159,7 @@ namespace Tiger
 		public const string Maximum_STEL_value = "Maximum STEL value";
 		public const string Menu = "Menu";
 		public const string New_firmware_is_available = "New firmware is available";
+		public const string New_password = "New password";
 		public const string No = "No";
 		public const string No_Health_and_Safety = "No Health & Safety data";
 		public const string No_Space_delete_logs = "No space on the instrument: delete the datalogs and try again";
@@ -164,6 +170,8 @@ namespace Tiger
 		public const string Overdue = "Overdue";
 		public const string PCVersionNeeded = "This instrument needs PC software version ";
 		public const string Page = "Page";
+		public const string Password = "Password";
+		public const string Passwords_do_not_match = "The new passwords do not match";
 		public const string Pressure = "Pressure";
 		public const string Print = "Print";
 		public const string Problem_reading_configuration = "Problem reading configuration";
