@@ -136,7 +136,7 @@ namespace Tiger
 			// is selected and made current.
 			dgvDatalog.CurrentCell.Selected = false;
 			dgvDatalog.Rows[e.sessionRow].Cells[colIdx].Selected = true;
-			dgvDatalog.CurrentCell = dgvDatalog.SelectedCells[colIdx];
+			dgvDatalog.CurrentCell = dgvDatalog.Rows[e.sessionRow].Cells[colIdx];
 		}
 
 		//Force the usercontrol to be refreshed when it becomes visible otherwise the chart is not visible.
@@ -322,7 +322,7 @@ namespace Tiger
                 foreach (DataGridViewColumn c in dgvDatalog.Columns) {
 					c.SortMode = DataGridViewColumnSortMode.NotSortable;
 					if (c.Name == "DateTime" || c.Name == "Reading") {
-						c.Width = 0;
+						c.Width = c.MinimumWidth;
 						c.Visible = false;
                     }
                     // ADC and mV columns are shown only when licence feature X or CubDiagnosticsX
@@ -332,7 +332,7 @@ namespace Tiger
                     {
                         if (c.Name == "ADC" || c.Name == "mV")
                         {
-                            c.Width = 0;
+                            c.Width = c.MinimumWidth;
                             c.Visible = false;
                         }
                     }
@@ -384,7 +384,7 @@ namespace Tiger
 				foreach (DataGridViewColumn c in dgvDatalog.Columns) {
 					c.SortMode = DataGridViewColumnSortMode.NotSortable;
 					if (c.Name == "DateTime") {
-						c.Width = 0;
+						c.Width = c.MinimumWidth;
 						c.Visible = false;
 					}
 				}

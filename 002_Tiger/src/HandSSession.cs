@@ -131,7 +131,8 @@ namespace Tiger
 			r["STEL"] = s;
 			r["TWA"] = t;
 			r["DateTime"] = time;
-			foreach (double d in new double[] { s, t })
+			// The range is kept at the chart's float precision, as for Session.
+			foreach (double d in new double[] { (float)s, (float)t })
 			{
 				if (!double.IsNaN(d) && (_readings == 0 || d > maxReading))
 				{

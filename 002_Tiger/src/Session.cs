@@ -279,15 +279,17 @@ namespace Tiger
 			{
 				return;
 			}
+			// The range is kept at the chart's float precision, so the lowest and highest readings
+			// lie on the axis ends rather than just past them.
 			if (_readings == 0 || reading > maxReading)
 			{
-				maxReading = reading;
+				maxReading = (float)reading;
 				maxReadingAsString = shown.Trim();
 				maxReadingTime = time.Value;
 			}
 			if (_readings == 0 || reading < minReading)
 			{
-				minReading = reading;
+				minReading = (float)reading;
 			}
 			_readings++;
 		}

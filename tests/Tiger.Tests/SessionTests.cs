@@ -68,7 +68,7 @@ namespace Tiger.Tests
 			Assert.Equal(2, hands[0].Data.Rows.Count);
 			Assert.Equal("2.25", hands[0].FinalSTEL);
 			Assert.Equal(100, hands[0].STELAlarm);
-			Assert.Equal(0.1, hands[0].minReading);
+			Assert.Equal(0.1f, hands[0].minReading);
 			Assert.Equal(2.25, hands[0].maxReading);
 			Assert.False(hands[1].valid);
 		}
@@ -91,7 +91,7 @@ namespace Tiger.Tests
 			Assert.Equal(new DateTime(2026, 3, 4, 14, 40, 0), select.GetRowTime(2));
 			Assert.Equal(select.EndTime, select.GetRowTime(3));
 			Assert.Equal(new DateTime(2026, 3, 4, 14, 33, 0), select.EndTime);
-			Assert.Equal(12.4, select.maxReading);
+			Assert.Equal(12.4f, select.maxReading);
 
 			HandSSession hands = HandSSession.GetSessions(HandSLog, false)[0];
 			Assert.Equal(1.5f, hands.GetRowValue(0, 0));

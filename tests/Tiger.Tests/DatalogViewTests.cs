@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using ctlChart;
+using Xunit;
+
+// The tests share static state (Global, the T1Dll folder setting, CubMessageBox.Answer), so they
+// run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tiger.Tests
+{
+	/// <summary>
+	/// The datalog views in a shown window, driven through their menus and mouse handlers.
+	/// </summary>
+	public class DatalogViewTests : IDisposable
+	{
+		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-views-" + Guid.NewGuid().ToString("N"));
+		private readonly Form _form = new Form();
+
+		public DatalogViewTests()
+		{
+			Directory.CreateDirectory(_root);
+			Configuration.Folders._InstrumentsRoot = _root;
+			Global.SoftwareLicence = new SoftwareLicence();
+			_form.Size = new Size(1000, 700);
+		}
+
+		public void Dispose()
+		{
+			_form.Dispose();
+			Directory.Delete(_root, true);
+		}
+
+		private static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		private static void Call(object o, string name, params object[] args)
+		{
+			o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+		}
+
+		private CtlDatalog ShowDatalog()
+		{
+			CtlDatalog view = new CtlDatalog();
+			view.Dock = DockStyle.Fill;
+			_form.Controls.Add(view);
+			_form.Show();
+			List<Session> sessions = Session.GetSessions(SessionTests.Datalog, false);
+			view.SetDatalog(false, Encoding.GetEncoding(1252).GetBytes(SessionTests.Datalog), sessions);
+			view.SetInstrumentSerial(new Instrument(), "T100123");
+			view.StartupText = "Site Tiger";
+			Application.DoEvents();
+			return view;
+		}
+
+		private static void Click(CtlChart chart, MouseButtons button, float x, float y)
+		{
+			Call(chart, "OnMouseClick", new MouseEventArgs(button, 1, (int)Math.Round(x), (int)Math.Round(y), 0));
+		}
+
+		[Fact]
+		public void ChartPointsAndGridRowsAgree()
+		{
+			CtlDatalog view = ShowDatalog();
+			CtlChart chart = Field<CtlChart>(view, "ctlChart1");
+			DataGridView grid = Field<DataGridView>(view, "dgvDatalog");
+			HAxis haxis = Field<HAxis>(chart, "_haxis");
+			VAxis vaxis = Field<VAxis>(chart, "_vaxis");
+			Session session = (Session)chart.theSession;
+			Assert.Equal(session.Data, grid.DataSource);
+
+			foreach (int row in new[] { 3, 0, 1 })
+			{
+				float x = haxis.GetPixel(session.GetRowTime(row));
+				Click(chart, MouseButtons.Left, x + 2, 100);
+				Assert.Equal(row, grid.CurrentCell.RowIndex);
+				Assert.Equal(x, Field<float>(chart, "_currentReadingX"), 3);
+				Assert.Equal(session.GetRowValue(0, row), Field<float>(chart, "_currentReading"));
+			}
+			Assert.Equal(session.maxReading, vaxis.Maximum);
+			Assert.Equal(session.EndTime, haxis.MaximumAxisDate);
+		}
+
+		[Fact]
+		public void ZoomNarrowsTheAxesAndRightClickGoesBack()
+		{
+			CtlDatalog view = ShowDatalog();
+			CtlChart chart = Field<CtlChart>(view, "ctlChart1");
+			HAxis haxis = Field<HAxis>(chart, "_haxis");
+			VAxis vaxis = Field<VAxis>(chart, "_vaxis");
+			double min = vaxis.Minimum, max = vaxis.Maximum;
+			DateTime start = haxis.MinimumAxisDate, end = haxis.MaximumAxisDate;
+
+			Field<ToolStripMenuItem>(view, "zoomCentreToolStripMenuItem").PerformClick();
+			Click(chart, MouseButtons.Left, haxis.GetPixel(start.AddSeconds(90)), vaxis.GetPixel((min + max) / 2));
+			Assert.Equal((max - min) / 2, vaxis.Maximum - vaxis.Minimum, 1);
+			Assert.Equal(TimeSpan.FromSeconds(90), haxis.MaximumAxisDate - haxis.MinimumAxisDate);
+
+			Click(chart, MouseButtons.Right, 200, 100);
+			Assert.Equal(new object[] { min, max, start, end }, new object[] { vaxis.Minimum, vaxis.Maximum, haxis.MinimumAxisDate, haxis.MaximumAxisDate });
+		}
+
+		[Fact]
+		public void SessionIsExportedToCsv()
+		{
+			CtlDatalog view = ShowDatalog();
+			string file = Path.Combine(_root, "session.csv");
+			Call(view, "SaveDataTableAsCSV", file);
+			string sep = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+			string[] lines = File.ReadAllLines(file);
+			DateTime t = new DateTime(2026, 3, 2, 9, 1, 0);
+
+			Assert.Equal(Language.CSV_Instrument_IRN + sep + "T100123", lines[0]);
+			Assert.Contains(Language.CurrentCalibration + sep + "User", lines);
+			Assert.Contains(Language.CalibrationDue + sep + new DateTime(2026, 8, 20).ToLongDateString(), lines);
+			Assert.Contains(Language.Startup_Text + sep + "Site Tiger", lines);
+			Assert.Contains(Language.CSV_Session_Number + sep + "7", lines);
+			Assert.Contains(Language.CSV_Interval + sep + "60", lines);
+			Assert.Contains(string.Join(sep, Language.Max_Reading, "62.5", "ppm", t.ToShortDateString() + " " + t.ToLongTimeString()), lines);
+			int heading = Array.IndexOf(lines, string.Join(sep, "Date", "Time", "ppm"));
+			Assert.Equal(string.Join(sep, t.ToShortDateString(), t.ToLongTimeString(), "62.5"), lines[heading + 2]);
+			Assert.Equal(heading + 5, lines.Length);
+
+			view.SetHandS(false, Encoding.ASCII.GetBytes(SessionTests.HandSLog), HandSSession.GetSessions(SessionTests.HandSLog, false));
+			Call(view, "SaveDataTableAsCSV", file);
+			lines = File.ReadAllLines(file);
+			Assert.Contains(string.Join(sep, Language.Final_STEL_value, "2.25", "ppm"), lines);
+			Assert.EndsWith(string.Join(sep, "2.25", "0.2"), lines[lines.Length - 1]);
+		}
+	}
+}
