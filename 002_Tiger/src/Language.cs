@@ -37,6 +37,7 @@ namespace Tiger
 		public const string Current_password = "Current password";
 		public const string CurrentCalibration = "Current Calibration";
 		public const string Custom_Calibration = "Custom Calibration";
+		public const string Delete = "Delete";
 		public const string DO_NOT_DISCONNECT_INSTRUMENT = "DO NOT DISCONNECT THE INSTRUMENT";
 		public const string Datalog = "Datalog";
 		public const string DatalogRead_Done = "Datalog read";
@@ -136,11 +137,14 @@ namespace Tiger
 		public const string Health_and_Safety = "Health & Safety";
 		public const string Health_and_Safety_data_not_valid = "Health & Safety data not valid";
 		public const string Help = "Help";
+		public const string Help_text = "Home: the program's version.\nInstrument(s): the instruments read before. Attach an instrument and press Read: its settings, gas table, firmware, datalog and snapshots are read, saved in the Instruments folder and listed under its serial number. Delete removes an instrument's saved files.\nSummary: the instrument at a glance. Config: its settings, sent back with Send to Instrument. Gas Table: the gases it knows. Firmware: its version and upgrades. Datalog: the logged sessions, to view, print or export. Snapshots: copies of earlier reads.";
 		public const string High_Gain = "High Gain";
 		public const string Home = "Home";
+		public const string Home_text = "Attach the instrument, then choose Instrument(s) and press Read.";
 		public const string Ignore_Recommendation = "Ignore recommendation";
 		public const string Incorrect_password = "Incorrect password";
 		public const string Instrument = "Instrument";
+		public const string Instrument_attached = "Instrument attached";
 		public const string Instrument_Summary = "Instrument Summary";
 		public const string Instrument_s = "Instrument(s)";
 		public const string Interval = "Interval";
@@ -169,7 +173,9 @@ namespace Tiger
 		public const string New_password = "New password";
 		public const string No = "No";
 		public const string No_Health_and_Safety = "No Health & Safety data";
+		public const string No_instrument_attached = "No instrument attached";
 		public const string No_Space_delete_logs = "No space on the instrument: delete the datalogs and try again";
+		public const string Not_attached = "Not attached";
 		public const string OK = "OK";
 		public const string Older_Versions = "Older Versions";
 		public const string Open = "Open";
@@ -190,6 +196,7 @@ namespace Tiger
 		public const string Problem_reading_instrument = "Problem reading instrument";
 		public const string Problem_reading_logo = "Problem reading logo";
 		public const string Processing_datalog_done = "Processing datalog done";
+		public const string Read = "Read";
 		public const string RH = "RH";
 		public const string Ready = "Ready";
 		public const string Recommend_Upgrade = "An upgrade is recommended";
@@ -212,6 +219,7 @@ namespace Tiger
 		public const string SK_Tiger_Select = "Tiger Select";
 		public const string SK_Zero = "Zero";
 		public const string SK_Zone = "Zone";
+		public const string Skip = "Skip";
 		public const string STEL_Alarm = "STEL Alarm";
 		public const string STEL_Time = "STEL Time";
 		public const string STEL_value = "STEL value";
