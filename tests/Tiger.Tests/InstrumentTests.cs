@@ -81,6 +81,9 @@ namespace Tiger.Tests
 			HandS record = new HandS();
 			record.DecodeBlob(instrument.HandSData);
 			Assert.True(record.IsValid());
+			Assert.NotEmpty(HandSSession.GetSessions(Encoding.GetEncoding(1252).GetString(instrument.HandSLogData), true));
+			Assert.True(Run(h => instrument.DatalogReadCompleted += h, instrument.DatalogReadBegin) >= 0);
+			Assert.NotEmpty(Session.GetSessions(Encoding.GetEncoding(1252).GetString(instrument.DatalogData), true));
 			Assert.True(Run(h => instrument.ReadUserCalCompleted += h, instrument.ReadUserCalBegin) >= 0);
 			Assert.Equal("2026-11-02", instrument.Status.UserCalDate);
 		}
