@@ -13,7 +13,7 @@ namespace Tiger
 	/// with the command's result: below 0 a failure (-1 the part is not there, -2 no instrument,
 	/// -4 the data could not be used, -1000 no space on the instrument).
 	/// </summary>
-	public class Instrument
+	public partial class Instrument
 	{
 		/// <summary>
 		/// A file written to the instrument beside a firmware upgrade.
