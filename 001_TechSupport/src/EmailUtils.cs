@@ -25,11 +25,23 @@ namespace TechSupport {
                 }
             }
 
-            SmtpClient smtc = new SmtpClient("smtp.sendgrid.net", 587);
+            SmtpClient smtc = new SmtpClient(SmtpHost, SmtpPort);
             var netircred = new NetworkCredential("apikey", "SENDGRID_API_KEY_PLACEHOLDER");
             smtc.EnableSsl = true;
             smtc.Credentials = netircred;
             smtc.Send(mailMessage);
+        }
+
+        /// <summary>The SMTP relay's host: the TECHSUPPORT_SMTP_HOST environment variable, else smtp.sendgrid.net.</summary>
+        static string SmtpHost
+        {
+            get { return Environment.GetEnvironmentVariable("TECHSUPPORT_SMTP_HOST") ?? "smtp.sendgrid.net"; }
+        }
+
+        /// <summary>The SMTP relay's port: the TECHSUPPORT_SMTP_PORT environment variable, else 587.</summary>
+        static int SmtpPort
+        {
+            get { return int.Parse(Environment.GetEnvironmentVariable("TECHSUPPORT_SMTP_PORT") ?? "587"); }
         }
 
         static void smtc_SendCompleted (object sender, System.ComponentModel.AsyncCompletedEventArgs e)
