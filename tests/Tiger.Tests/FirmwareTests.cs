@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tiger.Tests
+{
+	/// <summary>
+	/// Features and firmware, on a copy of the sample instrument and an instruments root of their own.
+	/// </summary>
+	public class FirmwareTests : IDisposable
+	{
+		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-firmware-" + Guid.NewGuid().ToString("N"));
+		private readonly string _device;
+		private readonly string _savedRoot = Configuration.Folders._InstrumentsRoot;
+
+		public FirmwareTests()
+		{
+			string sample = AppDomain.CurrentDomain.BaseDirectory;
+			while (!Directory.Exists(Path.Combine(sample, "stubs")))
+			{
+				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
+			}
+			_device = Path.Combine(_root, "device");
+			Directory.CreateDirectory(_device);
+			foreach (string file in Directory.GetFiles(Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument")))
+			{
+				File.Copy(file, Path.Combine(_device, Path.GetFileName(file)));
+			}
+			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, _device);
+			Configuration.Folders._InstrumentsRoot = Path.Combine(_root, "Instruments");
+			Directory.CreateDirectory(Path.Combine(_root, "Instruments", "Firmware"));
+			Directory.CreateDirectory(Configuration.Folders.InstrumentFolder("T100123"));
+			Global.SoftwareLicence = new SoftwareLicence();
+		}
+
+		public void Dispose()
+		{
+			CubMessageBox.Answer = null;
+			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
+			Configuration.Folders._InstrumentsRoot = _savedRoot;
+			Directory.Delete(_root, true);
+		}
+
+		private static Instrument Open()
+		{
+			Instrument instrument = new Instrument();
+			ManualResetEvent done = new ManualResetEvent(false);
+			int result = -1;
+			instrument.OpenCompleted += (sender, args) => { result = args.ResultCode; done.Set(); };
+			instrument.OpenBegin(null, true, false);
+			Assert.True(done.WaitOne(10000));
+			Assert.Equal(0, result);
+			return instrument;
+		}
+
+		private string AddFirmware(string version, string notes)
+		{
+			string path = Path.Combine(Configuration.Folders._InstrumentsRoot, "Firmware", "Tiger_" + version + ".bin");
+			File.WriteAllText(path, "image " + version);
+			if (notes != null)
+			{
+				File.WriteAllText(Path.ChangeExtension(path, ".txt"), notes);
+			}
+			return path;
+		}
+
+		[Fact]
+		public void CheckerOffersTheNewestAboveTheInstrumentAndListsEveryVersion()
+		{
+			AddFirmware("0.9.5", null);
+			AddFirmware("1.1.0", "What is new in 1.1.0");
+			AddFirmware("1.0.2", null);
+
+			FirmwareUpgradeDetail newest = FirmwareUpgradeChecker.GetChecker().CheckForNewFirmware("1.0.2");
+			Assert.Equal(new Version(1, 1, 0), newest.FirmwareVersion);
+			Assert.Equal("What is new in 1.1.0", newest.ReleaseNotes);
+			Assert.Null(newest.AdditionalFile.Data);
+			Assert.Null(FirmwareUpgradeChecker.GetChecker().CheckForNewFirmware("1.1.0"));
+			Assert.Equal(new[] { "1.1.0", "1.0.2", "0.9.5" },
+				FirmwareUpgradeChecker.GetChecker().ListAvailableUpgrades().Select(d => d.FirmwareVersion.ToString(3)));
+		}
+
+		[Fact]
+		public void UpdateReportsTheInstrumentsRefusalAndReadsTheFeaturesAgain()
+		{
+			string licence = Path.Combine(_root, "licence.txt");
+			File.WriteAllText(licence, "T100123 Datalog");
+			List<string> shown = new List<string>();
+			CubMessageBox.Answer = (text, caption, buttons) => { shown.Add(text); return DialogResult.OK; };
+			List<string> events = new List<string>();
+			CtlFeature control = new CtlFeature();
+			control.FeatureEvent += (sender, e) => events.Add(e.action);
+			control.Init(Open());
+
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 100 };
+			timer.Tick += delegate
+			{
+				timer.Stop();
+				FormFeatureUpdate form = Application.OpenForms.OfType<FormFeatureUpdate>().Single();
+				form.tbLicenceFile.Text = licence;
+				form.buttonUpdate.PerformClick();
+				form.Close();
+			};
+			timer.Start();
+			typeof(CtlFeature).GetMethod("buttonUpdate_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(control, new object[] { control, EventArgs.Empty });
+
+			Assert.Equal(new[] { Language.There_was_a_problem_writing_to_the_instrument }, shown);
+			Assert.False(File.Exists(Path.Combine(_device, "features.iss")));
+			Assert.Equal(new[] { "update", "configupdate" }, events);
+			Assert.True(File.Exists(Configuration.Folders.ConfigFile("T100123")));
+		}
+	}
+}
