@@ -9,6 +9,7 @@ namespace Tiger
 	public static class Global
 	{
 		// Further members join here as their types come into the build.
+		public static FormMain FormMain;
 		public static Form Main;
 		public static ILockableForm MainWindow;
 		public static TEvent _TEvent = new TEvent();

@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tiger.Tests
+{
+	/// <summary>
+	/// The main window as the program starts it, on a copy of the sample instrument and an empty
+	/// working folder.
+	/// </summary>
+	public class MainWindowTests : IDisposable
+	{
+		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-main-" + Guid.NewGuid().ToString("N"));
+		private readonly string _instrument;
+		private readonly string _savedDirectory = Environment.CurrentDirectory;
+		private readonly string _savedRoot = Configuration.Folders._InstrumentsRoot;
+		private FormMain _form;
+
+		public MainWindowTests()
+		{
+			string sample = AppDomain.CurrentDomain.BaseDirectory;
+			while (!Directory.Exists(Path.Combine(sample, "stubs")))
+			{
+				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
+			}
+			_instrument = Path.Combine(_root, "instrument");
+			Directory.CreateDirectory(_instrument);
+			foreach (string file in Directory.GetFiles(Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument")))
+			{
+				File.Copy(file, Path.Combine(_instrument, Path.GetFileName(file)));
+			}
+			Directory.CreateDirectory(Path.Combine(_root, "work"));
+			Environment.CurrentDirectory = Path.Combine(_root, "work");
+			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, _instrument);
+			CubMessageBox.Answer = (text, caption, buttons) => buttons == MessageBoxButtons.YesNo ? DialogResult.No : DialogResult.OK;
+		}
+
+		public void Dispose()
+		{
+			_form?.Dispose();
+			CubMessageBox.Answer = null;
+			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
+			Environment.CurrentDirectory = _savedDirectory;
+			Configuration.Folders._InstrumentsRoot = _savedRoot;
+			Directory.Delete(_root, true);
+		}
+
+		private static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if ((c is T t) && ((match == null) || match(t)))
+				{
+					return t;
+				}
+				T found = Find(c, match);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		private TreeView Tree
+		{
+			get { return Find<TreeView>(_form); }
+		}
+
+		private void Start()
+		{
+			_form = new FormMain();
+			_form.Show();
+			Tree.SelectedNode = Tree.Nodes["Connect"];
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Presses Read in the connect view and runs the message loop until the summary shows.
+		/// </summary>
+		private void Read()
+		{
+			Find<Button>(Find<CtlConnect>(_form), b => b.Text == Language.Read).PerformClick();
+			DateTime end = DateTime.Now.AddSeconds(60);
+			while ((Tree.SelectedNode?.Name != "Summary,T100123") && (DateTime.Now < end))
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			Application.DoEvents();
+		}
+
+		private string[] InstrumentChildren()
+		{
+			return Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes.Cast<TreeNode>().Select(n => n.Name).ToArray();
+		}
+
+		[Fact]
+		public void ReadSavesTheInstrumentAndShowsItsSummary()
+		{
+			Start();
+			Read();
+
+			Assert.Equal("Summary,T100123", Tree.SelectedNode.Name);
+			Assert.True(Find<CtlSummary>(_form).Visible);
+			foreach (string node in new[] { "Features", "Config", "GasTable", "Firmware", "Datalog", "Snapshots,T100123" })
+			{
+				Assert.Contains(node, InstrumentChildren());
+			}
+			// The Service view stays behind its licence, which no start here holds.
+			Assert.DoesNotContain("Service", InstrumentChildren());
+			foreach (string file in new[] { "status.iss", "config.iss", "gastable.isg" })
+			{
+				Assert.True(File.Exists(Path.Combine(_root, "work", "Instruments", "T100123", file)), file);
+			}
+			Assert.Single(Directory.GetDirectories(Configuration.Folders.SnapshotsRoot("T100123")));
+		}
+
+		[Fact]
+		public void ReadReplacesAn8point4TableWithThe10point0Table()
+		{
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GasTables", "GasTable_8.4eV_English.isg"), Path.Combine(_instrument, "gastable.isg"), true);
+			Start();
+			Read();
+
+			Assert.Contains("GasTable", InstrumentChildren());
+			foreach (string file in new[] { Path.Combine(_instrument, "gastable.isg"), Configuration.Folders.GasTableFile("T100123") })
+			{
+				Gastable table = new Gastable();
+				table.LoadISG(file);
+				Assert.True(table.Valid, file);
+				Assert.False(table.is8point4Table(), file);
+			}
+		}
+
+		[Fact]
+		public void DeletingAnInstrumentRebuildsTheTree()
+		{
+			Directory.CreateDirectory(Path.Combine(_root, "work", "Instruments", "A1", "Snapshots"));
+			Directory.CreateDirectory(Path.Combine(_root, "work", "Instruments", "B2"));
+			Start();
+			Assert.Equal(2, Tree.Nodes["Connect"].Nodes.Count);
+
+			SourceGrid.Grid grid = Find<SourceGrid.Grid>(_form);
+			grid.Controls.OfType<Button>().OrderBy(b => b.Top).First().PerformClick();
+
+			Assert.False(Directory.Exists(Path.Combine(_root, "work", "Instruments", "A1")));
+			Assert.Equal(new[] { "Instrument,B2" }, Tree.Nodes["Connect"].Nodes.Cast<TreeNode>().Select(n => n.Name));
+			Assert.Equal("Connect", Tree.SelectedNode.Name);
+			Assert.Single(grid.Controls.OfType<Button>());
+		}
+
+		[Fact]
+		public void RemovingTheInstrumentTakesItsNodesAway()
+		{
+			Start();
+			Read();
+			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Config"];
+
+			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
+			Message removed = Message.Create(_form.Handle, 0x0219, (IntPtr)0x8004, IntPtr.Zero);
+			_form.mDetector.WndProc(ref removed);
+
+			Assert.Equal(new[] { "Snapshots,T100123" }, InstrumentChildren());
+			Assert.Equal("Instrument,T100123", Tree.SelectedNode.Name);
+			Assert.True(Find<CtlInstrument>(_form).Visible);
+			Assert.False(Find<Button>(Find<CtlConnect>(_form), b => b.Text == Language.Read).Enabled);
+		}
+	}
+}
