@@ -217,7 +217,11 @@ namespace Tiger
             lblGasVersion.Text = Language.Gas_Table_Version + ": " + _Gastable.TableVersion;
             lblGasVersion.Refresh();
 
+            // Mono's grid fails to auto-size columns while binding adds them, so sizing waits
+            // until the binding is done.
+            dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             dgvGasTable.DataSource = dt;
+            dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 
             // The grid always opens read-only with insert/delete unchecked, whatever the designer
             // default is.
