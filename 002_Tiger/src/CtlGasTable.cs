@@ -614,6 +614,16 @@ namespace Tiger
             dgvGasTable.Columns["ISL"].HeaderText = "User Gas";
             dgvGasTable.Columns[Language.GT_COL_Select].ReadOnly = false;
             dgvGasTable.Columns[Language.Favourite].ReadOnly = false;
+            // Mono's check box cell toggles on a mouse click even when CellBeginEdit cancels, so
+            // the reference gas's Select cell on factory rows is made read-only as well.
+            foreach (DataGridViewRow row in dgvGasTable.Rows)
+            {
+                string name = row.Cells[Language.GT_COL_Gas_name].Value as string;
+                if (0.Equals(row.Cells["ISL"].Value) && (("Isobutylene").Equals(name, StringComparison.CurrentCultureIgnoreCase) || ("Isobuten").Equals(name, StringComparison.CurrentCultureIgnoreCase)))
+                {
+                    row.Cells[Language.GT_COL_Select].ReadOnly = true;
+                }
+            }
             // Rows can be added or deleted only while Allow Insert/Delete is checked, which means
             // readOnly is false.
             dgvGasTable.AllowUserToAddRows = !readOnly;
@@ -837,7 +847,8 @@ namespace Tiger
             int c = 0;
             for (int i = 0; i < dgvGasTable.Rows.Count; i++)
             {
-                if ((bool)dgvGasTable.Rows[i].Cells[Language.Favourite].Value == true)
+                // The new row at the end, shown while insert is allowed, holds no value yet.
+                if (true.Equals(dgvGasTable.Rows[i].Cells[Language.Favourite].Value))
                 {
                     c++;
                 }
