@@ -76,6 +76,7 @@ namespace Tiger
 			orangecell.ForeColor = Color.Orange;
             ctlChart1.DataPointSelectedEvent += new ctlChart.CtlChart.DataPointSelectedEventHandler(ctlChart1_DataPointSelectedEvent);
             dgvDatalog.CellFormatting += new DataGridViewCellFormattingEventHandler(dgvDatalog_CellFormatting);
+            dgvDatalog.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(dgvDatalog_DataBindingComplete);
             
             label6.Text = Language.Lower_Alarm;
             label5.Text = Language.Upper_Alarm;
@@ -165,7 +166,7 @@ namespace Tiger
             label5.Text = Language.STEL_Alarm;
 
 			if (data != null) {
-				_HandSsessions = sessions;
+				_HandSsessions = sessions ?? new List<HandSSession>();
 				LoadHandSSession(0);
 				panelSessionHeader.Visible = true;
 				ctlChart1.Visible = true;
@@ -430,6 +431,25 @@ namespace Tiger
 							e.CellStyle = redcell;
 						}
 					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Mono binds the grid again when it is first shown, which brings back the columns and sort
+		/// modes that LoadSession and LoadHandSSession set; they are set again here by the same rules.
+		/// </summary>
+		private void dgvDatalog_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+		{
+			foreach (DataGridViewColumn c in dgvDatalog.Columns) {
+				c.SortMode = DataGridViewColumnSortMode.NotSortable;
+				if (c.Name == "DateTime" || (!_isHandS && c.Name == "Reading")) {
+					c.Visible = false;
+				}
+				if (!_isHandS && (c.Name == "ADC" || c.Name == "mV") &&
+					!Global.SoftwareLicence.FeatureEnabled(SoftwareLicence.FeatureId.X) &&
+					!Global.SoftwareLicence.FeatureEnabled(SoftwareLicence.FeatureId.CubDiagnosticsX)) {
+					c.Visible = false;
 				}
 			}
 		}

@@ -8,10 +8,6 @@ using System.Windows.Forms;
 using ctlChart;
 using Xunit;
 
-// The tests share static state (Global, the T1Dll folder setting, CubMessageBox.Answer), so they
-// run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Tiger.Tests
 {
 	/// <summary>
@@ -20,6 +16,7 @@ namespace Tiger.Tests
 	public class DatalogViewTests : IDisposable
 	{
 		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-views-" + Guid.NewGuid().ToString("N"));
+		private readonly string _oldRoot = Configuration.Folders._InstrumentsRoot;
 		private readonly Form _form = new Form();
 
 		public DatalogViewTests()
@@ -33,6 +30,7 @@ namespace Tiger.Tests
 		public void Dispose()
 		{
 			_form.Dispose();
+			Configuration.Folders._InstrumentsRoot = _oldRoot;
 			Directory.Delete(_root, true);
 		}
 
@@ -48,14 +46,19 @@ namespace Tiger.Tests
 
 		private CtlDatalog ShowDatalog()
 		{
+			// As the main window does: the session is loaded into the hidden view, then shown.
 			CtlDatalog view = new CtlDatalog();
 			view.Dock = DockStyle.Fill;
+			view.Hide();
 			_form.Controls.Add(view);
 			_form.Show();
 			List<Session> sessions = Session.GetSessions(SessionTests.Datalog, false);
 			view.SetDatalog(false, Encoding.GetEncoding(1252).GetBytes(SessionTests.Datalog), sessions);
 			view.SetInstrumentSerial(new Instrument(), "T100123");
 			view.StartupText = "Site Tiger";
+			view.LoadSession(0);
+			view.GotoSessionStartPoint();
+			view.Show();
 			Application.DoEvents();
 			return view;
 		}
@@ -75,6 +78,16 @@ namespace Tiger.Tests
 			VAxis vaxis = Field<VAxis>(chart, "_vaxis");
 			Session session = (Session)chart.theSession;
 			Assert.Equal(session.Data, grid.DataSource);
+			List<string> shown = new List<string>();
+			foreach (DataGridViewColumn c in grid.Columns)
+			{
+				if (c.Visible)
+				{
+					shown.Add(c.Name);
+				}
+			}
+			Assert.Equal(new[] { "Date Time", "ppm" }, shown);
+			Assert.Equal(session.minReading, vaxis.Minimum);
 
 			foreach (int row in new[] { 3, 0, 1 })
 			{

@@ -203,7 +203,7 @@ namespace ctlChart
             SizeF s = g.MeasureString("WW", f);
             SizeF s1 = g.MeasureString(Language.STEL_value, f);
             ypos += 2* f.Height;
-            xpos -= 1.1f*(s.Width + s1.Height);
+            xpos -= 1.1f*(s.Width + s1.Width);
             g.DrawLine(Pens.Blue, xpos, ypos + s.Height/2, xpos + s.Width, ypos + s.Height / 2);
             g.DrawString(Language.STEL_value, f, new SolidBrush(Color.Blue), xpos + s.Width, ypos);
             ypos += f.Height;

@@ -97,10 +97,14 @@ namespace ctlChart
 
 		/// <summary>
 		/// The pixel column of a time: MinimumAxisDate at the left of the plot, MaximumAxisDate at
-		/// its right.
+		/// its right. Before the axis is first laid out there is none (NaN).
 		/// </summary>
 		public float GetPixel(DateTime time)
 		{
+			if (_rect.IsEmpty)
+			{
+				return float.NaN;
+			}
 			long span = (MaximumAxisDate - MinimumAxisDate).Ticks;
 			if (span <= 0)
 			{

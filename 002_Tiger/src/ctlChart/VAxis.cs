@@ -44,10 +44,15 @@ namespace ctlChart
 		}
 
 		/// <summary>
-		/// The pixel row of a value: Minimum at the bottom of the plot, Maximum at its top.
+		/// The pixel row of a value: Minimum at the bottom of the plot, Maximum at its top. Before
+		/// the axis is first laid out there is none (NaN), so nothing is taken to lie off the plot.
 		/// </summary>
 		public float GetPixel(double value)
 		{
+			if (_rect.IsEmpty)
+			{
+				return float.NaN;
+			}
 			return (float)(_rect.Bottom - (value - Minimum) / (Maximum - Minimum) * _rect.Height);
 		}
 
