@@ -41,6 +41,12 @@ namespace Tiger.Tests
 		public void Dispose()
 		{
 			_form?.Dispose();
+			// Drops the closed window's handlers from what the next tests share.
+			T1Dll.InitWithCallback(null, false, null, null, null, null);
+			Global.MyInstrument = new Instrument();
+			Global.Main = null;
+			Global.MainWindow = null;
+			Global.FormMain = null;
 			CubMessageBox.Answer = null;
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
 			Environment.CurrentDirectory = _savedDirectory;
