@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tiger.Tests
+{
+	/// <summary>
+	/// The gas table view in the main window after a read of the sample instrument (T1Dll
+	/// stand-in), edited through its grid.
+	/// </summary>
+	public class GasTableViewTests : IDisposable
+	{
+		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-gasview-" + Guid.NewGuid().ToString("N"));
+		private readonly string _device;
+		private readonly string _savedDirectory = Environment.CurrentDirectory;
+		private readonly string _savedRoot = Configuration.Folders._InstrumentsRoot;
+		private readonly List<string> _messages = new List<string>();
+		private readonly FormMain _form;
+		private readonly CtlGasTable _view;
+		private readonly DataGridView _grid;
+
+		public GasTableViewTests()
+		{
+			string sample = AppDomain.CurrentDomain.BaseDirectory;
+			while (!Directory.Exists(Path.Combine(sample, "stubs")))
+			{
+				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
+			}
+			_device = Path.Combine(_root, "device");
+			Directory.CreateDirectory(_device);
+			foreach (string file in Directory.GetFiles(Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument")))
+			{
+				File.Copy(file, Path.Combine(_device, Path.GetFileName(file)));
+			}
+			// User gases on the instrument: with the sample's three, 30 favourites.
+			Gastable table = new Gastable();
+			table.LoadISG(Path.Combine(_device, "gastable.isg"));
+			for (int i = 0; i < 27; i++)
+			{
+				System.Data.DataRow user = table.DataTable.Rows.Add();
+				user[Language.GT_COL_Gas_name] = (i == 0) ? "Limonene" : "User gas " + i;
+				user[Language.GT_COL_Molecular_weight] = 136.24f;
+				user[Language.Favourite] = true;
+				user["ISL"] = 1;
+			}
+			table.SaveISG(Path.Combine(_device, "gastable.isg"));
+			Directory.CreateDirectory(Path.Combine(_root, "work"));
+			Environment.CurrentDirectory = Path.Combine(_root, "work");
+			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, _device);
+			CubMessageBox.Answer = (text, caption, buttons) => { _messages.Add(text); return (buttons == MessageBoxButtons.YesNo) ? DialogResult.No : DialogResult.OK; };
+
+			_form = new FormMain();
+			_form.Show();
+			TreeView tree = Find<TreeView>(_form);
+			tree.SelectedNode = tree.Nodes["Connect"];
+			Application.DoEvents();
+			Find<Button>(Find<CtlConnect>(_form), b => b.Text == Language.Read).PerformClick();
+			DateTime end = DateTime.Now.AddSeconds(60);
+			while ((tree.SelectedNode?.Name != "Summary,T100123") && (DateTime.Now < end))
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["GasTable"];
+			Application.DoEvents();
+			_messages.Clear();
+			_view = Find<CtlGasTable>(_form);
+			_grid = (DataGridView)Field("dgvGasTable");
+			Menu("editToolStripMenuItem").PerformClick();
+		}
+
+		public void Dispose()
+		{
+			_form.Dispose();
+			CubMessageBox.Answer = null;
+			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
+			Environment.CurrentDirectory = _savedDirectory;
+			Configuration.Folders._InstrumentsRoot = _savedRoot;
+			Directory.Delete(_root, true);
+		}
+
+		private static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if ((c is T t) && ((match == null) || match(t)))
+				{
+					return t;
+				}
+				T found = Find(c, match);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		private object Field(string name)
+		{
+			return typeof(CtlGasTable).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_view);
+		}
+
+		private ToolStripMenuItem Menu(string name)
+		{
+			return (ToolStripMenuItem)Field(name);
+		}
+
+		private int RowOf(string gas)
+		{
+			for (int i = 0; i < _grid.Rows.Count; i++)
+			{
+				if (gas.Equals(_grid[Language.GT_COL_Gas_name, i].Value))
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// Types text into a cell as a user would; null when the view refuses the edit.
+		/// </summary>
+		private object Edit(string gas, string column, string text)
+		{
+			int row = RowOf(gas);
+			_grid.CurrentCell = _grid[column, row];
+			if (!_grid.BeginEdit(false))
+			{
+				return null;
+			}
+			_grid.EditingControl.Text = text;
+			_grid.EndEdit();
+			Application.DoEvents();
+			return _grid[column, row].Value;
+		}
+
+		/// <summary>
+		/// Clicks a check box cell as the mouse does; returns its value after.
+		/// </summary>
+		private object Click(string gas, string column)
+		{
+			DataGridViewCell cell = _grid[column, RowOf(gas)];
+			System.Drawing.Rectangle box = _grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+			MouseEventArgs mouse = new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0);
+			foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+			{
+				typeof(DataGridView).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(MouseEventArgs) }, null).Invoke(_grid, new object[] { mouse });
+			}
+			_grid.EndEdit();
+			Application.DoEvents();
+			return cell.Value;
+		}
+
+		[Fact]
+		public void EditRulesHoldThroughTheGrid()
+		{
+			Assert.Null(Edit("Isobutylene", Language.GT_COL_Select, "False"));
+			Assert.Equal(false, Click("Toluene", Language.GT_COL_Select));
+			Assert.Equal(false, Click("Toluene", Language.Favourite));
+			Assert.Contains(Language.MaximumFavourites, _messages);
+			Assert.Null(Edit("Toluene", Language.GT_COL_Formula, "C7H9"));
+
+			Assert.Equal(30f, Edit("Toluene", Language.GT_COL_EH40_TWA_ppm, "30"));
+			Assert.Equal(50f, Edit("Toluene", Language.GT_COL_EH40_TWA_ppm, "80"));
+			Assert.Equal(50f, Edit("Toluene", Language.GT_COL_EH40_TWA_ppm, "-3"));
+			Assert.Contains(Language.GT_COL_EH40_TWA_ppm + Language.cannot_be_negative, _messages);
+			Assert.Equal(50f, Edit("Toluene", Language.GT_COL_high_alarm_ppm, "20"));
+
+			Assert.Equal("C10H16", Edit("Limonene", Language.GT_COL_Formula, "C10H16"));
+			Assert.Equal(136.24f, Edit("Limonene", Language.GT_COL_Molecular_weight, "0"));
+			Assert.Contains(Language.GT_COL_Molecular_weight + Language.must_be_positive, _messages);
+		}
+
+		[Fact]
+		public void SendWritesTheEditedTableToTheInstrument()
+		{
+			Assert.Equal(30f, Edit("Toluene", Language.GT_COL_EH40_TWA_ppm, "30"));
+			Menu("sendStripMenuItem").PerformClick();
+			// The completion comes back on this thread through the message loop.
+			Gastable sent = new Gastable();
+			DateTime end = DateTime.Now.AddSeconds(10);
+			while ((DateTime.Now < end) && (Global.MyInstrument.IsBusy || !Find<TreeView>(_form).Enabled))
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+
+			Assert.NotNull(sent.LoadISG(Path.Combine(_device, "gastable.isg")));
+			Assert.Equal(30f, sent.DataTable.Select("[" + Language.GT_COL_Gas_name + "] = 'Toluene'")[0][Language.GT_COL_EH40_TWA_ppm]);
+			Assert.Equal(27, sent.DataTable.Select("ISL = 1").Length);
+			Assert.Equal(File.ReadAllText(Path.Combine(_device, "gastable.isg")), File.ReadAllText(Configuration.Folders.GasTableFile("T100123")));
+			Assert.Empty(_messages);
+		}
+	}
+}
