@@ -63,6 +63,37 @@ namespace Tiger.Tests
 			return view;
 		}
 
+		private static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				T found = ((c is T t) && (match == null || match(t))) ? t : Find(c, match);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Presses Read in the main window's connect view and runs the message loop until the
+		/// read has ended on the summary.
+		/// </summary>
+		private static void Read(FormMain main)
+		{
+			TreeView tree = Find<TreeView>(main);
+			tree.SelectedNode = tree.Nodes["Connect"];
+			Application.DoEvents();
+			Find<Button>(Find<CtlConnect>(main), b => b.Text == Language.Read).PerformClick();
+			for (DateTime end = DateTime.Now.AddSeconds(60); tree.SelectedNode.Name != "Summary,T100123" && DateTime.Now < end; )
+			{
+				Application.DoEvents();
+			}
+			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Datalog"];
+			Application.DoEvents();
+		}
+
 		private static void Click(CtlChart chart, MouseButtons button, float x, float y)
 		{
 			Call(chart, "OnMouseClick", new MouseEventArgs(button, 1, (int)Math.Round(x), (int)Math.Round(y), 0));
@@ -146,6 +177,61 @@ namespace Tiger.Tests
 			lines = File.ReadAllLines(file);
 			Assert.Contains(string.Join(sep, Language.Final_STEL_value, "2.25", "ppm"), lines);
 			Assert.EndsWith(string.Join(sep, "2.25", "0.2"), lines[lines.Length - 1]);
+		}
+	
+		[Fact]
+		public void DeleteAllEmptiesTheInstrumentsDatalog()
+		{
+			string sample = AppDomain.CurrentDomain.BaseDirectory;
+			while (!Directory.Exists(Path.Combine(sample, "stubs")))
+			{
+				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
+			}
+			string instrument = Path.Combine(_root, "instrument");
+			Directory.CreateDirectory(instrument);
+			foreach (string file in Directory.GetFiles(Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument")))
+			{
+				File.Copy(file, Path.Combine(instrument, Path.GetFileName(file)));
+			}
+			string savedDirectory = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = _root;
+			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, instrument);
+			FormMain main = new FormMain();
+			try
+			{
+				main.Show();
+				Read(main);
+				UCSessions view = Find<UCSessions>(main);
+				ListView list = Field<ListView>(view, "listViewSessions");
+				Assert.True(view.Visible);
+				Assert.Equal(4, list.Items.Count);
+
+				CubMessageBox.Answer = (text, caption, buttons) => DialogResult.Yes;
+				Field<ToolStripMenuItem>(view, "deleteToolStripMenuItem").PerformClick();
+				for (DateTime end = DateTime.Now.AddSeconds(10); list.Items.Count > 0 && DateTime.Now < end; )
+				{
+					Application.DoEvents();
+				}
+				Assert.Empty(list.Items);
+				Assert.Equal(0, new FileInfo(Path.Combine(instrument, "datalog.isd")).Length);
+				Assert.True(Find<TreeView>(main).Enabled);
+
+				Read(main);
+				Assert.Empty(list.Items);
+				Assert.Empty(Find<TreeView>(main).SelectedNode.Nodes);
+			}
+			finally
+			{
+				main.Dispose();
+				T1Dll.InitWithCallback(null, false, null, null, null, null);
+				Global.MyInstrument = new Instrument();
+				Global.Main = null;
+				Global.MainWindow = null;
+				Global.FormMain = null;
+				CubMessageBox.Answer = null;
+				Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
+				Environment.CurrentDirectory = savedDirectory;
+			}
 		}
 	}
 }
