@@ -16,7 +16,9 @@ namespace Tiger.Tests
 	{
 		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-firmware-" + Guid.NewGuid().ToString("N"));
 		private readonly string _device;
+		private readonly string _savedDirectory = Environment.CurrentDirectory;
 		private readonly string _savedRoot = Configuration.Folders._InstrumentsRoot;
+		private FormMain _form;
 
 		public FirmwareTests()
 		{
@@ -32,18 +34,57 @@ namespace Tiger.Tests
 				File.Copy(file, Path.Combine(_device, Path.GetFileName(file)));
 			}
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, _device);
-			Configuration.Folders._InstrumentsRoot = Path.Combine(_root, "Instruments");
-			Directory.CreateDirectory(Path.Combine(_root, "Instruments", "Firmware"));
+			Configuration.Folders._InstrumentsRoot = Path.Combine(_root, "work", "Instruments");
+			Directory.CreateDirectory(Path.Combine(Configuration.Folders._InstrumentsRoot, "Firmware"));
 			Directory.CreateDirectory(Configuration.Folders.InstrumentFolder("T100123"));
+			Environment.CurrentDirectory = Path.Combine(_root, "work");
 			Global.SoftwareLicence = new SoftwareLicence();
 		}
 
 		public void Dispose()
 		{
+			_form?.Dispose();
+			T1Dll.InitWithCallback(null, false, null, null, null, null);
+			Global.MyInstrument = new Instrument();
+			Global.Main = null;
+			Global.MainWindow = null;
+			Global.FormMain = null;
 			CubMessageBox.Answer = null;
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
+			Environment.CurrentDirectory = _savedDirectory;
 			Configuration.Folders._InstrumentsRoot = _savedRoot;
 			Directory.Delete(_root, true);
+		}
+
+		private static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if ((c is T t) && ((match == null) || match(t)))
+				{
+					return t;
+				}
+				T found = Find(c, match);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Runs the message loop until done holds (at most a minute).
+		/// </summary>
+		private static void RunUntil(Func<bool> done)
+		{
+			DateTime end = DateTime.Now.AddSeconds(60);
+			while (!done() && (DateTime.Now < end))
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			Application.DoEvents();
 		}
 
 		private static Instrument Open()
@@ -83,6 +124,40 @@ namespace Tiger.Tests
 			Assert.Null(FirmwareUpgradeChecker.GetChecker().CheckForNewFirmware("1.1.0"));
 			Assert.Equal(new[] { "1.1.0", "1.0.2", "0.9.5" },
 				FirmwareUpgradeChecker.GetChecker().ListAvailableUpgrades().Select(d => d.FirmwareVersion.ToString(3)));
+		}
+
+		[Fact]
+		public void SendWritesTheOfferedFirmwareToTheInstrument()
+		{
+			AddFirmware("1.0.2", null);
+			string newest = AddFirmware("1.1.0", "What is new in 1.1.0");
+			List<string> shown = new List<string>();
+			MessageBoxButtons yesNoAnswer = MessageBoxButtons.OK;
+			CubMessageBox.Answer = (text, caption, buttons) =>
+			{
+				shown.Add(text);
+				return buttons != MessageBoxButtons.YesNo ? DialogResult.OK : (yesNoAnswer == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.No);
+			};
+			_form = new FormMain();
+			_form.Show();
+			TreeView tree = Find<TreeView>(_form);
+			tree.SelectedNode = tree.Nodes["Connect"];
+			Find<Button>(Find<CtlConnect>(_form), b => b.Text == Language.Read).PerformClick();
+			RunUntil(() => tree.SelectedNode?.Name == "Summary,T100123");
+			Assert.Contains(Language.New_firmware_is_available + Environment.NewLine + "1.1.0", shown);
+
+			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Firmware"];
+			Application.DoEvents();
+			CtlFirmware view = Find<CtlFirmware>(_form);
+			Assert.True(view.Visible);
+			ToolStripMenuItem older = (ToolStripMenuItem)((ToolStripMenuItem)Find<MenuStrip>(view).Items[0]).DropDownItems[0];
+			Assert.Equal(new[] { "1.1.0", "1.0.2" }, older.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+
+			yesNoAnswer = MessageBoxButtons.YesNo;
+			Find<Button>(view, b => b.Text == Language.Send_to_Instrument).PerformClick();
+			RunUntil(() => tree.Enabled);
+			Assert.Equal(File.ReadAllBytes(newest), File.ReadAllBytes(Path.Combine(_device, "firmware.bin")));
+			Assert.DoesNotContain(Language.Failed_to_send_firmware_to_instrument, shown);
 		}
 
 		[Fact]
