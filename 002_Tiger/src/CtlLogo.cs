@@ -16,8 +16,10 @@ namespace Tiger
 		public CtlLogo()
 		{
 			pictureBoxLogo = new PictureBox();
-			pictureBoxLogo.Dock = DockStyle.Fill;
-			pictureBoxLogo.SizeMode = PictureBoxSizeMode.CenterImage;
+			// The logo at its own size, framed, as a blank logo would not show otherwise.
+			pictureBoxLogo.Location = new Point(12, 52);
+			pictureBoxLogo.SizeMode = PictureBoxSizeMode.AutoSize;
+			pictureBoxLogo.BorderStyle = BorderStyle.FixedSingle;
 			ctlHeader = new CtlHeader();
 			ctlHeader.Dock = DockStyle.Top;
 			ctlHeader.Init(Language.Logo, "");
