@@ -93,7 +93,7 @@ namespace Tiger
                 // The raw log bytes are read as Windows-1252 text before parsing, so each byte
                 // becomes one character.
                 var s = Encoding.GetEncoding(1252).GetString(bdata);
-                _sessions = HandSSession.GetSessions(s, false);
+                _sessions.AddRange(HandSSession.GetSessions(s, false));
                 CreateExportMenu();
                 foreach (var hd in _sessions)
                 {

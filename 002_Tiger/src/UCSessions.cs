@@ -81,7 +81,7 @@ namespace Tiger
                 // The log data is decoded as Windows-1252 text before it is parsed into sessions.
                 string stringdata = Encoding.GetEncoding(1252).GetString(bdata);
                 _sessions.Clear();
-                _sessions = Session.GetSessions(stringdata, false);
+                _sessions.AddRange(Session.GetSessions(stringdata, false));
                 CreateExportMenu();
 
                 foreach (Session session in _sessions)
