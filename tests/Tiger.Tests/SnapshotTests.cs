@@ -19,6 +19,7 @@ namespace Tiger.Tests
 		private readonly string _savedRoot = Folders._InstrumentsRoot;
 		private readonly string _savedDirectory = Environment.CurrentDirectory;
 		private readonly string _sampleConfig;
+		private readonly string _serial;
 
 		public SnapshotTests()
 		{
@@ -31,25 +32,26 @@ namespace Tiger.Tests
 			_sampleConfig = Path.Combine(sample, "config.iss");
 			Directory.CreateDirectory(_root);
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, sample);
+			// No callbacks into a window an earlier test closed.
+			T1Dll.InitWithCallback(null, false, null, null, null, null);
 			Environment.CurrentDirectory = _root;
 			Folders._InstrumentsRoot = Path.Combine(_root, "Instruments");
 			Global.SoftwareLicence = new SoftwareLicence();
 
 			// Read as the main window does: open, read the config, save the parts, snapshot.
-			Global.MyInstrument = new Instrument();
+			Instrument instrument = new Instrument();
 			ManualResetEvent done = new ManualResetEvent(false);
-			Global.MyInstrument.OpenCompleted += (sender, args) => done.Set();
-			Global.MyInstrument.OpenBegin(null, true, false);
+			int result = -1;
+			instrument.OpenCompleted += (sender, args) => { result = args.ResultCode; done.Set(); };
+			instrument.OpenBegin(null, true, false);
 			Assert.True(done.WaitOne(10000));
-			Assert.True(Global.MyInstrument.ConfigRead() >= 0);
-			Directory.CreateDirectory(Folders.InstrumentFolder(Serial));
-			Global.MyInstrument.SaveStatus(Folders.StatusFile(Serial));
-			Global.MyInstrument.SaveConfig(Folders.ConfigFile(Serial));
-		}
-
-		private static string Serial
-		{
-			get { return Global.MyInstrument.SerialNo; }
+			Assert.Equal(0, result);
+			Assert.True(instrument.ConfigRead() >= 0);
+			_serial = instrument.SerialNo;
+			Directory.CreateDirectory(Folders.InstrumentFolder(_serial));
+			instrument.SaveStatus(Folders.StatusFile(_serial));
+			instrument.SaveConfig(Folders.ConfigFile(_serial));
+			Global.MyInstrument = instrument;
 		}
 
 		public void Dispose()
@@ -61,10 +63,10 @@ namespace Tiger.Tests
 			Directory.Delete(_root, true);
 		}
 
-		private static UCSnapshots Load(TreeNode tn)
+		private UCSnapshots Load(TreeNode tn)
 		{
 			UCSnapshots snapshots = new UCSnapshots();
-			snapshots.Init(Serial, Folders.SnapshotsRoot(Serial), tn, "SnapshotSession");
+			snapshots.Init(_serial, Folders.SnapshotsRoot(_serial), tn, "SnapshotSession");
 			return snapshots;
 		}
 
@@ -75,22 +77,22 @@ namespace Tiger.Tests
 			TreeNode tn = new TreeNode();
 			UCSnapshots snapshots = Load(tn);
 			TreeNode snapshot = tn.Nodes.Cast<TreeNode>().Single();
-			string name = Path.GetFileName(Directory.GetDirectories(Folders.SnapshotsRoot(Serial)).Single());
-			Assert.Equal("Snapshot," + Serial + "," + name, snapshot.Name);
+			string name = Path.GetFileName(Directory.GetDirectories(Folders.SnapshotsRoot(_serial)).Single());
+			Assert.Equal("Snapshot," + _serial + "," + name, snapshot.Name);
 
-			snapshots.OpenSnapshot(Serial, name);
+			snapshots.OpenSnapshot(_serial, name);
 			snapshots.ShowConfig();
-			Assert.NotNull(snapshot.Nodes["SnapshotConfiguration," + Serial + "," + name]);
+			Assert.NotNull(snapshot.Nodes["SnapshotConfiguration," + _serial + "," + name]);
 			Assert.Equal(File.ReadAllBytes(_sampleConfig), snapshots.Instrument.Config.GetBin());
 			// The logo is behind the software licence, which this program cannot pass.
-			Assert.Null(snapshot.Nodes["SnapshotLogo," + Serial + "," + name]);
+			Assert.Null(snapshot.Nodes["SnapshotLogo," + _serial + "," + name]);
 		}
 
 		[Fact]
 		public void DeletingASnapshotRemovesItsFolderAndNode()
 		{
-			string kept = Path.Combine(Folders.SnapshotsRoot(Serial), "01 Jan 2026 090000");
-			string deleted = Path.Combine(Folders.SnapshotsRoot(Serial), "02 Jan 2026 090000");
+			string kept = Path.Combine(Folders.SnapshotsRoot(_serial), "01 Jan 2026 090000");
+			string deleted = Path.Combine(Folders.SnapshotsRoot(_serial), "02 Jan 2026 090000");
 			Directory.CreateDirectory(kept);
 			Directory.CreateDirectory(deleted);
 			File.Copy(_sampleConfig, Path.Combine(deleted, "config.iss"));
@@ -102,12 +104,12 @@ namespace Tiger.Tests
 			snapshots.DeleteSnapshot("02 Jan 2026 090000");
 			Assert.False(Directory.Exists(deleted));
 			Assert.True(Directory.Exists(kept));
-			Assert.Equal(new[] { "Snapshot," + Serial + ",01 Jan 2026 090000" }, tn.Nodes.Cast<TreeNode>().Select(n => n.Name));
-			Assert.Equal(Serial, serial);
+			Assert.Equal(new[] { "Snapshot," + _serial + ",01 Jan 2026 090000" }, tn.Nodes.Cast<TreeNode>().Select(n => n.Name));
+			Assert.Equal(_serial, serial);
 		}
 
 		[Fact]
-		public async Task ARememberedAnswerIsNotAskedAgain()
+		public void ARememberedAnswerIsNotAskedAgain()
 		{
 			using (frmSnapshotPrompt prompt = new frmSnapshotPrompt())
 			{
@@ -117,8 +119,8 @@ namespace Tiger.Tests
 				Assert.Equal(DialogResult.No, prompt.DialogResult);
 			}
 			Task<DialogResult> asked = Task.Run(() => frmSnapshotPrompt.SnapshotPrompt());
-			Assert.Same(asked, await Task.WhenAny(asked, Task.Delay(5000)));
-			Assert.Equal(DialogResult.No, await asked);
+			Assert.True(asked.Wait(5000), "the prompt was shown again");
+			Assert.Equal(DialogResult.No, asked.Result);
 		}
 	}
 }
