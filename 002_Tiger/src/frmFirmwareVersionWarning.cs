@@ -30,7 +30,8 @@ namespace Tiger
 			Text = Language.Code_Upgrade;
 			ClientSize = new Size(488, 320);
 			ShowInTaskbar = false;
-			StartPosition = FormStartPosition.CenterParent;
+			// Shown with no owner, so centred on the screen.
+			StartPosition = FormStartPosition.CenterScreen;
 			Load += new EventHandler(frmFirmwareVersionWarning_Load);
 		}
 

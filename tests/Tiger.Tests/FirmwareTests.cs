@@ -146,6 +146,11 @@ namespace Tiger.Tests
 			RunUntil(() => tree.SelectedNode?.Name == "Summary,T100123");
 			Assert.Contains(Language.New_firmware_is_available + Environment.NewLine + "1.1.0", shown);
 
+			// Manage stays behind the software licence, which no start here holds.
+			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Features"];
+			Application.DoEvents();
+			Assert.True(Find<Button>(Find<CtlFeature>(_form), b => b.Text == Language.Update).Visible);
+			Assert.False(Find<Button>(Find<CtlFeature>(_form), b => b.Text == Language.Manage).Visible);
 			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Firmware"];
 			Application.DoEvents();
 			CtlFirmware view = Find<CtlFirmware>(_form);
