@@ -217,8 +217,11 @@ namespace Tiger
             lblGasVersion.Text = Language.Gas_Table_Version + ": " + _Gastable.TableVersion;
             lblGasVersion.Refresh();
 
-            // Mono's grid fails to auto-size columns while binding adds them, so sizing waits
-            // until the binding is done.
+            // Mono's grid binds again when its window is made, which would undo the column
+            // set-up below, so the window is made first. It also fails to auto-size columns while
+            // binding adds them, so sizing waits until the binding is done.
+            IntPtr viewWindow = Handle;
+            IntPtr gridWindow = dgvGasTable.Handle;
             dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             dgvGasTable.DataSource = dt;
             dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;

@@ -76,6 +76,10 @@ namespace Tiger.Tests
 		public void Dispose()
 		{
 			_form.Dispose();
+			// The disposed window's callbacks would fail every later instrument command, and
+			// later dialogs would take it as their owner.
+			T1Dll.InitWithCallback(null, false, null, null, null, null);
+			Global.Main = null;
 			CubMessageBox.Answer = null;
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
 			Environment.CurrentDirectory = _savedDirectory;
@@ -159,6 +163,7 @@ namespace Tiger.Tests
 		[Fact]
 		public void EditRulesHoldThroughTheGrid()
 		{
+			Assert.False(_grid.Columns["ISL"].Visible);
 			Assert.Null(Edit("Isobutylene", Language.GT_COL_Select, "False"));
 			Assert.Equal(false, Click("Toluene", Language.GT_COL_Select));
 			Assert.Equal(false, Click("Toluene", Language.Favourite));

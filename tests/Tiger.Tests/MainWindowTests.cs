@@ -41,6 +41,10 @@ namespace Tiger.Tests
 		public void Dispose()
 		{
 			_form?.Dispose();
+			// The disposed window's callbacks would fail every later instrument command, and
+			// later dialogs would take it as their owner.
+			T1Dll.InitWithCallback(null, false, null, null, null, null);
+			Global.Main = null;
 			CubMessageBox.Answer = null;
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
 			Environment.CurrentDirectory = _savedDirectory;
