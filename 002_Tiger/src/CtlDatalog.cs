@@ -76,6 +76,7 @@ namespace Tiger
 			orangecell.ForeColor = Color.Orange;
             ctlChart1.DataPointSelectedEvent += new ctlChart.CtlChart.DataPointSelectedEventHandler(ctlChart1_DataPointSelectedEvent);
             dgvDatalog.CellFormatting += new DataGridViewCellFormattingEventHandler(dgvDatalog_CellFormatting);
+            dgvDatalog.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(dgvDatalog_DataBindingComplete);
             
             label6.Text = Language.Lower_Alarm;
             label5.Text = Language.Upper_Alarm;
@@ -136,7 +137,7 @@ namespace Tiger
 			// is selected and made current.
 			dgvDatalog.CurrentCell.Selected = false;
 			dgvDatalog.Rows[e.sessionRow].Cells[colIdx].Selected = true;
-			dgvDatalog.CurrentCell = dgvDatalog.SelectedCells[colIdx];
+			dgvDatalog.CurrentCell = dgvDatalog.Rows[e.sessionRow].Cells[colIdx];
 		}
 
 		//Force the usercontrol to be refreshed when it becomes visible otherwise the chart is not visible.
@@ -165,7 +166,7 @@ namespace Tiger
             label5.Text = Language.STEL_Alarm;
 
 			if (data != null) {
-				_HandSsessions = sessions;
+				_HandSsessions = sessions ?? new List<HandSSession>();
 				LoadHandSSession(0);
 				panelSessionHeader.Visible = true;
 				ctlChart1.Visible = true;
@@ -322,7 +323,7 @@ namespace Tiger
                 foreach (DataGridViewColumn c in dgvDatalog.Columns) {
 					c.SortMode = DataGridViewColumnSortMode.NotSortable;
 					if (c.Name == "DateTime" || c.Name == "Reading") {
-						c.Width = 0;
+						c.Width = c.MinimumWidth;
 						c.Visible = false;
                     }
                     // ADC and mV columns are shown only when licence feature X or CubDiagnosticsX
@@ -332,7 +333,7 @@ namespace Tiger
                     {
                         if (c.Name == "ADC" || c.Name == "mV")
                         {
-                            c.Width = 0;
+                            c.Width = c.MinimumWidth;
                             c.Visible = false;
                         }
                     }
@@ -384,7 +385,7 @@ namespace Tiger
 				foreach (DataGridViewColumn c in dgvDatalog.Columns) {
 					c.SortMode = DataGridViewColumnSortMode.NotSortable;
 					if (c.Name == "DateTime") {
-						c.Width = 0;
+						c.Width = c.MinimumWidth;
 						c.Visible = false;
 					}
 				}
@@ -430,6 +431,25 @@ namespace Tiger
 							e.CellStyle = redcell;
 						}
 					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Mono binds the grid again when it is first shown, which brings back the columns and sort
+		/// modes that LoadSession and LoadHandSSession set; they are set again here by the same rules.
+		/// </summary>
+		private void dgvDatalog_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+		{
+			foreach (DataGridViewColumn c in dgvDatalog.Columns) {
+				c.SortMode = DataGridViewColumnSortMode.NotSortable;
+				if (c.Name == "DateTime" || (!_isHandS && c.Name == "Reading")) {
+					c.Visible = false;
+				}
+				if (!_isHandS && (c.Name == "ADC" || c.Name == "mV") &&
+					!Global.SoftwareLicence.FeatureEnabled(SoftwareLicence.FeatureId.X) &&
+					!Global.SoftwareLicence.FeatureEnabled(SoftwareLicence.FeatureId.CubDiagnosticsX)) {
+					c.Visible = false;
 				}
 			}
 		}

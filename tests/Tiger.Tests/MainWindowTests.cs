@@ -41,10 +41,12 @@ namespace Tiger.Tests
 		public void Dispose()
 		{
 			_form?.Dispose();
-			// The disposed window's callbacks would fail every later instrument command, and
-			// later dialogs would take it as their owner.
+			// Drops the closed window's handlers from what the next tests share.
 			T1Dll.InitWithCallback(null, false, null, null, null, null);
+			Global.MyInstrument = new Instrument();
 			Global.Main = null;
+			Global.MainWindow = null;
+			Global.FormMain = null;
 			CubMessageBox.Answer = null;
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
 			Environment.CurrentDirectory = _savedDirectory;
