@@ -90,6 +90,7 @@ namespace Tiger.Tests
 			{
 				Application.DoEvents();
 			}
+			Assert.Equal("Summary,T100123", tree.SelectedNode.Name);
 			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Datalog"];
 			Application.DoEvents();
 		}
@@ -193,6 +194,10 @@ namespace Tiger.Tests
 			{
 				File.Copy(file, Path.Combine(instrument, Path.GetFileName(file)));
 			}
+			// The instrument's own licence lets the HandS step run too.
+			File.WriteAllText(Path.Combine(instrument, "features.iss"), "Created,2026-01-01\r\nHealthcare,Health and Safety,1\r\n");
+			// As "Do not ask again" with No: a later read takes no snapshot and asks nothing.
+			File.WriteAllText(Path.Combine(_root, "options.ini"), "[T100123]\r\nSnapshot=No\r\n");
 			string savedDirectory = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = _root;
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, instrument);
@@ -205,6 +210,7 @@ namespace Tiger.Tests
 				ListView list = Field<ListView>(view, "listViewSessions");
 				Assert.True(view.Visible);
 				Assert.Equal(4, list.Items.Count);
+				Assert.Equal(2, Find<TreeView>(main).SelectedNode.Parent.Nodes["HandS"].Nodes.Count);
 
 				CubMessageBox.Answer = (text, caption, buttons) => DialogResult.Yes;
 				Field<ToolStripMenuItem>(view, "deleteToolStripMenuItem").PerformClick();
