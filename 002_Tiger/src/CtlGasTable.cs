@@ -644,18 +644,24 @@ namespace Tiger
         private void saveAsStripMenuItem_Click(object sender, EventArgs e)
         {
             // Validate commits a cell still being edited, so the saved table includes it.
+            // Mono's Validate does not commit the cell being edited, so the grid is asked to.
+            dgvGasTable.EndEdit();
             Validate();
             SaveAsGasTable();
         }
 
         private void exportStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Mono's Validate does not commit the cell being edited, so the grid is asked to.
+            dgvGasTable.EndEdit();
             Validate();
             SaveAsCSV();
         }
 
         private void printStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Mono's Validate does not commit the cell being edited, so the grid is asked to.
+            dgvGasTable.EndEdit();
             Validate();
             PrintPreviewGridView();
         }
@@ -670,6 +676,8 @@ namespace Tiger
 
         private void sendStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Mono's Validate does not commit the cell being edited, so the grid is asked to.
+            dgvGasTable.EndEdit();
             Validate();
             // Sending ends any edit mode first, so the table cannot change while the write is in
             // progress.

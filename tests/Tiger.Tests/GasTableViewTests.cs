@@ -186,7 +186,10 @@ namespace Tiger.Tests
 		[Fact]
 		public void SendWritesTheEditedTableToTheInstrument()
 		{
-			Assert.Equal(30f, Edit("Toluene", Language.GT_COL_EH40_TWA_ppm, "30"));
+			// Typed in, and sent while the cell is still being edited.
+			_grid.CurrentCell = _grid[Language.GT_COL_EH40_TWA_ppm, RowOf("Toluene")];
+			_grid.BeginEdit(false);
+			_grid.EditingControl.Text = "30";
 			Menu("sendStripMenuItem").PerformClick();
 			// The completion comes back on this thread through the message loop.
 			Gastable sent = new Gastable();
