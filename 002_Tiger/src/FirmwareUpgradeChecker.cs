@@ -44,7 +44,7 @@ namespace Tiger
 		/// <summary>
 		/// Reads the version a firmware version text or file name ends in (null when none).
 		/// </summary>
-		public static Version ParseVersion(string text)
+		private static Version ParseVersion(string text)
 		{
 			Match match = Regex.Match(text ?? "", @"(\d+\.\d+\.\d+(\.\d+)?)\D*$");
 			return match.Success ? new Version(match.Groups[1].Value) : null;
