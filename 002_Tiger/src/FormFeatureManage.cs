@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace Tiger
 {
 	/// <summary>
-	/// Signs in to the feature-management server to manage the features of the instrument
-	/// SerialNo. The login and password start as the ones last used.
+	/// Asks for the login and password that manage the features of the instrument SerialNo. They
+	/// start as the ones last used.
 	/// </summary>
 	public class FormFeatureManage : Form
 	{
@@ -37,8 +37,8 @@ namespace Tiger
 			tbPassword = new TextBox() { Location = new Point(100, 42), Size = new Size(200, 20), Text = Global.FeatureManagePassword, UseSystemPasswordChar = true };
 			buttonOK = new Button() { Location = new Point(144, 76), Size = new Size(75, 23), Text = Language.OK };
 			buttonCancel = new Button() { Location = new Point(225, 76), Size = new Size(75, 23), Text = Language.Cancel };
+			buttonOK.DialogResult = DialogResult.OK;
 			buttonCancel.DialogResult = DialogResult.Cancel;
-			buttonOK.Click += new EventHandler(buttonOK_Click);
 			Controls.AddRange(new Control[] { labelLogin, labelPassword, tbLogin, tbPassword, buttonOK, buttonCancel });
 			AcceptButton = buttonOK;
 			CancelButton = buttonCancel;
@@ -49,18 +49,6 @@ namespace Tiger
 			MinimizeBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
-		}
-
-		private void buttonOK_Click(object sender, EventArgs e)
-		{
-			if (new FeatureManagementService().SignIn(SerialNo, Login, Password))
-			{
-				DialogResult = DialogResult.OK;
-			}
-			else
-			{
-				CubMessageBox.Show(Language.Sign_in_refused, Application.ProductName);
-			}
 		}
 	}
 }

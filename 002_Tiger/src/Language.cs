@@ -235,7 +235,6 @@ namespace Tiger
 		public const string Session_No = "Session No";
 		public const string Settings_cannot_adjust = "The settings cannot be adjusted.";
 		public const string Setup_Inhibited = "Setup Inhibited";
-		public const string Sign_in_refused = "The feature management server refused the sign-in.";
 		public const string Singlereading = "Single reading";
 		public const string Snapshots = "Snapshots";
 		public const string Start_Date = "Start Date";

@@ -150,11 +150,37 @@ namespace Tiger
 		}
 
 		/// <summary>
-		/// Writes a new firmware image; the instrument takes it up on its next start.
+		/// Writes a new firmware image and takes it up: a "FirmwareVersion=x.y.z" line in the image
+		/// becomes the version the instrument's status reports.
 		/// </summary>
 		public static int FirmwareWrite(byte[] data, int length)
 		{
-			return WriteFile("firmware.bin", data, length);
+			int result = WriteFile("firmware.bin", data, length);
+			string status = (result < 0) ? null : Path.Combine(Folder(), "status.iss");
+			if (status != null && File.Exists(status))
+			{
+				string version = null;
+				foreach (string line in System.Text.Encoding.ASCII.GetString(data, 0, length).Split('\n'))
+				{
+					if (line.StartsWith("FirmwareVersion="))
+					{
+						version = line.Trim();
+					}
+				}
+				if (version != null)
+				{
+					string[] lines = File.ReadAllLines(status);
+					for (int i = 0; i < lines.Length; i++)
+					{
+						if (lines[i].StartsWith("FirmwareVersion="))
+						{
+							lines[i] = version;
+						}
+					}
+					File.WriteAllLines(status, lines);
+				}
+			}
+			return result;
 		}
 
 		/// <summary>
