@@ -217,8 +217,11 @@ namespace Tiger
             lblGasVersion.Text = Language.Gas_Table_Version + ": " + _Gastable.TableVersion;
             lblGasVersion.Refresh();
 
-            // Mono's grid fails to auto-size columns while binding adds them, so sizing waits
-            // until the binding is done.
+            // Mono's grid binds again when its window is made, which would undo the column
+            // set-up below, so the window is made first. It also fails to auto-size columns while
+            // binding adds them, so sizing waits until the binding is done.
+            IntPtr viewWindow = Handle;
+            IntPtr gridWindow = dgvGasTable.Handle;
             dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             dgvGasTable.DataSource = dt;
             dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
@@ -641,18 +644,24 @@ namespace Tiger
         private void saveAsStripMenuItem_Click(object sender, EventArgs e)
         {
             // Validate commits a cell still being edited, so the saved table includes it.
+            // Mono's Validate does not commit the cell being edited, so the grid is asked to.
+            dgvGasTable.EndEdit();
             Validate();
             SaveAsGasTable();
         }
 
         private void exportStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Mono's Validate does not commit the cell being edited, so the grid is asked to.
+            dgvGasTable.EndEdit();
             Validate();
             SaveAsCSV();
         }
 
         private void printStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Mono's Validate does not commit the cell being edited, so the grid is asked to.
+            dgvGasTable.EndEdit();
             Validate();
             PrintPreviewGridView();
         }
@@ -667,6 +676,8 @@ namespace Tiger
 
         private void sendStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Mono's Validate does not commit the cell being edited, so the grid is asked to.
+            dgvGasTable.EndEdit();
             Validate();
             // Sending ends any edit mode first, so the table cannot change while the write is in
             // progress.

@@ -76,6 +76,12 @@ namespace Tiger.Tests
 		public void Dispose()
 		{
 			_form.Dispose();
+			// Drops the closed window's handlers from what the next tests share.
+			T1Dll.InitWithCallback(null, false, null, null, null, null);
+			Global.MyInstrument = new Instrument();
+			Global.Main = null;
+			Global.MainWindow = null;
+			Global.FormMain = null;
 			CubMessageBox.Answer = null;
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
 			Environment.CurrentDirectory = _savedDirectory;
@@ -159,6 +165,7 @@ namespace Tiger.Tests
 		[Fact]
 		public void EditRulesHoldThroughTheGrid()
 		{
+			Assert.False(_grid.Columns["ISL"].Visible);
 			Assert.Null(Edit("Isobutylene", Language.GT_COL_Select, "False"));
 			Assert.Equal(false, Click("Toluene", Language.GT_COL_Select));
 			Assert.Equal(false, Click("Toluene", Language.Favourite));
@@ -179,7 +186,10 @@ namespace Tiger.Tests
 		[Fact]
 		public void SendWritesTheEditedTableToTheInstrument()
 		{
-			Assert.Equal(30f, Edit("Toluene", Language.GT_COL_EH40_TWA_ppm, "30"));
+			// Typed in, and sent while the cell is still being edited.
+			_grid.CurrentCell = _grid[Language.GT_COL_EH40_TWA_ppm, RowOf("Toluene")];
+			_grid.BeginEdit(false);
+			_grid.EditingControl.Text = "30";
 			Menu("sendStripMenuItem").PerformClick();
 			// The completion comes back on this thread through the message loop.
 			Gastable sent = new Gastable();
