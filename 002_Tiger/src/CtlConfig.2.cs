@@ -33,6 +33,7 @@ public partial class CtlConfig : UserControl
 		{
 			cbCalReminderEnable.Checked = config.CalReminderEnable;
 			tbCalReminderAbsolute.Checked = config.CalReminderType;
+			rbCalReminderInterval.Checked = !config.CalReminderType;
 			if (config.CalReminderType)
 			{
 				try
