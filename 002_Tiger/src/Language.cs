@@ -132,8 +132,8 @@ namespace Tiger
 		public const string Gas_Table = "Gas Table";
 		public const string Gas_Table_Files = "Gas Table Files";
 		public const string Gas_Table_Version = "Gas Table Version";
-		public const string HealthSafetyRead_Done = "Health & Safety read";
-		public const string HealthSafetyRead_Failed = "Health & Safety read failed";
+		public const string HealthSafetyRead_Done = "Health and Safety read";
+		public const string HealthSafetyRead_Failed = "Health and Safety read failed";
 		public const string Health_and_Safety = "Health & Safety";
 		public const string Health_and_Safety_data_not_valid = "Health & Safety data not valid";
 		public const string Help = "Help";
