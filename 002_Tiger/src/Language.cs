@@ -132,8 +132,8 @@ namespace Tiger
 		public const string Gas_Table = "Gas Table";
 		public const string Gas_Table_Files = "Gas Table Files";
 		public const string Gas_Table_Version = "Gas Table Version";
-		public const string HealthSafetyRead_Done = "Health & Safety read";
-		public const string HealthSafetyRead_Failed = "Health & Safety read failed";
+		public const string HealthSafetyRead_Done = "Health and Safety read";
+		public const string HealthSafetyRead_Failed = "Health and Safety read failed";
 		public const string Health_and_Safety = "Health & Safety";
 		public const string Health_and_Safety_data_not_valid = "Health & Safety data not valid";
 		public const string Help = "Help";
@@ -235,7 +235,6 @@ namespace Tiger
 		public const string Session_No = "Session No";
 		public const string Settings_cannot_adjust = "The settings cannot be adjusted.";
 		public const string Setup_Inhibited = "Setup Inhibited";
-		public const string Sign_in_refused = "The feature management server refused the sign-in.";
 		public const string Singlereading = "Single reading";
 		public const string Snapshots = "Snapshots";
 		public const string Start_Date = "Start Date";
