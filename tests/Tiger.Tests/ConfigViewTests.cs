@@ -11,92 +11,33 @@ namespace Tiger.Tests
 	/// The config view as the program shows it: started on a copy of the sample instrument (the
 	/// T1Dll stand-in), the instrument read and its Config node selected.
 	/// </summary>
-	public class ConfigViewTests : IDisposable
+	public class ConfigViewTests : ProgramTest
 	{
-		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-config-" + Guid.NewGuid().ToString("N"));
-		private readonly string _folder;
-		private readonly string _savedDirectory = Environment.CurrentDirectory;
-		private readonly string _savedRoot = Configuration.Folders._InstrumentsRoot;
-		private readonly FormMain _form;
-		private readonly Instrument _instrument;
-		private readonly CtlConfig _view;
+		private Instrument _instrument;
+		private CtlConfig _view;
 
-		public ConfigViewTests()
+		protected override void Setup()
 		{
-			string sample = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(sample, "stubs")))
-			{
-				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
-			}
-			_folder = Path.Combine(_root, "instrument");
-			Directory.CreateDirectory(_folder);
-			foreach (string file in Directory.GetFiles(Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument")))
-			{
-				File.Copy(file, Path.Combine(_folder, Path.GetFileName(file)));
-			}
-			Directory.CreateDirectory(Path.Combine(_root, "work"));
-			Environment.CurrentDirectory = Path.Combine(_root, "work");
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, _folder);
-			CubMessageBox.Answer = (text, caption, buttons) => buttons == MessageBoxButtons.YesNo ? DialogResult.No : DialogResult.OK;
-			// A fresh instrument: windows of earlier tests stay subscribed to the shared one.
-			Global.MyInstrument = new Instrument();
-
-			_form = new FormMain();
-			_form.Show();
-			TreeView tree = Find<TreeView>(_form);
-			tree.SelectedNode = tree.Nodes["Connect"];
-			Application.DoEvents();
-			Find<Button>(Find<CtlConnect>(_form), b => b.Text == Language.Read).PerformClick();
-			Pump(() => tree.SelectedNode?.Name == "Summary,T100123");
-			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Config"];
+			Start();
+			Assert.True(Read());
+			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Config"];
 			_instrument = Global.MyInstrument;
 			_view = Find<CtlConfig>(_form);
 			Assert.True(_view.Visible);
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
-			_form.Dispose();
-			// The stand-in and the shared instrument would otherwise report to the disposed window.
-			T1Dll.InitWithCallback(null, false, null, null, null, null);
-			Global.MyInstrument = new Instrument();
-			frmEnterPassword.Answer = null;
-			CubMessageBox.Answer = null;
-			Settings.Default.Locked = false;
-			Settings.Default.Password = "";
-			Settings.Default.Save();
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
-			Environment.CurrentDirectory = _savedDirectory;
-			Configuration.Folders._InstrumentsRoot = _savedRoot;
-			Directory.Delete(_root, true);
-		}
-
-		private static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
-		{
-			foreach (Control c in parent.Controls)
+			try
 			{
-				T found = ((c is T t) && ((match == null) || match(t))) ? t : Find(c, match);
-				if (found != null)
-				{
-					return found;
-				}
+				base.Dispose();
 			}
-			return null;
-		}
-
-		/// <summary>
-		/// Runs the message loop until the condition holds (the instrument's commands complete on a
-		/// worker thread and come back through Invoke).
-		/// </summary>
-		private static void Pump(Func<bool> condition)
-		{
-			DateTime end = DateTime.Now.AddSeconds(60);
-			while (!condition() && (DateTime.Now < end))
+			finally
 			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(10);
+				Settings.Default.Locked = false;
+				Settings.Default.Password = "";
+				Settings.Default.Save();
 			}
-			Assert.True(condition());
 		}
 
 		private T Control<T>(string name)
@@ -115,10 +56,10 @@ namespace Tiger.Tests
 			bool written = false;
 			_instrument.ConfigWriteCompleted += (sender, args) => written = true;
 			Find<Button>(_view, b => b.Visible && (b.Text == "Send to Instrument")).PerformClick();
-			Pump(() => written && Find<TreeView>(_form).Enabled);
+			Assert.True(RunUntil(() => written && Tree.Enabled));
 
 			Config stored = new Config();
-			stored.SetBin(File.ReadAllBytes(Path.Combine(_folder, "config.iss")));
+			stored.SetBin(File.ReadAllBytes(Path.Combine(_device, "config.iss")));
 			Assert.Equal(12, stored.BacklightTimer);
 			Assert.Equal("Dock", stored.ZoneName[1]);
 			Assert.Equal(before.ZoneName[0], stored.ZoneName[0]);
@@ -137,7 +78,7 @@ namespace Tiger.Tests
 		{
 			TextBox startup = Control<TextBox>("tbStartupText");
 			startup.Text = "Saved text";
-			string file = Path.Combine(_folder, "site.tiger_config");
+			string file = Path.Combine(_device, "site.tiger_config");
 			File.WriteAllBytes(file, _view.GetConfigBin());
 			startup.Text = "Changed";
 			Control<NumericUpDown>("udBacklightTimer").Value = 5;

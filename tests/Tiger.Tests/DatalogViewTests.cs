@@ -13,25 +13,20 @@ namespace Tiger.Tests
 	/// <summary>
 	/// The datalog views in a shown window, driven through their menus and mouse handlers.
 	/// </summary>
-	public class DatalogViewTests : IDisposable
+	public class DatalogViewTests : ProgramTest
 	{
-		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-views-" + Guid.NewGuid().ToString("N"));
-		private readonly string _oldRoot = Configuration.Folders._InstrumentsRoot;
-		private readonly Form _form = new Form();
+		private readonly Form _host = new Form() { Size = new Size(1000, 700) };
 
-		public DatalogViewTests()
+		public override void Dispose()
 		{
-			Directory.CreateDirectory(_root);
-			Configuration.Folders._InstrumentsRoot = _root;
-			Global.SoftwareLicence = new SoftwareLicence();
-			_form.Size = new Size(1000, 700);
-		}
-
-		public void Dispose()
-		{
-			_form.Dispose();
-			Configuration.Folders._InstrumentsRoot = _oldRoot;
-			Directory.Delete(_root, true);
+			try
+			{
+				_host.Dispose();
+			}
+			finally
+			{
+				base.Dispose();
+			}
 		}
 
 		private static T Field<T>(object o, string name)
@@ -50,8 +45,8 @@ namespace Tiger.Tests
 			CtlDatalog view = new CtlDatalog();
 			view.Dock = DockStyle.Fill;
 			view.Hide();
-			_form.Controls.Add(view);
-			_form.Show();
+			_host.Controls.Add(view);
+			_host.Show();
 			List<Session> sessions = Session.GetSessions(SessionTests.Datalog, false);
 			view.SetDatalog(false, Encoding.GetEncoding(1252).GetBytes(SessionTests.Datalog), sessions);
 			view.SetInstrumentSerial(new Instrument(), "T100123");
@@ -63,35 +58,14 @@ namespace Tiger.Tests
 			return view;
 		}
 
-		private static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				T found = ((c is T t) && (match == null || match(t))) ? t : Find(c, match);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
-		}
-
 		/// <summary>
-		/// Presses Read in the main window's connect view and runs the message loop until the
-		/// read has ended on the summary.
+		/// Reads the instrument in the main window and shows its datalog.
 		/// </summary>
-		private static void Read(FormMain main)
+		private void ReadDatalog()
 		{
-			TreeView tree = Find<TreeView>(main);
-			tree.SelectedNode = tree.Nodes["Connect"];
-			Application.DoEvents();
-			Find<Button>(Find<CtlConnect>(main), b => b.Text == Language.Read).PerformClick();
-			for (DateTime end = DateTime.Now.AddSeconds(60); tree.SelectedNode.Name != "Summary,T100123" && DateTime.Now < end; )
-			{
-				Application.DoEvents();
-			}
-			Assert.Equal("Summary,T100123", tree.SelectedNode.Name);
-			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Datalog"];
+			Read();
+			Assert.Equal("Summary,T100123", Tree.SelectedNode.Name);
+			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Datalog"];
 			Application.DoEvents();
 		}
 
@@ -183,61 +157,28 @@ namespace Tiger.Tests
 		[Fact]
 		public void DeleteAllEmptiesTheInstrumentsDatalog()
 		{
-			string sample = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(sample, "stubs")))
-			{
-				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
-			}
-			string instrument = Path.Combine(_root, "instrument");
-			Directory.CreateDirectory(instrument);
-			foreach (string file in Directory.GetFiles(Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument")))
-			{
-				File.Copy(file, Path.Combine(instrument, Path.GetFileName(file)));
-			}
 			// The instrument's own licence lets the HandS step run too.
-			File.WriteAllText(Path.Combine(instrument, "features.iss"), "Created,2026-01-01\r\nHealthcare,Health and Safety,1\r\n");
+			File.WriteAllText(Path.Combine(_device, "features.iss"), "Created,2026-01-01\r\nHealthcare,Health and Safety,1\r\n");
 			// As "Do not ask again" with No: a later read takes no snapshot and asks nothing.
-			File.WriteAllText(Path.Combine(_root, "options.ini"), "[T100123]\r\nSnapshot=No\r\n");
-			string savedDirectory = Environment.CurrentDirectory;
-			Environment.CurrentDirectory = _root;
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, instrument);
-			FormMain main = new FormMain();
-			try
-			{
-				main.Show();
-				Read(main);
-				UCSessions view = Find<UCSessions>(main);
-				ListView list = Field<ListView>(view, "listViewSessions");
-				Assert.True(view.Visible);
-				Assert.Equal(4, list.Items.Count);
-				Assert.Equal(2, Find<TreeView>(main).SelectedNode.Parent.Nodes["HandS"].Nodes.Count);
+			File.WriteAllText(Path.Combine(_root, "work", "options.ini"), "[T100123]\r\nSnapshot=No\r\n");
+			Start();
+			ReadDatalog();
+			UCSessions view = Find<UCSessions>(_form);
+			ListView list = Field<ListView>(view, "listViewSessions");
+			Assert.True(view.Visible);
+			Assert.Equal(4, list.Items.Count);
+			Assert.Equal(2, Tree.SelectedNode.Parent.Nodes["HandS"].Nodes.Count);
 
-				CubMessageBox.Answer = (text, caption, buttons) => DialogResult.Yes;
-				Field<ToolStripMenuItem>(view, "deleteToolStripMenuItem").PerformClick();
-				for (DateTime end = DateTime.Now.AddSeconds(10); list.Items.Count > 0 && DateTime.Now < end; )
-				{
-					Application.DoEvents();
-				}
-				Assert.Empty(list.Items);
-				Assert.Equal(0, new FileInfo(Path.Combine(instrument, "datalog.isd")).Length);
-				Assert.True(Find<TreeView>(main).Enabled);
+			CubMessageBox.Answer = (text, caption, buttons) => DialogResult.Yes;
+			Field<ToolStripMenuItem>(view, "deleteToolStripMenuItem").PerformClick();
+			RunUntil(() => list.Items.Count == 0);
+			Assert.Empty(list.Items);
+			Assert.Equal(0, new FileInfo(Path.Combine(_device, "datalog.isd")).Length);
+			Assert.True(Tree.Enabled);
 
-				Read(main);
-				Assert.Empty(list.Items);
-				Assert.Empty(Find<TreeView>(main).SelectedNode.Nodes);
-			}
-			finally
-			{
-				main.Dispose();
-				T1Dll.InitWithCallback(null, false, null, null, null, null);
-				Global.MyInstrument = new Instrument();
-				Global.Main = null;
-				Global.MainWindow = null;
-				Global.FormMain = null;
-				CubMessageBox.Answer = null;
-				Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
-				Environment.CurrentDirectory = savedDirectory;
-			}
+			ReadDatalog();
+			Assert.Empty(list.Items);
+			Assert.Empty(Tree.SelectedNode.Nodes);
 		}
 	}
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -12,91 +11,12 @@ namespace Tiger.Tests
 	/// <summary>
 	/// Features and firmware, on a copy of the sample instrument and an instruments root of their own.
 	/// </summary>
-	public class FirmwareTests : IDisposable
+	public class FirmwareTests : ProgramTest
 	{
-		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-firmware-" + Guid.NewGuid().ToString("N"));
-		private readonly string _device;
-		private readonly string _savedDirectory = Environment.CurrentDirectory;
-		private readonly string _savedRoot = Configuration.Folders._InstrumentsRoot;
-		private FormMain _form;
-
-		public FirmwareTests()
+		protected override void Setup()
 		{
-			string sample = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(sample, "stubs")))
-			{
-				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
-			}
-			_device = Path.Combine(_root, "device");
-			Directory.CreateDirectory(_device);
-			foreach (string file in Directory.GetFiles(Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument")))
-			{
-				File.Copy(file, Path.Combine(_device, Path.GetFileName(file)));
-			}
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, _device);
-			Configuration.Folders._InstrumentsRoot = Path.Combine(_root, "work", "Instruments");
 			Directory.CreateDirectory(Path.Combine(Configuration.Folders._InstrumentsRoot, "Firmware"));
 			Directory.CreateDirectory(Configuration.Folders.InstrumentFolder("T100123"));
-			Environment.CurrentDirectory = Path.Combine(_root, "work");
-			Global.SoftwareLicence = new SoftwareLicence();
-		}
-
-		public void Dispose()
-		{
-			_form?.Dispose();
-			T1Dll.InitWithCallback(null, false, null, null, null, null);
-			Global.MyInstrument = new Instrument();
-			Global.Main = null;
-			Global.MainWindow = null;
-			Global.FormMain = null;
-			CubMessageBox.Answer = null;
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
-			Environment.CurrentDirectory = _savedDirectory;
-			Configuration.Folders._InstrumentsRoot = _savedRoot;
-			Directory.Delete(_root, true);
-		}
-
-		private static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if ((c is T t) && ((match == null) || match(t)))
-				{
-					return t;
-				}
-				T found = Find(c, match);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
-		}
-
-		/// <summary>
-		/// Runs the message loop until done holds (at most a minute).
-		/// </summary>
-		private static void RunUntil(Func<bool> done)
-		{
-			DateTime end = DateTime.Now.AddSeconds(60);
-			while (!done() && (DateTime.Now < end))
-			{
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
-			Application.DoEvents();
-		}
-
-		private static Instrument Open()
-		{
-			Instrument instrument = new Instrument();
-			ManualResetEvent done = new ManualResetEvent(false);
-			int result = -1;
-			instrument.OpenCompleted += (sender, args) => { result = args.ResultCode; done.Set(); };
-			instrument.OpenBegin(null, true, false);
-			Assert.True(done.WaitOne(10000));
-			Assert.Equal(0, result);
-			return instrument;
 		}
 
 		private string AddFirmware(string version, string notes)
@@ -138,20 +58,16 @@ namespace Tiger.Tests
 				shown.Add(text);
 				return buttons != MessageBoxButtons.YesNo ? DialogResult.OK : (yesNoAnswer == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.No);
 			};
-			_form = new FormMain();
-			_form.Show();
-			TreeView tree = Find<TreeView>(_form);
-			tree.SelectedNode = tree.Nodes["Connect"];
-			Find<Button>(Find<CtlConnect>(_form), b => b.Text == Language.Read).PerformClick();
-			RunUntil(() => tree.SelectedNode?.Name == "Summary,T100123");
+			Start();
+			Read();
 			Assert.Contains(Language.New_firmware_is_available + Environment.NewLine + "1.1.0", shown);
 
 			// Manage stays behind the software licence, which no start here holds.
-			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Features"];
+			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Features"];
 			Application.DoEvents();
 			Assert.True(Find<Button>(Find<CtlFeature>(_form), b => b.Text == Language.Update).Visible);
 			Assert.False(Find<Button>(Find<CtlFeature>(_form), b => b.Text == Language.Manage).Visible);
-			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Firmware"];
+			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Firmware"];
 			Application.DoEvents();
 			CtlFirmware view = Find<CtlFirmware>(_form);
 			Assert.True(view.Visible);
@@ -160,7 +76,7 @@ namespace Tiger.Tests
 
 			yesNoAnswer = MessageBoxButtons.YesNo;
 			Find<Button>(view, b => b.Text == Language.Send_to_Instrument).PerformClick();
-			RunUntil(() => tree.Enabled);
+			RunUntil(() => Tree.Enabled);
 			Assert.Equal(File.ReadAllBytes(newest), File.ReadAllBytes(Path.Combine(_device, "firmware.bin")));
 			Assert.DoesNotContain(Language.Failed_to_send_firmware_to_instrument, shown);
 		}

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -12,30 +10,13 @@ namespace Tiger.Tests
 	/// The gas table view in the main window after a read of the sample instrument (T1Dll
 	/// stand-in), edited through its grid.
 	/// </summary>
-	public class GasTableViewTests : IDisposable
+	public class GasTableViewTests : ProgramTest
 	{
-		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-gasview-" + Guid.NewGuid().ToString("N"));
-		private readonly string _device;
-		private readonly string _savedDirectory = Environment.CurrentDirectory;
-		private readonly string _savedRoot = Configuration.Folders._InstrumentsRoot;
-		private readonly List<string> _messages = new List<string>();
-		private readonly FormMain _form;
-		private readonly CtlGasTable _view;
-		private readonly DataGridView _grid;
+		private CtlGasTable _view;
+		private DataGridView _grid;
 
-		public GasTableViewTests()
+		protected override void Setup()
 		{
-			string sample = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(sample, "stubs")))
-			{
-				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
-			}
-			_device = Path.Combine(_root, "device");
-			Directory.CreateDirectory(_device);
-			foreach (string file in Directory.GetFiles(Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument")))
-			{
-				File.Copy(file, Path.Combine(_device, Path.GetFileName(file)));
-			}
 			// User gases on the instrument: with the sample's three, 30 favourites.
 			Gastable table = new Gastable();
 			table.LoadISG(Path.Combine(_device, "gastable.isg"));
@@ -48,62 +29,15 @@ namespace Tiger.Tests
 				user["ISL"] = 1;
 			}
 			table.SaveISG(Path.Combine(_device, "gastable.isg"));
-			Directory.CreateDirectory(Path.Combine(_root, "work"));
-			Environment.CurrentDirectory = Path.Combine(_root, "work");
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, _device);
-			CubMessageBox.Answer = (text, caption, buttons) => { _messages.Add(text); return (buttons == MessageBoxButtons.YesNo) ? DialogResult.No : DialogResult.OK; };
 
-			_form = new FormMain();
-			_form.Show();
-			TreeView tree = Find<TreeView>(_form);
-			tree.SelectedNode = tree.Nodes["Connect"];
-			Application.DoEvents();
-			Find<Button>(Find<CtlConnect>(_form), b => b.Text == Language.Read).PerformClick();
-			DateTime end = DateTime.Now.AddSeconds(60);
-			while ((tree.SelectedNode?.Name != "Summary,T100123") && (DateTime.Now < end))
-			{
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
-			tree.SelectedNode = tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["GasTable"];
+			Start();
+			Read();
+			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["GasTable"];
 			Application.DoEvents();
 			_messages.Clear();
 			_view = Find<CtlGasTable>(_form);
 			_grid = (DataGridView)Field("dgvGasTable");
 			Menu("editToolStripMenuItem").PerformClick();
-		}
-
-		public void Dispose()
-		{
-			_form.Dispose();
-			// Drops the closed window's handlers from what the next tests share.
-			T1Dll.InitWithCallback(null, false, null, null, null, null);
-			Global.MyInstrument = new Instrument();
-			Global.Main = null;
-			Global.MainWindow = null;
-			Global.FormMain = null;
-			CubMessageBox.Answer = null;
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
-			Environment.CurrentDirectory = _savedDirectory;
-			Configuration.Folders._InstrumentsRoot = _savedRoot;
-			Directory.Delete(_root, true);
-		}
-
-		private static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if ((c is T t) && ((match == null) || match(t)))
-				{
-					return t;
-				}
-				T found = Find(c, match);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
 		}
 
 		private object Field(string name)
@@ -193,12 +127,7 @@ namespace Tiger.Tests
 			Menu("sendStripMenuItem").PerformClick();
 			// The completion comes back on this thread through the message loop.
 			Gastable sent = new Gastable();
-			DateTime end = DateTime.Now.AddSeconds(10);
-			while ((DateTime.Now < end) && (Global.MyInstrument.IsBusy || !Find<TreeView>(_form).Enabled))
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
+			RunUntil(() => !Global.MyInstrument.IsBusy && Tree.Enabled);
 
 			Assert.NotNull(sent.LoadISG(Path.Combine(_device, "gastable.isg")));
 			Assert.Equal(30f, sent.DataTable.Select("[" + Language.GT_COL_Gas_name + "] = 'Toluene'")[0][Language.GT_COL_EH40_TWA_ppm]);

@@ -10,32 +10,8 @@ namespace Tiger.Tests
 	/// <summary>
 	/// The instrument through the T1Dll stand-in, on a copy of the sample instrument folder.
 	/// </summary>
-	public class InstrumentTests : IDisposable
+	public class InstrumentTests : ProgramTest
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "tiger-instrument-" + Guid.NewGuid().ToString("N"));
-
-		public InstrumentTests()
-		{
-			string sample = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(sample, "stubs")))
-			{
-				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
-			}
-			sample = Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument");
-			Directory.CreateDirectory(_folder);
-			foreach (string file in Directory.GetFiles(sample))
-			{
-				File.Copy(file, Path.Combine(_folder, Path.GetFileName(file)));
-			}
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, _folder);
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
-			Directory.Delete(_folder, true);
-		}
-
 		/// <summary>
 		/// Starts a command and waits for its completed event; returns its ResultCode.
 		/// </summary>
@@ -71,7 +47,7 @@ namespace Tiger.Tests
 			Assert.False(instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.Datalog));
 
 			Assert.True(Run(h => instrument.ConfigReadCompleted += h, instrument.ConfigReadBegin) >= 0);
-			Assert.Equal(File.ReadAllBytes(Path.Combine(_folder, "config.iss")), instrument.Config.GetBin());
+			Assert.Equal(File.ReadAllBytes(Path.Combine(_device, "config.iss")), instrument.Config.GetBin());
 			Assert.True(Run(h => instrument.LogoReadCompleted += h, instrument.LogoReadBegin) >= 0);
 			Assert.Equal((byte)'B', instrument.LogoData[0]);
 			Assert.True(Run(h => instrument.GastableReadCompleted += h, instrument.GastableReadBegin) >= 0);
@@ -100,7 +76,7 @@ namespace Tiger.Tests
 			Assert.True(again.ConfigRead() >= 0);
 			Assert.Equal("Written by a test", again.Config.StartupText);
 
-			File.WriteAllText(Path.Combine(_folder, "datalog.isd"), "Session,1\r\n");
+			File.WriteAllText(Path.Combine(_device, "datalog.isd"), "Session,1\r\n");
 			Assert.Equal(0, again.DatalogDelete());
 			Assert.True(Run(h => again.DatalogReadCompleted += h, again.DatalogReadBegin) >= 0);
 			Assert.Empty(again.DatalogData);
@@ -109,39 +85,30 @@ namespace Tiger.Tests
 		[Fact]
 		public void OfflineOpenLoadsTheSavedFiles()
 		{
-			string root = Configuration.Folders._InstrumentsRoot;
-			Configuration.Folders._InstrumentsRoot = Path.Combine(_folder, "Instruments");
-			try
-			{
-				Instrument instrument = Open();
-				instrument.ConfigRead();
-				Directory.CreateDirectory(Configuration.Folders.InstrumentFolder("T100123"));
-				instrument.SaveStatus(Configuration.Folders.StatusFile("T100123"));
-				instrument.SaveConfig(Configuration.Folders.ConfigFile("T100123"));
-				Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
+			Instrument instrument = Open();
+			instrument.ConfigRead();
+			Directory.CreateDirectory(Configuration.Folders.InstrumentFolder("T100123"));
+			instrument.SaveStatus(Configuration.Folders.StatusFile("T100123"));
+			instrument.SaveConfig(Configuration.Folders.ConfigFile("T100123"));
+			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
 
-				Instrument offline = Open("T100123", false);
-				Assert.False(offline.online);
-				Assert.Equal("1.0.2", offline.FirmwareVersion);
-				Assert.True(offline.ConfigRead() >= 0);
-				Assert.Equal(instrument.ConfigData, offline.ConfigData);
-				Assert.True(Run(h => offline.ConfigWriteCompleted += h, offline.ConfigWriteBegin) < 0);
-			}
-			finally
-			{
-				Configuration.Folders._InstrumentsRoot = root;
-			}
+			Instrument offline = Open("T100123", false);
+			Assert.False(offline.online);
+			Assert.Equal("1.0.2", offline.FirmwareVersion);
+			Assert.True(offline.ConfigRead() >= 0);
+			Assert.Equal(instrument.ConfigData, offline.ConfigData);
+			Assert.True(Run(h => offline.ConfigWriteCompleted += h, offline.ConfigWriteBegin) < 0);
 		}
 
 		[Fact]
 		public void FailuresGiveTheirResultCodes()
 		{
 			Instrument instrument = Open();
-			File.Delete(Path.Combine(_folder, "hands.isd"));
+			File.Delete(Path.Combine(_device, "hands.isd"));
 			Assert.Equal(-1, Run(h => instrument.HandSReadCompleted += h, instrument.HandSReadBegin));
 			Assert.Null(instrument.HandSData);
 
-			File.WriteAllText(Path.Combine(_folder, "status.iss"), File.ReadAllText(Path.Combine(_folder, "status.iss")).Replace("FileSystemCapacity=2000000", "FileSystemCapacity=1000"));
+			File.WriteAllText(Path.Combine(_device, "status.iss"), File.ReadAllText(Path.Combine(_device, "status.iss")).Replace("FileSystemCapacity=2000000", "FileSystemCapacity=1000"));
 			instrument.ConfigRead();
 			Assert.Equal(-1000, Run(h => instrument.ConfigWriteCompleted += h, instrument.ConfigWriteBegin));
 
@@ -168,7 +135,7 @@ namespace Tiger.Tests
 		public void LicencesEnableOnlyWhatTheyHold()
 		{
 			Assert.False(new InstrumentLicence().FeatureEnabled(InstrumentLicence.FeatureId.Datalog));
-			string file = Path.Combine(_folder, "licence.isu");
+			string file = Path.Combine(_device, "licence.isu");
 			File.WriteAllText(file, "Service,1\r\n");
 			SoftwareLicence software = new SoftwareLicence();
 			software.LoadFromFile("user", file);

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -11,94 +10,8 @@ namespace Tiger.Tests
 	/// The main window as the program starts it, on a copy of the sample instrument and an empty
 	/// working folder.
 	/// </summary>
-	public class MainWindowTests : IDisposable
+	public class MainWindowTests : ProgramTest
 	{
-		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-main-" + Guid.NewGuid().ToString("N"));
-		private readonly string _instrument;
-		private readonly string _savedDirectory = Environment.CurrentDirectory;
-		private readonly string _savedRoot = Configuration.Folders._InstrumentsRoot;
-		private FormMain _form;
-
-		public MainWindowTests()
-		{
-			string sample = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(sample, "stubs")))
-			{
-				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
-			}
-			_instrument = Path.Combine(_root, "instrument");
-			Directory.CreateDirectory(_instrument);
-			foreach (string file in Directory.GetFiles(Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument")))
-			{
-				File.Copy(file, Path.Combine(_instrument, Path.GetFileName(file)));
-			}
-			Directory.CreateDirectory(Path.Combine(_root, "work"));
-			Environment.CurrentDirectory = Path.Combine(_root, "work");
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, _instrument);
-			CubMessageBox.Answer = (text, caption, buttons) => buttons == MessageBoxButtons.YesNo ? DialogResult.No : DialogResult.OK;
-		}
-
-		public void Dispose()
-		{
-			_form?.Dispose();
-			// Drops the closed window's handlers from what the next tests share.
-			T1Dll.InitWithCallback(null, false, null, null, null, null);
-			Global.MyInstrument = new Instrument();
-			Global.Main = null;
-			Global.MainWindow = null;
-			Global.FormMain = null;
-			CubMessageBox.Answer = null;
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
-			Environment.CurrentDirectory = _savedDirectory;
-			Configuration.Folders._InstrumentsRoot = _savedRoot;
-			Directory.Delete(_root, true);
-		}
-
-		private static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if ((c is T t) && ((match == null) || match(t)))
-				{
-					return t;
-				}
-				T found = Find(c, match);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
-		}
-
-		private TreeView Tree
-		{
-			get { return Find<TreeView>(_form); }
-		}
-
-		private void Start()
-		{
-			_form = new FormMain();
-			_form.Show();
-			Tree.SelectedNode = Tree.Nodes["Connect"];
-			Application.DoEvents();
-		}
-
-		/// <summary>
-		/// Presses Read in the connect view and runs the message loop until the summary shows.
-		/// </summary>
-		private void Read()
-		{
-			Find<Button>(Find<CtlConnect>(_form), b => b.Text == Language.Read).PerformClick();
-			DateTime end = DateTime.Now.AddSeconds(60);
-			while ((Tree.SelectedNode?.Name != "Summary,T100123") && (DateTime.Now < end))
-			{
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
-			Application.DoEvents();
-		}
-
 		private string[] InstrumentChildren()
 		{
 			return Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes.Cast<TreeNode>().Select(n => n.Name).ToArray();
@@ -128,12 +41,12 @@ namespace Tiger.Tests
 		[Fact]
 		public void ReadReplacesAn8point4TableWithThe10point0Table()
 		{
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GasTables", "GasTable_8.4eV_English.isg"), Path.Combine(_instrument, "gastable.isg"), true);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GasTables", "GasTable_8.4eV_English.isg"), Path.Combine(_device, "gastable.isg"), true);
 			Start();
 			Read();
 
 			Assert.Contains("GasTable", InstrumentChildren());
-			foreach (string file in new[] { Path.Combine(_instrument, "gastable.isg"), Configuration.Folders.GasTableFile("T100123") })
+			foreach (string file in new[] { Path.Combine(_device, "gastable.isg"), Configuration.Folders.GasTableFile("T100123") })
 			{
 				Gastable table = new Gastable();
 				table.LoadISG(file);

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Configuration;
@@ -13,54 +12,22 @@ namespace Tiger.Tests
 	/// Snapshots of the sample instrument, read through the T1Dll stand-in into an instruments
 	/// root and working folder of their own.
 	/// </summary>
-	public class SnapshotTests : IDisposable
+	public class SnapshotTests : ProgramTest
 	{
-		private readonly string _root = Path.Combine(Path.GetTempPath(), "tiger-snapshot-" + Guid.NewGuid().ToString("N"));
-		private readonly string _savedRoot = Folders._InstrumentsRoot;
-		private readonly string _savedDirectory = Environment.CurrentDirectory;
-		private readonly string _sampleConfig;
-		private readonly string _serial;
+		private string _sampleConfig;
+		private string _serial;
 
-		public SnapshotTests()
+		protected override void Setup()
 		{
-			string sample = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(sample, "stubs")))
-			{
-				sample = Path.GetDirectoryName(sample.TrimEnd(Path.DirectorySeparatorChar));
-			}
-			sample = Path.Combine(sample, "stubs", "T1Dll", "SampleInstrument");
-			_sampleConfig = Path.Combine(sample, "config.iss");
-			Directory.CreateDirectory(_root);
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, sample);
-			// No callbacks into a window an earlier test closed.
-			T1Dll.InitWithCallback(null, false, null, null, null, null);
-			Environment.CurrentDirectory = _root;
-			Folders._InstrumentsRoot = Path.Combine(_root, "Instruments");
-			Global.SoftwareLicence = new SoftwareLicence();
-
+			_sampleConfig = Path.Combine(_device, "config.iss");
 			// Read as the main window does: open, read the config, save the parts, snapshot.
-			Instrument instrument = new Instrument();
-			ManualResetEvent done = new ManualResetEvent(false);
-			int result = -1;
-			instrument.OpenCompleted += (sender, args) => { result = args.ResultCode; done.Set(); };
-			instrument.OpenBegin(null, true, false);
-			Assert.True(done.WaitOne(10000));
-			Assert.Equal(0, result);
+			Instrument instrument = Open();
 			Assert.True(instrument.ConfigRead() >= 0);
 			_serial = instrument.SerialNo;
 			Directory.CreateDirectory(Folders.InstrumentFolder(_serial));
 			instrument.SaveStatus(Folders.StatusFile(_serial));
 			instrument.SaveConfig(Folders.ConfigFile(_serial));
 			Global.MyInstrument = instrument;
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
-			Environment.CurrentDirectory = _savedDirectory;
-			Folders._InstrumentsRoot = _savedRoot;
-			Global.MyInstrument = new Instrument();
-			Directory.Delete(_root, true);
 		}
 
 		private UCSnapshots Load(TreeNode tn)
