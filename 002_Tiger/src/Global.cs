@@ -8,7 +8,6 @@ namespace Tiger
 	/// </summary>
 	public static class Global
 	{
-		// Further members join here as their types come into the build.
 		public static FormMain FormMain;
 		public static Form Main;
 		public static ILockableForm MainWindow;

@@ -39,6 +39,11 @@ namespace Tiger
 		private byte[] _statusData;
 		private byte[] _firmwareData;
 
+		/// <summary>
+		/// Where an offline instrument's files are: a snapshot's folder, else Instruments/&lt;serial&gt;/.
+		/// </summary>
+		private string _folder;
+
 		public string SerialNo { get; private set; }
 		public bool online { get; private set; }
 		public Version Firmware { get; private set; }
@@ -342,7 +347,7 @@ namespace Tiger
 			}
 			else
 			{
-				string path = Path.Combine(Folders.InstrumentFolder(SerialNo), name);
+				string path = Path.Combine(_folder ?? Folders.InstrumentFolder(SerialNo), name);
 				result = File.Exists(path) ? 0 : -1;
 				if (result == 0)
 				{
