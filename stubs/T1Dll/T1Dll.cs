@@ -142,14 +142,6 @@ namespace Tiger
 		}
 
 		/// <summary>
-		/// Empties the named file (the instrument keeps an empty log).
-		/// </summary>
-		public static int EmptyFile(string name)
-		{
-			return WriteFile(name, new byte[0], 0);
-		}
-
-		/// <summary>
 		/// Writes a new firmware image and takes it up: a "FirmwareVersion=x.y.z" line in the image
 		/// becomes the version the instrument's status reports.
 		/// </summary>
