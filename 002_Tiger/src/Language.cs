@@ -280,10 +280,10 @@ namespace Tiger
 		public const string Zoom_area = "Zoom area";
 		public const string Zoom_centre = "Zoom centre";
 		public const string Zoom_to_fit = "Zoom to fit";
-		public const string cannot_be_negative = "cannot be negative";
+		public const string cannot_be_negative = " cannot be negative";
 		public const string hours = "hours";
 		public const string minutes = "minutes";
-		public const string must_be_positive = "must be positive";
+		public const string must_be_positive = " must be positive";
 		public const string none = "none";
 		public const string short_minute = "min";
 		public const string short_second = "s";

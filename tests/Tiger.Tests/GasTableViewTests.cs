@@ -109,12 +109,12 @@ namespace Tiger.Tests
 			Assert.Equal(30f, Edit("Toluene", Language.GT_COL_EH40_TWA_ppm, "30"));
 			Assert.Equal(50f, Edit("Toluene", Language.GT_COL_EH40_TWA_ppm, "80"));
 			Assert.Equal(50f, Edit("Toluene", Language.GT_COL_EH40_TWA_ppm, "-3"));
-			Assert.Contains(Language.GT_COL_EH40_TWA_ppm + Language.cannot_be_negative, _messages);
+			Assert.Contains(Language.GT_COL_EH40_TWA_ppm + " cannot be negative", _messages);
 			Assert.Equal(50f, Edit("Toluene", Language.GT_COL_high_alarm_ppm, "20"));
 
 			Assert.Equal("C10H16", Edit("Limonene", Language.GT_COL_Formula, "C10H16"));
 			Assert.Equal(136.24f, Edit("Limonene", Language.GT_COL_Molecular_weight, "0"));
-			Assert.Contains(Language.GT_COL_Molecular_weight + Language.must_be_positive, _messages);
+			Assert.Contains(Language.GT_COL_Molecular_weight + " must be positive", _messages);
 		}
 
 		[Fact]
