@@ -2,31 +2,31 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using ctlChart;
+using OfficeOpenXml;
 using Xunit;
 
 namespace Tiger.Tests
 {
 	/// <summary>
-	/// The datalog views in a shown window, driven through their menus and mouse handlers.
+	/// The datalog views of the main window after a read, driven through their menus and mouse handlers.
 	/// </summary>
 	public class DatalogViewTests : ProgramTest
 	{
-		private readonly Form _host = new Form() { Size = new Size(1000, 700) };
+		/// <summary>
+		/// The instrument's own licence, given by the test: it lets the HandS step run too.
+		/// </summary>
+		private const string HandSLicence = "Created,2026-01-01\r\nHealthcare,Health and Safety,1\r\n";
 
-		public override void Dispose()
+		protected override void Setup()
 		{
-			try
-			{
-				_host.Dispose();
-			}
-			finally
-			{
-				base.Dispose();
-			}
+			File.WriteAllText(Path.Combine(_device, "datalog.isd"), SessionTests.Datalog);
+			// As "Do not ask again" with No: a read takes no snapshot and asks nothing.
+			File.WriteAllText(Path.Combine(_root, "work", "options.ini"), "[T100123]\r\nSnapshot=No\r\n");
 		}
 
 		private static T Field<T>(object o, string name)
@@ -39,23 +39,15 @@ namespace Tiger.Tests
 			o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 		}
 
-		private CtlDatalog ShowDatalog()
+		/// <summary>
+		/// Reads the instrument in the main window and selects a session's node; returns the view shown.
+		/// </summary>
+		private CtlDatalog ShowSession(params string[] path)
 		{
-			// As the main window does: the session is loaded into the hidden view, then shown.
-			CtlDatalog view = new CtlDatalog();
-			view.Dock = DockStyle.Fill;
-			view.Hide();
-			_host.Controls.Add(view);
-			_host.Show();
-			List<Session> sessions = Session.GetSessions(SessionTests.Datalog, false);
-			view.SetDatalog(false, Encoding.GetEncoding(1252).GetBytes(SessionTests.Datalog), sessions);
-			view.SetInstrumentSerial(new Instrument(), "T100123");
-			view.StartupText = "Site Tiger";
-			view.LoadSession(0);
-			view.GotoSessionStartPoint();
-			view.Show();
-			Application.DoEvents();
-			return view;
+			Start();
+			Assert.True(Read());
+			Select(path);
+			return Find<CtlDatalog>(_form, v => v.Visible);
 		}
 
 		/// <summary>
@@ -77,7 +69,7 @@ namespace Tiger.Tests
 		[Fact]
 		public void ChartPointsAndGridRowsAgree()
 		{
-			CtlDatalog view = ShowDatalog();
+			CtlDatalog view = ShowSession("Datalog", "DatalogSession,0");
 			CtlChart chart = Field<CtlChart>(view, "ctlChart1");
 			DataGridView grid = Field<DataGridView>(view, "dgvDatalog");
 			HAxis haxis = Field<HAxis>(chart, "_haxis");
@@ -110,7 +102,7 @@ namespace Tiger.Tests
 		[Fact]
 		public void ZoomNarrowsTheAxesAndRightClickGoesBack()
 		{
-			CtlDatalog view = ShowDatalog();
+			CtlDatalog view = ShowSession("Datalog", "DatalogSession,0");
 			CtlChart chart = Field<CtlChart>(view, "ctlChart1");
 			HAxis haxis = Field<HAxis>(chart, "_haxis");
 			VAxis vaxis = Field<VAxis>(chart, "_vaxis");
@@ -129,7 +121,7 @@ namespace Tiger.Tests
 		[Fact]
 		public void SessionIsExportedToCsv()
 		{
-			CtlDatalog view = ShowDatalog();
+			CtlDatalog view = ShowSession("Datalog", "DatalogSession,0");
 			string file = Path.Combine(_root, "session.csv");
 			Call(view, "SaveDataTableAsCSV", file);
 			string sep = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
@@ -139,34 +131,69 @@ namespace Tiger.Tests
 			Assert.Equal(Language.CSV_Instrument_IRN + sep + "T100123", lines[0]);
 			Assert.Contains(Language.CurrentCalibration + sep + "User", lines);
 			Assert.Contains(Language.CalibrationDue + sep + new DateTime(2026, 8, 20).ToLongDateString(), lines);
-			Assert.Contains(Language.Startup_Text + sep + "Site Tiger", lines);
+			Assert.Contains(Language.Startup_Text + sep + "Tiger PID", lines);
 			Assert.Contains(Language.CSV_Session_Number + sep + "7", lines);
 			Assert.Contains(Language.CSV_Interval + sep + "60", lines);
 			Assert.Contains(string.Join(sep, Language.Max_Reading, "62.5", "ppm", t.ToShortDateString() + " " + t.ToLongTimeString()), lines);
 			int heading = Array.IndexOf(lines, string.Join(sep, "Date", "Time", "ppm"));
 			Assert.Equal(string.Join(sep, t.ToShortDateString(), t.ToLongTimeString(), "62.5"), lines[heading + 2]);
 			Assert.Equal(heading + 5, lines.Length);
+		}
 
-			view.SetHandS(false, Encoding.ASCII.GetBytes(SessionTests.HandSLog), HandSSession.GetSessions(SessionTests.HandSLog, false));
+		[Fact]
+		public void HandSSessionShowsItsStelAndTwa()
+		{
+			File.WriteAllText(Path.Combine(_device, "features.iss"), HandSLicence);
+			CtlDatalog view = ShowSession("HandS", "HandSSession,1");
+			CtlChart chart = Field<CtlChart>(view, "ctlChart1");
+			DataGridView grid = Field<DataGridView>(view, "dgvDatalog");
+			HandSSession session = (HandSSession)chart.theSession;
+			Assert.Equal("2", session.sessionNo);
+			Assert.Equal(session.Data, grid.DataSource);
+
+			float x = Field<HAxis>(chart, "_haxis").GetPixel(session.GetRowTime(3));
+			Click(chart, MouseButtons.Left, x + 1, 100);
+			Assert.Equal(3, grid.CurrentCell.RowIndex);
+			Assert.Equal(new[] { 1.42f, 0.078f }, new[] { Field<float>(chart, "_currentReading"), Field<float>(chart, "_currentReading2") });
+			Assert.Equal(new object[] { 1.42, 0.078 }, new[] { grid["STEL", 3].Value, grid["TWA", 3].Value });
+
+			string file = Path.Combine(_root, "hands.csv");
 			Call(view, "SaveDataTableAsCSV", file);
-			lines = File.ReadAllLines(file);
-			Assert.Contains(string.Join(sep, Language.Final_STEL_value, "2.25", "ppm"), lines);
-			Assert.EndsWith(string.Join(sep, "2.25", "0.2"), lines[lines.Length - 1]);
+			string sep = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+			string[] lines = File.ReadAllLines(file);
+			Assert.Contains(string.Join(sep, Language.Final_STEL_value, "4.42", "ppm"), lines);
+			Assert.EndsWith(string.Join(sep, "4.42", "1.78"), lines[lines.Length - 1]);
+		}
+
+		[Fact]
+		public void TickedSessionsAreExportedToExcel()
+		{
+			Start();
+			ReadDatalog();
+			UCSessions view = Find<UCSessions>(_form);
+			ListView list = Field<ListView>(view, "listViewSessions");
+			list.Items[0].Checked = true;
+			list.Items[2].Checked = true;
+			string file = Path.Combine(_root, "sessions.xlsx");
+			ChooseFile(file);
+			Field<ToolStripMenuItem>(view, "exportSessionToExcelToolStripMenuItem").PerformClick();
+
+			using (ExcelPackage package = new ExcelPackage(new FileInfo(file)))
+			{
+				Assert.Equal(new[] { "Session 7", "Session 9" }, package.Workbook.Worksheets.Select(w => w.Name));
+			}
 		}
 	
 		[Fact]
 		public void DeleteAllEmptiesTheInstrumentsDatalog()
 		{
-			// The instrument's own licence lets the HandS step run too.
-			File.WriteAllText(Path.Combine(_device, "features.iss"), "Created,2026-01-01\r\nHealthcare,Health and Safety,1\r\n");
-			// As "Do not ask again" with No: a later read takes no snapshot and asks nothing.
-			File.WriteAllText(Path.Combine(_root, "work", "options.ini"), "[T100123]\r\nSnapshot=No\r\n");
+			File.WriteAllText(Path.Combine(_device, "features.iss"), HandSLicence);
 			Start();
 			ReadDatalog();
 			UCSessions view = Find<UCSessions>(_form);
 			ListView list = Field<ListView>(view, "listViewSessions");
 			Assert.True(view.Visible);
-			Assert.Equal(4, list.Items.Count);
+			Assert.Equal(3, list.Items.Count);
 			Assert.Equal(2, Tree.SelectedNode.Parent.Nodes["HandS"].Nodes.Count);
 
 			CubMessageBox.Answer = (text, caption, buttons) => DialogResult.Yes;

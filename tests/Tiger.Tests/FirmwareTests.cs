@@ -82,6 +82,22 @@ namespace Tiger.Tests
 		}
 
 		[Fact]
+		public void FeaturesListShowsWhatTheInstrumentHolds()
+		{
+			File.WriteAllText(Path.Combine(_device, "features.iss"),
+				"Created,2026-01-05\r\nDatalog,Datalog,1\r\nTWA,TWA,1,2020-01-01\r\nLite,Lite,0\r\n");
+			Start();
+			Read();
+			Select("Features");
+			CtlFeature view = Find<CtlFeature>(_form);
+
+			Assert.True(view.Visible);
+			Assert.Equal(new[] { "Datalog " + Language.Enabled, "TWA " + Language.Expired + " " + new DateTime(2020, 1, 1).ToShortDateString() },
+				Find<ListView>(view).Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
+			Assert.NotNull(Find<Label>(view, l => l.Text == "2026-01-05"));
+		}
+
+		[Fact]
 		public void UpdateReportsTheInstrumentsRefusalAndReadsTheFeaturesAgain()
 		{
 			string licence = Path.Combine(_root, "licence.txt");

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -134,6 +135,28 @@ namespace Tiger.Tests
 			Assert.Equal(27, sent.DataTable.Select("ISL = 1").Length);
 			Assert.Equal(File.ReadAllText(Path.Combine(_device, "gastable.isg")), File.ReadAllText(Configuration.Folders.GasTableFile("T100123")));
 			Assert.Empty(_messages);
+		}
+
+		[Fact]
+		public void ExportWritesTheTableAsTheGridShowsIt()
+		{
+			// Typed in, and exported while the cell is still being edited.
+			_grid.CurrentCell = _grid[Language.GT_COL_EH40_TWA_ppm, RowOf("Toluene")];
+			_grid.BeginEdit(false);
+			_grid.EditingControl.Text = "30";
+			string file = Path.Combine(_root, "table.csv");
+			ChooseFile(file);
+			Menu("exportStripMenuItem").PerformClick();
+
+			string[] sep = { System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator };
+			string[] lines = File.ReadAllLines(file);
+			string[] heading = lines[0].Split(sep, StringSplitOptions.None);
+			Assert.Equal(_grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name), heading);
+			Assert.DoesNotContain("ISL", heading);
+			Assert.Equal(_grid.Rows.Count + 1, lines.Length);
+			string[] toluene = lines[RowOf("Toluene") + 1].Split(sep, StringSplitOptions.None);
+			Assert.Equal("Toluene", toluene[Array.IndexOf(heading, Language.GT_COL_Gas_name)]);
+			Assert.Equal("30", toluene[Array.IndexOf(heading, Language.GT_COL_EH40_TWA_ppm)]);
 		}
 	}
 }

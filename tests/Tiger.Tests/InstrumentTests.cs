@@ -101,20 +101,15 @@ namespace Tiger.Tests
 		}
 
 		[Fact]
-		public void FailuresGiveTheirResultCodes()
+		public void OpenRefusesAnotherInstrumentAndNoInstrument()
 		{
-			Instrument instrument = Open();
-			File.Delete(Path.Combine(_device, "hands.isd"));
-			Assert.Equal(-1, Run(h => instrument.HandSReadCompleted += h, instrument.HandSReadBegin));
-			Assert.Null(instrument.HandSData);
-
-			File.WriteAllText(Path.Combine(_device, "status.iss"), File.ReadAllText(Path.Combine(_device, "status.iss")).Replace("FileSystemCapacity=2000000", "FileSystemCapacity=1000"));
-			instrument.ConfigRead();
-			Assert.Equal(-1000, Run(h => instrument.ConfigWriteCompleted += h, instrument.ConfigWriteBegin));
+			Instrument other = new Instrument();
+			Assert.Equal(-4, Run(h => other.OpenCompleted += h, () => other.OpenBegin("T999999", true, false)));
+			Assert.Null(other.SerialNo);
 
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
 			Instrument none = new Instrument();
-			Assert.True(Run(h => none.OpenCompleted += h, () => none.OpenBegin(null, true, false)) < 0);
+			Assert.Equal(-2, Run(h => none.OpenCompleted += h, () => none.OpenBegin(null, true, false)));
 			Assert.Null(none.SerialNo);
 		}
 

@@ -39,6 +39,38 @@ namespace Tiger.Tests
 		}
 
 		[Fact]
+		public void SummaryShowsTheInstrumentsStatus()
+		{
+			Start();
+			Read();
+			CtlSummary summary = Find<CtlSummary>(_form);
+			Func<string, string> shown = name => Find<Label>(summary, l => l.Name == name).Text;
+
+			Assert.Equal("T100123", shown("lblSerialNo"));
+			Assert.Equal("Site Tiger", shown("lblInstrumentName"));
+			Assert.Equal("1234 " + Language.hours + " 56 " + Language.minutes, shown("lblRunTime"));
+			Assert.Equal("1.0.2", shown("lblFirmwareVersion"));
+			Assert.Equal("812", shown("lblFactCalAt0Low"));
+		}
+
+		[Fact]
+		public void TakeSnapshotAddsItsFolderAndNode()
+		{
+			// Snapshots taken before, and "Do not ask again" with No: the read itself takes none.
+			Directory.CreateDirectory(Configuration.Folders.SnapshotsRoot("T100123"));
+			File.WriteAllText(Path.Combine(_root, "work", "options.ini"), "[T100123]\r\nSnapshot=No\r\n");
+			Start();
+			Read();
+			Select();
+			Assert.Empty(Directory.GetDirectories(Configuration.Folders.SnapshotsRoot("T100123")));
+
+			Find<Button>(Find<CtlInstrument>(_form), b => b.Text == Language.Take_Snapshot).PerformClick();
+			string name = Path.GetFileName(Directory.GetDirectories(Configuration.Folders.SnapshotsRoot("T100123")).Single());
+			Assert.True(File.Exists(Path.Combine(Configuration.Folders.SnapshotsRoot("T100123"), name, "config.iss")));
+			Assert.NotNull(Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Snapshots,T100123"].Nodes["Snapshot,T100123," + name]);
+		}
+
+		[Fact]
 		public void ReadReplacesAn8point4TableWithThe10point0Table()
 		{
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GasTables", "GasTable_8.4eV_English.isg"), Path.Combine(_device, "gastable.isg"), true);

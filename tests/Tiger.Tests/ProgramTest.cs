@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -145,6 +147,45 @@ namespace Tiger.Tests
 			Application.DoEvents();
 			Find<Button>(Find<CtlConnect>(_form), b => b.Text == Language.Read).PerformClick();
 			return RunUntil(() => Tree.SelectedNode?.Name == "Summary,T100123");
+		}
+
+		/// <summary>
+		/// Selects the node that the user clicks: the read instrument's node, or the node reached
+		/// from it through these node names.
+		/// </summary>
+		protected void Select(params string[] path)
+		{
+			TreeNode node = Tree.Nodes["Connect"].Nodes["Instrument,T100123"];
+			foreach (string name in path)
+			{
+				node = node.Nodes[name];
+			}
+			Tree.SelectedNode = node;
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Answers the next file dialog with this file, as a user goes to their own folder, types
+		/// the file's path and presses Save. Mono shows a file dialog as a form of its own, nested in
+		/// CommonDialog; it opens in the folder it last showed (an earlier test's, deleted since) or
+		/// else in a Desktop folder that this machine lacks, and there refuses any name.
+		/// </summary>
+		protected static void ChooseFile(string file)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 100 };
+			timer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.GetType().DeclaringType == typeof(CommonDialog));
+				if (dialog != null)
+				{
+					timer.Dispose();
+					Control personal = Find<Control>(dialog, c => c.Text == "Personal");
+					typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(personal, new object[] { EventArgs.Empty });
+					dialog.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+					dialog.AcceptButton.PerformClick();
+				}
+			};
+			timer.Start();
 		}
 
 		/// <summary>
