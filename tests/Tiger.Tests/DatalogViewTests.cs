@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using ctlChart;
 using OfficeOpenXml;
@@ -57,8 +55,7 @@ namespace Tiger.Tests
 		{
 			Read();
 			Assert.Equal("Summary,T100123", Tree.SelectedNode.Name);
-			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Datalog"];
-			Application.DoEvents();
+			Select("Datalog");
 		}
 
 		private static void Click(CtlChart chart, MouseButtons button, float x, float y)
