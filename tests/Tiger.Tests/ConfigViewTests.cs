@@ -20,7 +20,7 @@ namespace Tiger.Tests
 		{
 			Start();
 			Assert.True(Read());
-			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Config"];
+			Select("Config");
 			_instrument = Global.MyInstrument;
 			_view = Find<CtlConfig>(_form);
 			Assert.True(_view.Visible);

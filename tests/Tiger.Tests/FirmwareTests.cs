@@ -63,12 +63,10 @@ namespace Tiger.Tests
 			Assert.Contains(Language.New_firmware_is_available + Environment.NewLine + "1.1.0", shown);
 
 			// Manage stays behind the software licence, which no start here holds.
-			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Features"];
-			Application.DoEvents();
+			Select("Features");
 			Assert.True(Find<Button>(Find<CtlFeature>(_form), b => b.Text == Language.Update).Visible);
 			Assert.False(Find<Button>(Find<CtlFeature>(_form), b => b.Text == Language.Manage).Visible);
-			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Firmware"];
-			Application.DoEvents();
+			Select("Firmware");
 			CtlFirmware view = Find<CtlFirmware>(_form);
 			Assert.True(view.Visible);
 			ToolStripMenuItem older = (ToolStripMenuItem)((ToolStripMenuItem)Find<MenuStrip>(view).Items[0]).DropDownItems[0];

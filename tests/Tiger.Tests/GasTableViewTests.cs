@@ -33,8 +33,7 @@ namespace Tiger.Tests
 
 			Start();
 			Read();
-			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["GasTable"];
-			Application.DoEvents();
+			Select("GasTable");
 			_messages.Clear();
 			_view = Find<CtlGasTable>(_form);
 			_grid = (DataGridView)Field("dgvGasTable");

@@ -109,7 +109,7 @@ namespace Tiger.Tests
 		{
 			Start();
 			Read();
-			Tree.SelectedNode = Tree.Nodes["Connect"].Nodes["Instrument,T100123"].Nodes["Config"];
+			Select("Config");
 
 			Environment.SetEnvironmentVariable(T1Dll.FolderSetting, null);
 			Message removed = Message.Create(_form.Handle, 0x0219, (IntPtr)0x8004, IntPtr.Zero);
