@@ -8,28 +8,32 @@ namespace TechSupport {
 	public class EmailUtils {
         public static void SendEmail(string dest, string sender, string message, string subject, string[] files)
         {
-            MailMessage mailMessage = new MailMessage("technical.support@support-desk.example", dest);
-            mailMessage.Body = "From: " + sender + Environment.NewLine + message;
-            mailMessage.IsBodyHtml = false;
-            mailMessage.Subject = subject;
-
-            if (files != null && files.Length > 0)
+            using (MailMessage mailMessage = new MailMessage("technical.support@support-desk.example", dest))
             {
-                foreach (string file in files)
+                mailMessage.Body = "From: " + sender + Environment.NewLine + message;
+                mailMessage.IsBodyHtml = false;
+                mailMessage.Subject = subject;
+
+                if (files != null && files.Length > 0)
                 {
-                    if (File.Exists(file))
+                    foreach (string file in files)
                     {
-                        Attachment attachment = new Attachment(file);
-                        mailMessage.Attachments.Add(attachment);
+                        if (File.Exists(file))
+                        {
+                            Attachment attachment = new Attachment(file);
+                            mailMessage.Attachments.Add(attachment);
+                        }
                     }
                 }
-            }
 
-            SmtpClient smtc = new SmtpClient(SmtpHost, SmtpPort);
-            var netircred = new NetworkCredential("apikey", "SENDGRID_API_KEY_PLACEHOLDER");
-            smtc.EnableSsl = true;
-            smtc.Credentials = netircred;
-            smtc.Send(mailMessage);
+                using (SmtpClient smtc = new SmtpClient(SmtpHost, SmtpPort))
+                {
+                    var netircred = new NetworkCredential("apikey", "SENDGRID_API_KEY_PLACEHOLDER");
+                    smtc.EnableSsl = true;
+                    smtc.Credentials = netircred;
+                    smtc.Send(mailMessage);
+                }
+            }
         }
 
         /// <summary>The SMTP relay's host: the TECHSUPPORT_SMTP_HOST environment variable, else smtp.sendgrid.net.</summary>
