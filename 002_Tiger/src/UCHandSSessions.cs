@@ -242,16 +242,20 @@ namespace Tiger
             handSLogFile = Path.Combine(handSLogFile, _snapshot_id);
             handSLogFile = Path.Combine(handSLogFile, "handlog.isd");
             Boolean recording = false;
+            StreamReader r = null;
+            StreamWriter w = null;
             try
             {
-                var r = new StreamReader(handSLogFile);
+                // Read and written as Windows-1252, as Init decodes the log, so every byte of the
+                // kept sessions stays as it was.
+                r = new StreamReader(handSLogFile, Encoding.GetEncoding(1252));
                 // A leftover temp file from an earlier run is removed before the new one is
                 // written.
                 if (File.Exists(handSLogFile + ".tmp"))
                 {
                     File.Delete(handSLogFile + ".tmp");
                 }
-                var w = new StreamWriter(handSLogFile + ".tmp");
+                w = new StreamWriter(handSLogFile + ".tmp", false, Encoding.GetEncoding(1252));
                 while (r.EndOfStream == false)
                 {
                     string s = r.ReadLine();

@@ -265,15 +265,19 @@ namespace Tiger
             filename = Path.Combine(filename, _snapshot_id);
             filename = Path.Combine(filename, "datalog.isd");
             bool remove = false;
+            StreamReader reader = null;
+            StreamWriter writer = null;
 
             try
             {
-                StreamReader reader = new StreamReader(filename);
+                // Read and written as Windows-1252, as Init decodes the log, so every byte of the
+                // kept sessions stays as it was.
+                reader = new StreamReader(filename, Encoding.GetEncoding(1252));
                 if (File.Exists(filename + ".tmp"))
                 {
                     File.Delete(filename + ".tmp");
                 }
-                StreamWriter writer = new StreamWriter(filename + ".tmp");
+                writer = new StreamWriter(filename + ".tmp", false, Encoding.GetEncoding(1252));
                 string line;
                 while(!reader.EndOfStream)
                 {
