@@ -292,9 +292,12 @@ namespace Tiger
             }
             catch (Exception e)
             {
-                // The error is only logged. The view below is still rebuilt from whatever file is
-                // now on disk.
+                // The error is logged and shown. The view below is still rebuilt from whatever
+                // file is now on disk.
                 log.Error("Exception deleting session " + session.sessionNo, e);
+                r?.Close();
+                w?.Close();
+                CubMessageBox.Show(Language.Failed_Delete, Application.ProductName);
             }
             listView1.Items.Clear();
             _sessions.Clear();

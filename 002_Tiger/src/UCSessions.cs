@@ -321,10 +321,13 @@ namespace Tiger
             catch (System.Exception ex)
             {
                 log.Error("Exception deleting session " + session.sessionNo, ex);
+                reader?.Close();
+                writer?.Close();
+                CubMessageBox.Show(Language.Failed_Delete, Application.ProductName);
             }
 
-            // This runs even when the rewrite threw, so the view is always reloaded from whatever
-            // file is on disk.
+            // This runs even when the rewrite threw (after the failure is shown), so the view is
+            // always reloaded from whatever file is on disk.
             this.listViewSessions.Items.Clear();
             this._sessions.Clear();
             // Cleared before Init, because Init appends session nodes to _tn and would otherwise
