@@ -206,7 +206,7 @@ namespace Tiger
                     Global.MyInstrument.Gastable.FixTACStel();
                     // The handler is subscribed before the write begins so a quick completion is
                     // not missed. The chain continues in MyInstrument_GastableWriteCompleted,
-                    // which starts the firmware write.
+                    // which writes the extra file, if any, and then the firmware.
                     Global.MyInstrument.GastableWriteCompleted += MyInstrument_GastableWriteCompleted;
                     Global.MyInstrument.GastableWriteBegin();
                     return;
@@ -326,6 +326,13 @@ namespace Tiger
                     CubMessageBox.Show(Language.Failed_to_send_gas_table_to_instrument, Application.ProductName);
                 }
 
+            }
+            else if (_detail.AdditionalFile.Data != null)
+            {
+                // As without a gas table: the extra file first, then the firmware from
+                // _Instrument_FileWriteCompleted.
+                _Instrument.FileWriteCompleted += _Instrument_FileWriteCompleted;
+                _Instrument.FileWriteBegin(_detail.AdditionalFile);
             }
             else
             {
