@@ -121,6 +121,7 @@ namespace Tiger
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             CheckForNewFirmware();
         }
 
@@ -172,9 +173,11 @@ namespace Tiger
             // Global.MyInstrument, not _Instrument.
             if (_detail.FirmwareVersion >= new Version(0, 8, 0) && Global.MyInstrument.Firmware < new Version(0, 8, 0))
             {
-                frmFirmwareVersionWarning warn = new frmFirmwareVersionWarning() { Detail = _detail};
-                if (warn.ShowDialog() != DialogResult.OK)
-                    return;
+                using (frmFirmwareVersionWarning warn = new frmFirmwareVersionWarning() { Detail = _detail})
+                {
+                    if (warn.ShowDialog() != DialogResult.OK)
+                        return;
+                }
             }
 
             if (CubMessageBox.Show(this, Language.Upgrading_delete_warning
@@ -346,9 +349,11 @@ namespace Tiger
             // Release notes open only when a firmware is selected.
             if (_detail != null)
             {
-                var notes = new FormReleaseNotes();
-                notes.SetText(_detail.ReleaseNotes);
-                notes.ShowDialog(this);
+                using (var notes = new FormReleaseNotes())
+                {
+                    notes.SetText(_detail.ReleaseNotes);
+                    notes.ShowDialog(this);
+                }
             }
         }
 
