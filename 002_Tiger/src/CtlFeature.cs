@@ -90,6 +90,7 @@ namespace Tiger
             _Instrument = instrument;
             labelSerialNo.Text = _Instrument.SerialNo;    
             ctlHeader.Init(Language.Features, _Instrument.SerialNo); 
+            buttonUpdate.Visible = true;
             LockChanged();
             this.Clear();
         }
@@ -173,6 +174,7 @@ namespace Tiger
             formUpdate.FormFeatureUpdateEvent += new FormFeatureUpdateEventHandler(formUpdate_FormFeatureUpdateEvent);
             formUpdate.Init(_Instrument.SerialNo);
             formUpdate.ShowDialog(Global.Main);
+            formUpdate.Dispose();
             // Refresh order: read features from the instrument, save them to the feature file,
             // process them, redraw the list, and only then raise "update".
             if (_Instrument.online)
@@ -245,6 +247,7 @@ namespace Tiger
             // The login and password are copied to Global however the dialog was closed.
             Global.FeatureManageLogin = formFeatureManage.Login;
             Global.FeatureManagePassword = formFeatureManage.Password;
+            formFeatureManage.Dispose();
 
             // Same refresh sequence as buttonUpdate_Click.
             if (_Instrument.online)
@@ -271,7 +274,8 @@ namespace Tiger
 
         /// <summary>
         /// Hides both buttons, and the flag keeps them disabled if LockChanged runs later.
-        /// LockChanged can make Manage visible again, but it stays disabled. Init clears the flag.
+        /// LockChanged can make Manage visible again, but it stays disabled. Init clears the flag
+        /// and shows Update again.
         /// </summary>
         internal void SetSnapShot()
         {

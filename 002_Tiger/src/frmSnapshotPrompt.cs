@@ -84,9 +84,11 @@ namespace Tiger
             }
 
             // The control box is off, so the dialog can only be closed with Yes or No.
-            frmSnapshotPrompt prompt = new frmSnapshotPrompt();
-            prompt.StartPosition = FormStartPosition.CenterParent;
-            return prompt.ShowDialog(Tiger.Global.Main);
+            using (frmSnapshotPrompt prompt = new frmSnapshotPrompt())
+            {
+                prompt.StartPosition = FormStartPosition.CenterParent;
+                return prompt.ShowDialog(Tiger.Global.Main);
+            }
         }
 
         protected override void Dispose(bool disposing)
