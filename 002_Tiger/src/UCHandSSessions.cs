@@ -144,7 +144,7 @@ namespace Tiger
         {
             exportSessionToExcelToolStripMenuItem.DropDownItems.Clear();
             exportSessionToExcelToolStripMenuItem.Enabled = true;
-            exportSessionToExcelToolStripMenuItem.Visible = true;
+            exportSessionToExcelToolStripMenuItem.Visible = !(Settings.Default.Locked || _Instrument != null && _Instrument.Status.InhibitSetup);
             exportAllSessionsToExcelToolStripMenuItem.Enabled = true;
         }
 

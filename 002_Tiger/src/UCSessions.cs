@@ -182,7 +182,7 @@ namespace Tiger
         {
             this.exportSessionToExcelToolStripMenuItem.DropDownItems.Clear();
             this.exportSessionToExcelToolStripMenuItem.Enabled = true;
-            this.exportSessionToExcelToolStripMenuItem.Visible = true;
+            this.exportSessionToExcelToolStripMenuItem.Visible = !(Properties.Settings.Default.Locked || (_Instrument != null && _Instrument.Status.InhibitSetup == true));
             this.exportAllSessionsToExcelToolStripMenuItem.Enabled = true;
 
         }
