@@ -553,9 +553,8 @@ namespace Tiger
                 config.LogMode = Config.LogModeSetting.Normal;
             }
 
-            // The threshold is cast to int before scaling, so fractions are dropped. With ppb the
-            // value is stored as entered. With any other unit, including unspecified, it is
-            // multiplied by 1000: 2.5 gives 2 and then 2000.
+            // With ppb the value is stored as entered. With any other unit, including unspecified,
+            // it is multiplied by 1000 before the cast to int: 2.5 gives 2500.
             switch (config.Units)
             {
                 case Config.UnitsSetting.ppb:
@@ -565,7 +564,7 @@ namespace Tiger
                 case Config.UnitsSetting.ppm:
                 case Config.UnitsSetting.mgpm3:
                 case Config.UnitsSetting.ugpm3:
-                    config.EventThreshold = (int)udEventThreshold.Value * 1000;
+                    config.EventThreshold = (int)(udEventThreshold.Value * 1000);
                     break;
             }
             

@@ -74,6 +74,24 @@ namespace Tiger.Tests
 		}
 
 		[Fact]
+		public void FractionalEventThresholdIsSentScaled()
+		{
+			Control<RadioButton>("rbEventLog").Checked = true;
+			Control<RadioButton>("rbUnitsPPM").Checked = true;
+			Control<NumericUpDown>("udEventThreshold").Value = 2.5m;
+
+			bool written = false;
+			_instrument.ConfigWriteCompleted += (sender, args) => written = true;
+			Find<Button>(_view, b => b.Visible && (b.Text == "Send to Instrument")).PerformClick();
+			Assert.True(RunUntil(() => written && Tree.Enabled));
+
+			Config stored = new Config();
+			stored.SetBin(File.ReadAllBytes(Path.Combine(_device, "config.iss")));
+			Assert.Equal(Config.UnitsSetting.ppm, stored.Units);
+			Assert.Equal(2500, stored.EventThreshold);
+		}
+
+		[Fact]
 		public void ConfigFileLoadsBackWhatWasSaved()
 		{
 			TextBox startup = Control<TextBox>("tbStartupText");
