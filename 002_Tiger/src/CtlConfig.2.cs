@@ -886,11 +886,13 @@ public partial class CtlConfig : UserControl
 			// A drop on empty space appends at the end.
 			if (itemAt == null)
 			{
-				for (int j = 0; j < lvDDSource.SelectedItems.Count; j++)
+				ListViewItem[] moved = new ListViewItem[lvDDSource.SelectedItems.Count];
+				lvDDSource.SelectedItems.CopyTo(moved, 0);
+				for (int j = 0; j < moved.Length; j++)
 				{
-					ListViewItem listViewItem = (ListViewItem)lvDDSource.SelectedItems[j].Clone();
+					ListViewItem listViewItem = (ListViewItem)moved[j].Clone();
 					listView.Items.Insert(listView.Items.Count, listViewItem);
-					lvDDSource.Items.Remove(lvDDSource.SelectedItems[j]);
+					lvDDSource.Items.Remove(moved[j]);
 				}
 				ClearLVHighlight(listView);
 				return;
@@ -903,7 +905,7 @@ public partial class CtlConfig : UserControl
 			{
 				array[k] = lvDDSource.SelectedItems[k];
 			}
-			for (int l = 0; l < lvDDSource.SelectedItems.Count; l++)
+			for (int l = 0; l < array.Length; l++)
 			{
 				ListViewItem listViewItem2 = array[l];
 				int num = index;
@@ -933,11 +935,13 @@ public partial class CtlConfig : UserControl
 			ListViewItem itemAt2 = listView.GetItemAt(pt2.X, pt2.Y);
 			if (itemAt2 == null)
 			{
-				for (int num2 = 0; num2 < lvDDSource.SelectedItems.Count; num2++)
+				ListViewItem[] moved2 = new ListViewItem[lvDDSource.SelectedItems.Count];
+				lvDDSource.SelectedItems.CopyTo(moved2, 0);
+				for (int num2 = 0; num2 < moved2.Length; num2++)
 				{
-					ListViewItem listViewItem4 = (ListViewItem)lvDDSource.SelectedItems[num2].Clone();
+					ListViewItem listViewItem4 = (ListViewItem)moved2[num2].Clone();
 					listView.Items.Insert(listView.Items.Count, listViewItem4);
-					lvDDSource.Items.Remove(lvDDSource.SelectedItems[num2]);
+					lvDDSource.Items.Remove(moved2[num2]);
 				}
 				ClearLVHighlight(listView);
 				return;
@@ -948,7 +952,7 @@ public partial class CtlConfig : UserControl
 			{
 				array2[m] = listView.SelectedItems[m];
 			}
-			for (int n = 0; n < listView.SelectedItems.Count; n++)
+			for (int n = 0; n < array2.Length; n++)
 			{
 				ListViewItem listViewItem5 = array2[n];
 				int num3 = index2;
