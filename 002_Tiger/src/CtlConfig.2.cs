@@ -875,9 +875,9 @@ public partial class CtlConfig : UserControl
 		ListView listView = (ListView)sender;
 		if (listView != lvDDSource)
 		{
-			// A drop from another list is refused when the target is full, except on the parked
-			// list, which has no limit.
-			if (listView.Items.Count >= config.MaxItemsPerSoftMenu && listView != lvSoftMenyPark)
+			// A drop from another list is refused when the dropped items do not fit in the target,
+			// except on the parked list, which has no limit.
+			if (listView.Items.Count + lvDDSource.SelectedItems.Count > config.MaxItemsPerSoftMenu && listView != lvSoftMenyPark)
 			{
 				return;
 			}
@@ -909,14 +909,6 @@ public partial class CtlConfig : UserControl
 			{
 				ListViewItem listViewItem2 = array[l];
 				int num = index;
-				if (listViewItem2.Index < num)
-				{
-					num++;
-				}
-				else
-				{
-					num = index;
-				}
 				// A clone is inserted and the original removed, because one ListViewItem cannot
 				// belong to two lists at once.
 				ListViewItem listViewItem3 = (ListViewItem)listViewItem2.Clone();
