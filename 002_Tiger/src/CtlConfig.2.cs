@@ -560,6 +560,8 @@ public partial class CtlConfig : UserControl
 		}
 		catch
 		{
+			log.Error("Invalid span 2 " + config.CalibrationSPAN2);
+			udCalibrationSPAN2.Value = 1000m;
 		}
 		// A null gas id leaves the label unchanged, and an empty one shows the default gas name.
 		if (config.CalibrationGasId != null)
@@ -597,6 +599,8 @@ public partial class CtlConfig : UserControl
 		}
 		catch
 		{
+			log.Error("Invalid select span " + config.TigerSelectSPAN1);
+			udTigerSelectSpan.Value = 100m;
 		}
 		// Ask is the default. Only a licensed unit on firmware 0.8.0 or later reads the real mode
 		// from SelectConfiguration.
