@@ -120,7 +120,7 @@ namespace Tiger
 
             if (DialogResult.OK == sfd.ShowDialog())
             {
-                using (BinaryReader reader = new BinaryReader(File.Open(sfd.FileName, FileMode.Open)))
+                using (BinaryReader reader = new BinaryReader(File.Open(sfd.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     // The whole file is read into one buffer and handed to SetConfigBin. Its
                     // length must fit in an int.
