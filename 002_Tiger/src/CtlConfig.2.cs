@@ -560,6 +560,8 @@ public partial class CtlConfig : UserControl
 		}
 		catch
 		{
+			log.Error("Invalid span 2 " + config.CalibrationSPAN2);
+			udCalibrationSPAN2.Value = 1000m;
 		}
 		// A null gas id leaves the label unchanged, and an empty one shows the default gas name.
 		if (config.CalibrationGasId != null)
@@ -597,6 +599,8 @@ public partial class CtlConfig : UserControl
 		}
 		catch
 		{
+			log.Error("Invalid select span " + config.TigerSelectSPAN1);
+			udTigerSelectSpan.Value = 100m;
 		}
 		// Ask is the default. Only a licensed unit on firmware 0.8.0 or later reads the real mode
 		// from SelectConfiguration.
@@ -875,9 +879,9 @@ public partial class CtlConfig : UserControl
 		ListView listView = (ListView)sender;
 		if (listView != lvDDSource)
 		{
-			// A drop from another list is refused when the target is full, except on the parked
-			// list, which has no limit.
-			if (listView.Items.Count >= config.MaxItemsPerSoftMenu && listView != lvSoftMenyPark)
+			// A drop from another list is refused when the dropped items do not fit in the target,
+			// except on the parked list, which has no limit.
+			if (listView.Items.Count + lvDDSource.SelectedItems.Count > config.MaxItemsPerSoftMenu && listView != lvSoftMenyPark)
 			{
 				return;
 			}
@@ -886,11 +890,13 @@ public partial class CtlConfig : UserControl
 			// A drop on empty space appends at the end.
 			if (itemAt == null)
 			{
-				for (int j = 0; j < lvDDSource.SelectedItems.Count; j++)
+				ListViewItem[] moved = new ListViewItem[lvDDSource.SelectedItems.Count];
+				lvDDSource.SelectedItems.CopyTo(moved, 0);
+				for (int j = 0; j < moved.Length; j++)
 				{
-					ListViewItem listViewItem = (ListViewItem)lvDDSource.SelectedItems[j].Clone();
+					ListViewItem listViewItem = (ListViewItem)moved[j].Clone();
 					listView.Items.Insert(listView.Items.Count, listViewItem);
-					lvDDSource.Items.Remove(lvDDSource.SelectedItems[j]);
+					lvDDSource.Items.Remove(moved[j]);
 				}
 				ClearLVHighlight(listView);
 				return;
@@ -903,18 +909,10 @@ public partial class CtlConfig : UserControl
 			{
 				array[k] = lvDDSource.SelectedItems[k];
 			}
-			for (int l = 0; l < lvDDSource.SelectedItems.Count; l++)
+			for (int l = 0; l < array.Length; l++)
 			{
 				ListViewItem listViewItem2 = array[l];
 				int num = index;
-				if (listViewItem2.Index < num)
-				{
-					num++;
-				}
-				else
-				{
-					num = index;
-				}
 				// A clone is inserted and the original removed, because one ListViewItem cannot
 				// belong to two lists at once.
 				ListViewItem listViewItem3 = (ListViewItem)listViewItem2.Clone();
@@ -933,11 +931,13 @@ public partial class CtlConfig : UserControl
 			ListViewItem itemAt2 = listView.GetItemAt(pt2.X, pt2.Y);
 			if (itemAt2 == null)
 			{
-				for (int num2 = 0; num2 < lvDDSource.SelectedItems.Count; num2++)
+				ListViewItem[] moved2 = new ListViewItem[lvDDSource.SelectedItems.Count];
+				lvDDSource.SelectedItems.CopyTo(moved2, 0);
+				for (int num2 = 0; num2 < moved2.Length; num2++)
 				{
-					ListViewItem listViewItem4 = (ListViewItem)lvDDSource.SelectedItems[num2].Clone();
+					ListViewItem listViewItem4 = (ListViewItem)moved2[num2].Clone();
 					listView.Items.Insert(listView.Items.Count, listViewItem4);
-					lvDDSource.Items.Remove(lvDDSource.SelectedItems[num2]);
+					lvDDSource.Items.Remove(moved2[num2]);
 				}
 				ClearLVHighlight(listView);
 				return;
@@ -948,7 +948,7 @@ public partial class CtlConfig : UserControl
 			{
 				array2[m] = listView.SelectedItems[m];
 			}
-			for (int n = 0; n < listView.SelectedItems.Count; n++)
+			for (int n = 0; n < array2.Length; n++)
 			{
 				ListViewItem listViewItem5 = array2[n];
 				int num3 = index2;
