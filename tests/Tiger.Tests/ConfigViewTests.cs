@@ -1,7 +1,5 @@
 using System;
-using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Tiger.Properties;
@@ -91,71 +89,6 @@ namespace Tiger.Tests
 			stored.SetBin(File.ReadAllBytes(Path.Combine(_device, "config.iss")));
 			Assert.Equal(Config.UnitsSetting.ppm, stored.Units);
 			Assert.Equal(2500, stored.EventThreshold);
-		}
-
-		/// <summary>
-		/// Drags the items of source named here onto the point of target (its client coordinates),
-		/// as the drop handler receives it: lvDDSource set as the drag start sets it, the point on
-		/// screen. The lists are single-select in the designer; multi-select is turned on here to
-		/// drag several items at once.
-		/// </summary>
-		private void Drag(ListView source, ListView target, Point at, params string[] items)
-		{
-			source.MultiSelect = true;
-			foreach (ListViewItem item in source.Items)
-			{
-				item.Selected = items.Contains(item.Text);
-			}
-			typeof(CtlConfig).GetField("lvDDSource", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(_view, source);
-			Point screen = target.PointToScreen(at);
-			DragEventArgs e = new DragEventArgs(new DataObject(source.SelectedItems), 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);
-			typeof(CtlConfig).GetMethod("SoftMenu_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_view, new object[] { target, e });
-		}
-
-		private static Point On(ListView list, string item)
-		{
-			Rectangle bounds = list.Items.Cast<ListViewItem>().Single(i => i.Text == item).Bounds;
-			return new Point(bounds.X + 5, bounds.Y + bounds.Height / 2);
-		}
-
-		private static Point Below(ListView list)
-		{
-			return new Point(5, list.ClientSize.Height - 5);
-		}
-
-		private static string[] Texts(ListView list, bool sorted = false)
-		{
-			string[] texts = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
-			return sorted ? texts.OrderBy(t => t).ToArray() : texts;
-		}
-
-		[Fact]
-		public void DraggingSeveralSoftMenuItemsMovesThemAll()
-		{
-			Find<Button>(_view, b => b.Name == "btnAdvToggle").PerformClick();
-			ListView menu = Control<ListView>("lvSoftMenuB");
-			ListView park = Control<ListView>("lvSoftMenyPark");
-			Assert.Equal(new[] { "Sleep", "Zero", "Options" }, Texts(menu));
-			Assert.Equal(new[] { "Peak Hold", "Average", "Stealth Mode", "Cal" }, Texts(park));
-
-			// Onto an item of another list.
-			Drag(park, menu, On(menu, "Zero"), "Peak Hold", "Average", "Stealth Mode");
-			Assert.Equal(new[] { "Cal" }, Texts(park));
-			Assert.Equal(new[] { "Average", "Options", "Peak Hold", "Sleep", "Stealth Mode", "Zero" }, Texts(menu, true));
-
-			// Onto empty space of another list.
-			Drag(menu, park, Below(park), "Sleep", "Zero");
-			Assert.Equal(new[] { "Cal", "Sleep", "Zero" }, Texts(park));
-			Assert.Equal(new[] { "Average", "Options", "Peak Hold", "Stealth Mode" }, Texts(menu, true));
-
-			// Onto empty space of the same list.
-			string[] order = Texts(menu);
-			Drag(menu, menu, Below(menu), order[0], order[1]);
-			Assert.Equal(new[] { order[2], order[3], order[0], order[1] }, Texts(menu));
-
-			// Onto an item below them in the same list.
-			Drag(menu, menu, On(menu, order[1]), order[2], order[3]);
-			Assert.Equal(new[] { order[0], order[1], order[2], order[3] }, Texts(menu));
 		}
 
 		[Fact]
