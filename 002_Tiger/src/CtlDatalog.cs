@@ -727,7 +727,18 @@ namespace Tiger
 
 					if(!string.IsNullOrEmpty(_Session.Stel))
 					{
-						sw.WriteLine(Language.Tube_Result + csvListSeparator + _Session.Data.Rows[0]["Reading"]?.ToString() + csvListSeparator + _Session.GasUOM);
+						// The tube result is the Reading of the "Final value" row, as shown on screen, or
+						// the first row's Reading when there is no such row.
+						DataRow resultRow = _Session.Data.Rows[0];
+						foreach (DataRow fr in _Session.Data.Rows)
+						{
+							if (fr[0].ToString() == "Final value")
+							{
+								resultRow = fr;
+								break;
+							}
+						}
+						sw.WriteLine(Language.Tube_Result + csvListSeparator + resultRow["Reading"]?.ToString() + csvListSeparator + _Session.GasUOM);
 						sw.WriteLine(Language.STEL_value + csvListSeparator + _Session.Stel.Trim() + csvListSeparator + _Session.GasUOM);
 					}
 					else

@@ -135,6 +135,16 @@ namespace Tiger.Tests
 			int heading = Array.IndexOf(lines, string.Join(sep, "Date", "Time", "ppm"));
 			Assert.Equal(string.Join(sep, t.ToShortDateString(), t.ToLongTimeString(), "62.5"), lines[heading + 2]);
 			Assert.Equal(heading + 5, lines.Length);
+
+			// A Tiger Select session: its tube result is the final value shown on screen.
+			Select("Datalog", "DatalogSession,2");
+			Assert.Equal(16.3.ToString() + " ppm", Field<Label>(view, "lblFinalReading").Text);
+			file = Path.Combine(_root, "select.csv");
+			ChooseFile(file);
+			Field<ToolStripMenuItem>(view, "exportStripMenuItem").PerformClick();
+			lines = File.ReadAllLines(file);
+			Assert.Contains(string.Join(sep, Language.Tube_Result, 16.3.ToString(), "ppm"), lines);
+			Assert.Contains(string.Join(sep, Language.STEL_value, "14.9", "ppm"), lines);
 		}
 
 		[Fact]
