@@ -148,6 +148,20 @@ namespace Tiger.Tests
 		}
 
 		[Fact]
+		public void ChartWithoutASessionIgnoresTheMouse()
+		{
+			Start();
+			CtlChart chart = Field<CtlChart>(Find<CtlDatalog>(_form), "ctlChart1");
+			Assert.Null(chart.DataSource);
+			Click(chart, MouseButtons.Left, 100, 100);
+			Call(chart, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 100, 100, 120));
+			chart.ZoomArea();
+			Call(chart, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 80, 80, 0));
+			Call(chart, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 200, 150, 0));
+			Assert.Null(chart.theSession);
+		}
+
+		[Fact]
 		public void HandSSessionShowsItsStelAndTwa()
 		{
 			File.WriteAllText(Path.Combine(_device, "features.iss"), HandSLicence);

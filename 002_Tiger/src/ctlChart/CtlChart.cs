@@ -255,6 +255,11 @@ namespace ctlChart
 
         private void CtlChart_MouseClick(object sender, MouseEventArgs e)
         {
+            // Before a session and its table are set there is nothing to pick or zoom.
+            if ((this._datasource == null) || (this._session == null))
+            {
+               return;
+            }
             Point m = new Point(e.X,e.Y);
 
             switch(_mouseMode)
@@ -1447,7 +1452,7 @@ namespace ctlChart
         /// </summary>
         private void ZoomRectangle(Rectangle r)
         {
-            if (DataSource.Rows.Count == 0)
+            if (DataSource == null || DataSource.Rows.Count == 0)
             {
                 this.Refresh();
                 return;
@@ -1483,7 +1488,7 @@ namespace ctlChart
 
         private void ZoomIn(int percent, Point centre)
         {
-            if (DataSource.Rows.Count == 0)
+            if (DataSource == null || DataSource.Rows.Count == 0)
             {
                 this.Refresh();
                 return;
