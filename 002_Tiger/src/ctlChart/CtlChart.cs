@@ -205,10 +205,11 @@ namespace ctlChart
             ypos += 2* f.Height;
             xpos -= 1.1f*(s.Width + s1.Width);
             g.DrawLine(Pens.Blue, xpos, ypos + s.Height/2, xpos + s.Width, ypos + s.Height / 2);
-            g.DrawString(Language.STEL_value, f, new SolidBrush(Color.Blue), xpos + s.Width, ypos);
+            g.DrawString(Language.STEL_value, f, Brushes.Blue, xpos + s.Width, ypos);
             ypos += f.Height;
             g.DrawLine(Pens.Cyan, xpos, ypos + s.Height / 2, xpos + s.Width, ypos + s.Height / 2);
-            g.DrawString(Language.TWA_value, f, new SolidBrush(Color.Cyan), xpos + s.Width, ypos);
+            g.DrawString(Language.TWA_value, f, Brushes.Cyan, xpos + s.Width, ypos);
+            f.Dispose();
         }
 
         private void DrawCurrentReading(Graphics g,float x,string time,float reading, float reading2)
@@ -239,18 +240,19 @@ namespace ctlChart
          // gas unit. Text sits 20 px left of the marker at the top of the control.
          if (IsHands)
         {
-           g.DrawString(Language.STEL_value + ": " + reading.ToString(), f, new SolidBrush(Color.Black), xpos - 20, top);
+           g.DrawString(Language.STEL_value + ": " + reading.ToString(), f, Brushes.Black, xpos - 20, top);
            top += f.Height;
-           g.DrawString(Language.TWA_value + ": " + reading2.ToString(), f, new SolidBrush(Color.Black), xpos - 20, top);
+           g.DrawString(Language.TWA_value + ": " + reading2.ToString(), f, Brushes.Black, xpos - 20, top);
         }
         else
         {
-          g.DrawString(theSession.GasUOM + ": " + reading.ToString(), f, new SolidBrush(Color.Black), xpos - 20, top);
+          g.DrawString(theSession.GasUOM + ": " + reading.ToString(), f, Brushes.Black, xpos - 20, top);
         }
           top += f.Height;
-        g.DrawString(theSession.zoneName, f, new SolidBrush(Color.Black), xpos - 20, top);
+        g.DrawString(theSession.zoneName, f, Brushes.Black, xpos - 20, top);
         top += f.Height;
-          g.DrawString(time,f,new SolidBrush(Color.Black),xpos - 20,top);
+          g.DrawString(time,f,Brushes.Black,xpos - 20,top);
+          f.Dispose();
         }
 
         private void CtlChart_MouseClick(object sender, MouseEventArgs e)
@@ -323,7 +325,7 @@ namespace ctlChart
                                 // Move the window so its bottom is the last tick at or below the
                                 // reading, keeping span and tick spacing. With axis 0..10 over 10
                                 // intervals (interval 1), a reading of 12.7 gives 12..22.
-                                double min = interval * (int)(nearest_reading / interval);
+                                double min = interval * Math.Floor(nearest_reading / interval);
                                 double max = min + (this._vaxis.Maximum - this._vaxis.Minimum);
 
                                 this._vaxis.AdjustScale(min, max);
@@ -333,18 +335,27 @@ namespace ctlChart
 
                             // Redraw the cached bitmap only when the scale changed. Otherwise the
                             // cached image is repainted, which also erases the previous marker.
-                            DrawAll(this.CreateGraphics(), zoom);
+                            using (Graphics g = this.CreateGraphics())
+                            {
+                                DrawAll(g, zoom);
+                            }
                         }
                         else
                         {
-                            DrawAll(this.CreateGraphics(), zoom);
+                            using (Graphics g = this.CreateGraphics())
+                            {
+                                DrawAll(g, zoom);
+                            }
                         }
                             if (nearest_sessionRow >= 0)
                             {
                                 // Draw the marker after DrawAll, which would overwrite it. The
                                 // event is raised only for a real row.
-                                DrawCurrentReading(this.CreateGraphics(), nearest_xpos, nearest_datetime.ToShortDateString() + " " + nearest_datetime.ToLongTimeString(),
-                                    nearest_reading, nearest_reading2);
+                                using (Graphics g = this.CreateGraphics())
+                                {
+                                    DrawCurrentReading(g, nearest_xpos, nearest_datetime.ToShortDateString() + " " + nearest_datetime.ToLongTimeString(),
+                                        nearest_reading, nearest_reading2);
+                                }
 
                                 OnDataPointSelectedEvent(new CtlChart.DataPointSelectedEventArgs(nearest_sessionId, nearest_sessionRow));
                             }
@@ -437,7 +448,7 @@ namespace ctlChart
                  // zoom as required, but keep the same axis interval, i.e. value between ticks on
                  // y axis
                   double startInterval = (this._vaxis.Maximum - this._vaxis.Minimum) / this._vaxis.Intervals;
-                 double min = startInterval * (int)(value1 / startInterval);
+                 double min = startInterval * Math.Floor(value1 / startInterval);
                  double max = min + (this._vaxis.Maximum - this._vaxis.Minimum);
                  this._vaxis.AdjustScale(min, max);
                  y = this._vaxis.GetPixel(value1);
@@ -458,8 +469,10 @@ namespace ctlChart
         {
            try
            {
-              Graphics graphics = this.CreateGraphics();
-              ShowSessionRow(graphics,sessionRow);
+              using (Graphics graphics = this.CreateGraphics())
+              {
+                 ShowSessionRow(graphics,sessionRow);
+              }
 
            }
            catch
@@ -555,11 +568,15 @@ namespace ctlChart
             this.vScrollBarPanY.Left = this.ClientRectangle.Right - this.vScrollBarPanY.Width;
             this.vScrollBarPanY.Height = this.ClientRectangle.Height - this.hScrollBarPanX.Height;
 
-            // The bitmap is sized when created, so it is dropped here to be rebuilt at the new
-            // size.
+            // The bitmap is sized when created, so it is disposed and dropped here to be rebuilt
+            // at the new size.
+            this._screen?.Dispose();
             this._screen = null;
             this._currentValid = false;
-            this.DrawAll(this.CreateGraphics(), true);
+            using (Graphics g = this.CreateGraphics())
+            {
+               this.DrawAll(g, true);
+            }
         }
 
         private void DrawAll(Graphics g, bool renew)
@@ -580,7 +597,8 @@ namespace ctlChart
                   this._screen = new Bitmap(this.ClientRectangle.Width,this.ClientRectangle.Height);
                }
 
-                 Graphics sg = Graphics.FromImage(this._screen); 
+               using (Graphics sg = Graphics.FromImage(this._screen))
+               {
                  sg.ResetClip();
                  sg.FillRectangle(Brushes.White,0,0,this.ClientRectangle.Width,this.ClientRectangle.Height);
    
@@ -592,6 +610,7 @@ namespace ctlChart
                  this._haxis.LayoutAxis(sg,r1,10000);
                  DrawAxes(sg);
                  DrawGraph(sg);
+               }
             }
                g.DrawImageUnscaled(this._screen,0,0);
         }
@@ -781,6 +800,8 @@ namespace ctlChart
            }
            catch
            {
+              // A failed search selects no row.
+              nearest_sessionRow = -1;
            }
         }
 
@@ -796,9 +817,11 @@ namespace ctlChart
         {
             try
             {
-                 GraphicsPath point = new GraphicsPath();
-                 point.AddEllipse(x - (5 * this._magX), y - (5 * this._magY), 10 * this._magX, 10 * this._magY);
-                 g.DrawPath(new Pen(Color.Red), point);
+                 using (GraphicsPath point = new GraphicsPath())
+                 {
+                    point.AddEllipse(x - (5 * this._magX), y - (5 * this._magY), 10 * this._magX, 10 * this._magY);
+                    g.DrawPath(Pens.Red, point);
+                 }
             }
             catch
             {
@@ -811,7 +834,7 @@ namespace ctlChart
             PointF top = new PointF(x, this._rectGraph.Top);
             PointF bottom = new PointF(x, this._rectGraph.Bottom);
 
-            g.DrawLine(new Pen(Color.Green), top, bottom);
+            g.DrawLine(Pens.Green, top, bottom);
 
         }
 
@@ -1414,10 +1437,12 @@ namespace ctlChart
 
         private void DrawTrackingRectangle()
         {
-           Graphics g = this.CreateGraphics();
-           // Repaint the cached image to erase the previous rectangle before drawing the new one.
-           this.DrawAll(g,false);
-           g.DrawRectangle(new Pen(Color.Red),this._tracking_rectangle);
+           using (Graphics g = this.CreateGraphics())
+           {
+              // Repaint the cached image to erase the previous rectangle before drawing the new one.
+              this.DrawAll(g,false);
+              g.DrawRectangle(Pens.Red,this._tracking_rectangle);
+           }
         }
         
         private void CtlChart_MouseUp(object sender, MouseEventArgs e)
