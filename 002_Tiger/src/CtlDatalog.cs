@@ -498,14 +498,15 @@ namespace Tiger
 			int imgWidth = img.Width;
 			int imgHeight = img.Height;
 
-			if ((imgWidth / e.MarginBounds.Width) > (imgHeight / e.MarginBounds.Height)) { // image is wider in proportion	
+			if (((float)imgWidth / e.MarginBounds.Width) > ((float)imgHeight / e.MarginBounds.Height)) { // image is wider in proportion	
 				imgHeight = img.Height * e.MarginBounds.Width / img.Width;
 			} else {
 				imgHeight = e.MarginBounds.Height;
 			}
-			// The image is stretched to the full margin bounds, so its shape follows the page.
-			Rectangle destRect = new Rectangle(m_marginLeft, m_marginTop, e.MarginBounds.Width, e.MarginBounds.Height);
+			// The image fills the margin width at the height worked out above.
+			Rectangle destRect = new Rectangle(m_marginLeft, m_marginTop, e.MarginBounds.Width, imgHeight);
 			e.Graphics.DrawImage(img, destRect);
+			img.Dispose();
 
 		}
 
@@ -542,8 +543,11 @@ namespace Tiger
 			// objects cannot be used while their HDCs are held.
 			g1.ReleaseHdc(dc1);
 			g2.ReleaseHdc(dc2);
+			g2.Dispose();
+			g1.Dispose();
 			MemoryStream ms = new MemoryStream();
 			MyImage.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+			MyImage.Dispose();
 			streamToPrint = ms;
 			ShowPreview();
 			// The stream is closed only after the modal preview dialog returns, so it is still
@@ -601,6 +605,8 @@ namespace Tiger
                 string csvListSeparator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
 
                 StreamWriter sw = new StreamWriter(fname, false, Encoding.UTF8);
+                try
+                {
 
                 // The serial line comes first in every export. Health and safety sessions then
                 // write the rest themselves and return.
@@ -832,8 +838,11 @@ namespace Tiger
 					}
                     sw.WriteLine(String.Join(csvListSeparator, sl.ToArray()));
                 }
-
+                }
+                finally
+                {
 				sw.Close();
+                }
 			}
 		}
 
