@@ -498,14 +498,15 @@ namespace Tiger
 			int imgWidth = img.Width;
 			int imgHeight = img.Height;
 
-			if ((imgWidth / e.MarginBounds.Width) > (imgHeight / e.MarginBounds.Height)) { // image is wider in proportion	
+			if (((float)imgWidth / e.MarginBounds.Width) > ((float)imgHeight / e.MarginBounds.Height)) { // image is wider in proportion	
 				imgHeight = img.Height * e.MarginBounds.Width / img.Width;
 			} else {
 				imgHeight = e.MarginBounds.Height;
 			}
-			// The image is stretched to the full margin bounds, so its shape follows the page.
-			Rectangle destRect = new Rectangle(m_marginLeft, m_marginTop, e.MarginBounds.Width, e.MarginBounds.Height);
+			// The image fills the margin width at the height worked out above.
+			Rectangle destRect = new Rectangle(m_marginLeft, m_marginTop, e.MarginBounds.Width, imgHeight);
 			e.Graphics.DrawImage(img, destRect);
+			img.Dispose();
 
 		}
 
@@ -542,8 +543,11 @@ namespace Tiger
 			// objects cannot be used while their HDCs are held.
 			g1.ReleaseHdc(dc1);
 			g2.ReleaseHdc(dc2);
+			g2.Dispose();
+			g1.Dispose();
 			MemoryStream ms = new MemoryStream();
 			MyImage.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+			MyImage.Dispose();
 			streamToPrint = ms;
 			ShowPreview();
 			// The stream is closed only after the modal preview dialog returns, so it is still
@@ -601,6 +605,8 @@ namespace Tiger
                 string csvListSeparator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
 
                 StreamWriter sw = new StreamWriter(fname, false, Encoding.UTF8);
+                try
+                {
 
                 // The serial line comes first in every export. Health and safety sessions then
                 // write the rest themselves and return.
@@ -727,7 +733,18 @@ namespace Tiger
 
 					if(!string.IsNullOrEmpty(_Session.Stel))
 					{
-						sw.WriteLine(Language.Tube_Result + csvListSeparator + _Session.Data.Rows[0]["Reading"]?.ToString() + csvListSeparator + _Session.GasUOM);
+						// The tube result is the Reading of the "Final value" row, as shown on screen, or
+						// the first row's Reading when there is no such row.
+						DataRow resultRow = _Session.Data.Rows[0];
+						foreach (DataRow fr in _Session.Data.Rows)
+						{
+							if (fr[0].ToString() == "Final value")
+							{
+								resultRow = fr;
+								break;
+							}
+						}
+						sw.WriteLine(Language.Tube_Result + csvListSeparator + resultRow["Reading"]?.ToString() + csvListSeparator + _Session.GasUOM);
 						sw.WriteLine(Language.STEL_value + csvListSeparator + _Session.Stel.Trim() + csvListSeparator + _Session.GasUOM);
 					}
 					else
@@ -821,8 +838,11 @@ namespace Tiger
 					}
                     sw.WriteLine(String.Join(csvListSeparator, sl.ToArray()));
                 }
-
+                }
+                finally
+                {
 				sw.Close();
+                }
 			}
 		}
 

@@ -135,6 +135,30 @@ namespace Tiger.Tests
 			int heading = Array.IndexOf(lines, string.Join(sep, "Date", "Time", "ppm"));
 			Assert.Equal(string.Join(sep, t.ToShortDateString(), t.ToLongTimeString(), "62.5"), lines[heading + 2]);
 			Assert.Equal(heading + 5, lines.Length);
+
+			// A Tiger Select session: its tube result is the final value shown on screen.
+			Select("Datalog", "DatalogSession,2");
+			Assert.Equal(16.3.ToString() + " ppm", Field<Label>(view, "lblFinalReading").Text);
+			file = Path.Combine(_root, "select.csv");
+			ChooseFile(file);
+			Field<ToolStripMenuItem>(view, "exportStripMenuItem").PerformClick();
+			lines = File.ReadAllLines(file);
+			Assert.Contains(string.Join(sep, Language.Tube_Result, 16.3.ToString(), "ppm"), lines);
+			Assert.Contains(string.Join(sep, Language.STEL_value, "14.9", "ppm"), lines);
+		}
+
+		[Fact]
+		public void ChartWithoutASessionIgnoresTheMouse()
+		{
+			Start();
+			CtlChart chart = Field<CtlChart>(Find<CtlDatalog>(_form), "ctlChart1");
+			Assert.Null(chart.DataSource);
+			Click(chart, MouseButtons.Left, 100, 100);
+			Call(chart, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 100, 100, 120));
+			chart.ZoomArea();
+			Call(chart, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 80, 80, 0));
+			Call(chart, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 200, 150, 0));
+			Assert.Null(chart.theSession);
 		}
 
 		[Fact]
