@@ -801,10 +801,12 @@ namespace Tiger
                     {
                         // The HandSSize value counts as used datalog space, so size 300, HandSSize
                         // 100 and capacity 1000 give 40. ProgressBar.Value throws outside 0 to
-                        // 100, and this result is not clamped, so size plus HandSSize must not
-                        // exceed capacity.
+                        // 100, so a size plus HandSSize above capacity is clamped to the bar's
+                        // maximum.
                         int value = (int)(((size + hands) * 100) / capacity);
 
+                        if (value > 100)
+                            value = 100;
                         pbDatalogUsed.Value = value;
 
                         warning = true;

@@ -54,6 +54,18 @@ namespace Tiger.Tests
 		}
 
 		[Fact]
+		public void SummaryShowsADatalogFullerThanItsCapacityAsFull()
+		{
+			// Datalog and H&S data together above the 65536 capacity.
+			string status = Path.Combine(_device, "status.iss");
+			File.WriteAllText(status, File.ReadAllText(status).Replace("DatalogSize=2048", "DatalogSize=65200").Replace("HandSSize=512", "HandSSize=1024"));
+			Start();
+
+			Assert.True(Read());
+			Assert.Equal(100, Find<ProgressBar>(Find<CtlSummary>(_form), p => p.Name == "pbDatalogUsed").Value);
+		}
+
+		[Fact]
 		public void TakeSnapshotAddsItsFolderAndNode()
 		{
 			// Snapshots taken before, and "Do not ask again" with No: the read itself takes none.
