@@ -1856,8 +1856,8 @@ namespace Tiger
 							}
 
 							// Several files can share the newest timestamp, so the user picks one.
-							// Cancelling leaves allow false, and nothing is written.
-							if ( tables.Length > 1)
+							// Cancelling, or no file found, leaves allow false, and nothing is written.
+							else if ( tables.Length > 1)
 							{
 								frmSelectGasTable Dlg = new frmSelectGasTable();
 								Dlg.Tables = tables;

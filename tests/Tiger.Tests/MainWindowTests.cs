@@ -100,6 +100,42 @@ namespace Tiger.Tests
 		}
 
 		[Fact]
+		public void ReadGoesOnWhenTheAcceptedNewerTableIsGone()
+		{
+			// A newer shipped table, gone by the time the user accepts it.
+			string folder = Path.Combine(_root, "GasTables");
+			Directory.CreateDirectory(folder);
+			string[] table = File.ReadAllLines(Path.Combine(_device, "gastable.isg"));
+			table[1] = table[1].Replace("2025-03-17", "2026-01-01");
+			File.WriteAllLines(Path.Combine(folder, "newer.isg"), table);
+			CubMessageBox.Answer = (text, caption, buttons) =>
+			{
+				_messages.Add(text);
+				if (text != Language.A_newer_gas_table_is_available)
+				{
+					return DialogResult.OK;
+				}
+				File.Delete(Path.Combine(folder, "newer.isg"));
+				return DialogResult.Yes;
+			};
+			string before = GasTableUtils.Folder;
+			try
+			{
+				GasTableUtils.Folder = folder;
+				Start();
+				Assert.True(Read());
+			}
+			finally
+			{
+				GasTableUtils.Folder = before;
+			}
+
+			Assert.Contains(Language.A_newer_gas_table_is_available, _messages);
+			Assert.Contains("GasTable", InstrumentChildren());
+			Assert.True(Tree.Enabled);
+		}
+
+		[Fact]
 		public void DeletingAnInstrumentRebuildsTheTree()
 		{
 			Directory.CreateDirectory(Path.Combine(_root, "work", "Instruments", "A1", "Snapshots"));
