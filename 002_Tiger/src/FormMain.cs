@@ -1285,9 +1285,10 @@ namespace Tiger
 				}
 
 				summaryControl.Clear();
-				// This handler is subscribed on every open, and HandleDeviceRemoved removes it
-				// again. Delegate removal matches by target and method, so a new delegate instance
-				// removes this one.
+				// This handler is subscribed on every open, after removing the one an earlier open
+				// of the same instrument added, and HandleDeviceRemoved removes it again. Delegate
+				// removal matches by target and method, so a new delegate instance removes this one.
+				Global.MyInstrument.ConfigWriteCompleted -= new CommandCompletedHandler(MyInstrument_ConfigWriteCompleted);
 				Global.MyInstrument.ConfigWriteCompleted += new CommandCompletedHandler(MyInstrument_ConfigWriteCompleted);
 				Global.MyInstrument.OpenCompleted += new CommandCompletedHandler(MyInstrument_OpenCompleted);
 				Global.MyInstrument.OpenBegin(serialNo, online, mDetector.IsTigerCDC());
