@@ -346,10 +346,16 @@ namespace Tiger
 
         /// <summary>
         /// This writes one "label,value" line per field. It uses the same field order and the same
-        /// "Select" and version rules as ToDisplayString, and adds Zone.
+        /// "Select" and version rules as ToDisplayString, and adds Zone. A record with no
+        /// successful decode writes nothing.
         /// </summary>
         public void Export(StreamWriter sw)
         {
+            if (!_valid)
+            {
+                return;
+            }
+
             if (_tiger_type.Length > 0)
             {
                 sw.WriteLine(_tiger_type);

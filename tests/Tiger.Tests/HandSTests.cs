@@ -60,6 +60,16 @@ namespace Tiger.Tests
 				Assert.False(record.IsValid());
 				Assert.Equal(Language.Health_and_Safety_data_not_valid, record.ToDisplayString());
 				Assert.Contains("version", shownError);
+				// Neither it, nor one failing after its type line, nor one never decoded exports anything.
+				HandS late = Decode("HAND,2,Zone A,01/01/2026 00:00:00,80,50,25\r\nToluene\r\nUnits,ppm\r\nTiger\r\nColumns,STEL\r\n");
+				foreach (HandS invalid in new[] { record, late, new HandS() })
+				{
+					MemoryStream ms = new MemoryStream();
+					StreamWriter sw = new StreamWriter(ms);
+					invalid.Export(sw);
+					sw.Flush();
+					Assert.Equal(0, ms.Length);
+				}
 			}
 			finally
 			{
