@@ -906,11 +906,13 @@ namespace Tiger
                 float updatedval = EdittedReadCellValue(RowIndex, ColIndex);
 
                 // Factory gases keep their exposure limits at or below the reference copy. The
-                // reference row is looked up by the grid's row index, so the reference table must
-                // hold the same rows in the same order as the grid. For example, with reference 5,
+                // reference row is looked up by the edited row's index in the table behind the
+                // grid, whatever order the grid is sorted in, so the reference table must hold the
+                // same rows in the same order as that table. For example, with reference 5,
                 // typing 8 resets the cell to 5, typing 3 keeps 3, and typing 0 or 0.0005 resets
                 // it to 5.
-                float refval = (float)_RefGastable.DataTable.Rows[RowIndex][ColIndex];
+                DataRow row = ((DataRowView)dgvGasTable.Rows[RowIndex].DataBoundItem).Row;
+                float refval = (float)_RefGastable.DataTable.Rows[row.Table.Rows.IndexOf(row)][ColIndex];
 
                 // A reference of 0 or less means no limit is stored for that gas, so any
                 // non-negative value is accepted.

@@ -118,6 +118,16 @@ namespace Tiger.Tests
 		}
 
 		[Fact]
+		public void ExposureLimitsKeepToTheirOwnGasInASortedGrid()
+		{
+			_grid.Sort(_grid.Columns[Language.GT_COL_Gas_name], System.ComponentModel.ListSortDirection.Descending);
+
+			Assert.Equal(50f, Edit("Toluene", Language.GT_COL_EH40_TWA_ppm, "80"));
+			Assert.Equal(500f, Edit("Acetone", Language.GT_COL_EH40_TWA_ppm, "600"));
+			Assert.Equal(400f, Edit("Acetone", Language.GT_COL_EH40_TWA_ppm, "400"));
+		}
+
+		[Fact]
 		public void SendWritesTheEditedTableToTheInstrument()
 		{
 			// Typed in, and sent while the cell is still being edited.
