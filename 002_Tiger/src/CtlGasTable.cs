@@ -177,12 +177,12 @@ namespace Tiger
             {
                 // An unlocked instrument forces both .ref files to be rebuilt from the table
                 // currently held. From then on, the loaded table becomes the upper bound for
-                // factory limits.
+                // factory limits. Send stays off for an offline instrument.
                 LoadOrCreateReferenceTable(true);
                 LoadStripMenuItem.Enabled = true;
                 openToolStripMenuItem.Enabled = true;
                 editToolStripMenuItem.Enabled = true;
-                sendStripMenuItem.Enabled = true;
+                sendStripMenuItem.Enabled = _Online;
 
 
             }

@@ -128,6 +128,28 @@ namespace Tiger.Tests
 		}
 
 		[Fact]
+		public void AnInstrumentOpenedOfflineOffersNoSend()
+		{
+			// The instrument as its last read left it in the working folder.
+			Instrument offline = new Instrument();
+			System.Threading.ManualResetEvent done = new System.Threading.ManualResetEvent(false);
+			offline.OpenCompleted += (sender, args) => done.Set();
+			offline.GastableReadCompleted += (sender, args) => done.Set();
+			offline.OpenBegin("T100123", false, false);
+			Assert.True(done.WaitOne(10000));
+			done.Reset();
+			offline.GastableReadBegin();
+			Assert.True(done.WaitOne(10000));
+			using (CtlGasTable view = new CtlGasTable())
+			{
+				view.Init(null, offline);
+				Assert.True(offline.Gastable.Valid);
+				Assert.False(offline.online);
+				Assert.False(((ToolStripMenuItem)typeof(CtlGasTable).GetField("sendStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Enabled);
+			}
+		}
+
+		[Fact]
 		public void SendWritesTheEditedTableToTheInstrument()
 		{
 			// Typed in, and sent while the cell is still being edited.
