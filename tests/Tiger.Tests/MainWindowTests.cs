@@ -54,6 +54,18 @@ namespace Tiger.Tests
 		}
 
 		[Fact]
+		public void SummaryShowsADatalogFullerThanItsCapacityAsFull()
+		{
+			// Datalog and H&S data together above the 65536 capacity.
+			string status = Path.Combine(_device, "status.iss");
+			File.WriteAllText(status, File.ReadAllText(status).Replace("DatalogSize=2048", "DatalogSize=65200").Replace("HandSSize=512", "HandSSize=1024"));
+			Start();
+
+			Assert.True(Read());
+			Assert.Equal(100, Find<ProgressBar>(Find<CtlSummary>(_form), p => p.Name == "pbDatalogUsed").Value);
+		}
+
+		[Fact]
 		public void TakeSnapshotAddsItsFolderAndNode()
 		{
 			// Snapshots taken before, and "Do not ask again" with No: the read itself takes none.
@@ -85,6 +97,42 @@ namespace Tiger.Tests
 				Assert.True(table.Valid, file);
 				Assert.False(table.is8point4Table(), file);
 			}
+		}
+
+		[Fact]
+		public void ReadGoesOnWhenTheAcceptedNewerTableIsGone()
+		{
+			// A newer shipped table, gone by the time the user accepts it.
+			string folder = Path.Combine(_root, "GasTables");
+			Directory.CreateDirectory(folder);
+			string[] table = File.ReadAllLines(Path.Combine(_device, "gastable.isg"));
+			table[1] = table[1].Replace("2025-03-17", "2026-01-01");
+			File.WriteAllLines(Path.Combine(folder, "newer.isg"), table);
+			CubMessageBox.Answer = (text, caption, buttons) =>
+			{
+				_messages.Add(text);
+				if (text != Language.A_newer_gas_table_is_available)
+				{
+					return DialogResult.OK;
+				}
+				File.Delete(Path.Combine(folder, "newer.isg"));
+				return DialogResult.Yes;
+			};
+			string before = GasTableUtils.Folder;
+			try
+			{
+				GasTableUtils.Folder = folder;
+				Start();
+				Assert.True(Read());
+			}
+			finally
+			{
+				GasTableUtils.Folder = before;
+			}
+
+			Assert.Contains(Language.A_newer_gas_table_is_available, _messages);
+			Assert.Contains("GasTable", InstrumentChildren());
+			Assert.True(Tree.Enabled);
 		}
 
 		[Fact]
