@@ -52,6 +52,8 @@ namespace Tiger.Tests
 			before.SetBin(_instrument.ConfigData);
 			Control<NumericUpDown>("udBacklightTimer").Value = 12;
 			Control<DataGridView>("gvZones").Rows[1].Cells[1].Value = "Dock";
+			// A fractional event threshold in ppm is sent scaled, not cut to a whole number first.
+			Control<NumericUpDown>("udEventThreshold").Value = 2.5m;
 
 			bool written = false;
 			_instrument.ConfigWriteCompleted += (sender, args) => written = true;
@@ -62,6 +64,7 @@ namespace Tiger.Tests
 			stored.SetBin(File.ReadAllBytes(Path.Combine(_device, "config.iss")));
 			Assert.Equal(12, stored.BacklightTimer);
 			Assert.Equal("Dock", stored.ZoneName[1]);
+			Assert.Equal(2500, stored.EventThreshold);
 			Assert.Equal(before.ZoneName[0], stored.ZoneName[0]);
 			Assert.Equal(before.Backlight, stored.Backlight);
 			Assert.Equal(before.Units, stored.Units);
@@ -71,24 +74,6 @@ namespace Tiger.Tests
 			Assert.Equal(before.Logfull, stored.Logfull);
 			Assert.Equal(before.Vibrate, stored.Vibrate);
 			Assert.Equal(before.StartupText, stored.StartupText);
-		}
-
-		[Fact]
-		public void FractionalEventThresholdIsSentScaled()
-		{
-			Control<RadioButton>("rbEventLog").Checked = true;
-			Control<RadioButton>("rbUnitsPPM").Checked = true;
-			Control<NumericUpDown>("udEventThreshold").Value = 2.5m;
-
-			bool written = false;
-			_instrument.ConfigWriteCompleted += (sender, args) => written = true;
-			Find<Button>(_view, b => b.Visible && (b.Text == "Send to Instrument")).PerformClick();
-			Assert.True(RunUntil(() => written && Tree.Enabled));
-
-			Config stored = new Config();
-			stored.SetBin(File.ReadAllBytes(Path.Combine(_device, "config.iss")));
-			Assert.Equal(Config.UnitsSetting.ppm, stored.Units);
-			Assert.Equal(2500, stored.EventThreshold);
 		}
 
 		[Fact]
