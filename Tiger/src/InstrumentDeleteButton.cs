@@ -5,17 +5,16 @@ using SourceGrid.Cells.Controllers;
 using SourceGrid.Cells.Views;
 using SourceGrid.Cells.Editors;
 using SourceGrid.Cells;
-using GridType = SourceGrid.Grid;
 using static Configuration.Folders;
 
 namespace Tiger
 {
     public class InstrumentDeleteButton : SourceGrid.Cells.Controllers.Button
     {
-        private GridType _grid = null;
+        private SourceGrid.Grid _grid = null;
         private string _instrument = null;
 
-        public InstrumentDeleteButton(GridType grid, string instrument)
+        public InstrumentDeleteButton(SourceGrid.Grid grid, string instrument)
         {
             _grid = grid;
             _instrument = instrument;
