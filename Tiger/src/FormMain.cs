@@ -83,11 +83,11 @@ namespace Tiger
 			_Snapshots = new ArrayList();
 			try
 			{
-				Point l = Tiger.Properties.Settings.Default.WindowLocation;
-				Size s = Tiger.Properties.Settings.Default.WindowSize;
+				Point location = Tiger.Properties.Settings.Default.WindowLocation;
+				Size size = Tiger.Properties.Settings.Default.WindowSize;
 				this.StartPosition = FormStartPosition.Manual;
-				this.Location = l;
-				this.Size = s;
+				this.Location = location;
+				this.Size = size;
 			}
 			catch(System.NullReferenceException){}
 			_DebugView = new UCDebug();
@@ -243,17 +243,17 @@ namespace Tiger
 			this.Text = "Tiger PC";
 
 
-			System.Windows.Forms.Timer T = new System.Windows.Forms.Timer();
-			T.Tick += new EventHandler(T_Tick);
-			T.Interval = 1000;
-			T.Enabled = true;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Tick += new EventHandler(timer_Tick);
+			timer.Interval = 1000;
+			timer.Enabled = true;
 		}
 
 		/// <summary>
 		/// Runs once, one second after Load. The timer disables itself before the message box,
 		/// whose modal loop would otherwise let Tick fire every second.
 		/// </summary>
-		private void T_Tick(object sender, EventArgs e)
+		private void timer_Tick(object sender, EventArgs e)
 		{
 			(sender as System.Windows.Forms.Timer).Enabled = false;
 			if (UpgradeChecker.GetChecker().isNewVersionDownloaded())
@@ -593,14 +593,14 @@ namespace Tiger
 						// Tree node names take the form "Kind,serial[,more]". Read on the Connect
 						// root starts a read with no serial. On an instrument node, the second
 						// field is the serial.
-						string[] xxx = treeViewNavigator.SelectedNode.Name.Split(",".ToCharArray());
-						if (xxx[0] == "Connect") // initial startup all
+						string[] nameFields = treeViewNavigator.SelectedNode.Name.Split(",".ToCharArray());
+						if (nameFields[0] == "Connect") // initial startup all
 						{
 							ReadAll(null, true);
 						}
-						else if ((xxx.Length > 1))
+						else if ((nameFields.Length > 1))
 						{
-							ReadAll(xxx[1], true);
+							ReadAll(nameFields[1], true);
 						}
 					}
 					break;
@@ -608,10 +608,10 @@ namespace Tiger
 					{
 						// Skip reads the selected instrument offline and needs a serial in the
 						// node name.
-						string[] xxx = treeViewNavigator.SelectedNode.Name.Split(",".ToCharArray());
-						if (xxx.Length >= 2)
+						string[] nameFields = treeViewNavigator.SelectedNode.Name.Split(",".ToCharArray());
+						if (nameFields.Length >= 2)
 						{
-							ReadAll(xxx[1], false);
+							ReadAll(nameFields[1], false);
 						}
 					}
 					break;
@@ -1001,10 +1001,10 @@ namespace Tiger
 		private void treeViewNavigator_AfterSelect(object sender, TreeViewEventArgs e)
 		{
 			TreeView tree = (TreeView)sender;
-			string[] xxx = tree.SelectedNode.Name.Split(",".ToCharArray());
-			if (xxx.Length >= 1)
+			string[] nameFields = tree.SelectedNode.Name.Split(",".ToCharArray());
+			if (nameFields.Length >= 1)
 			{
-				switch (xxx[0])
+				switch (nameFields[0])
 				{
 					case "Debug":
 						ChangeView("Debug");
@@ -1020,8 +1020,8 @@ namespace Tiger
 
 					// Selecting an instrument reloads its snapshots from disk every time.
 					case "Instrument":
-						LoadSnapshots(tree.SelectedNode, xxx[1]);
-						instrumentControl.UpdateSnapshotSetting(xxx[1]);
+						LoadSnapshots(tree.SelectedNode, nameFields[1]);
+						instrumentControl.UpdateSnapshotSetting(nameFields[1]);
 						ChangeView("ConnectOrOffline");
 						break;
 
@@ -1063,23 +1063,23 @@ namespace Tiger
 						break;
 
 					case "DatalogSession":
-						int i = 0;
-						if (xxx.Length >= 2)
+						int datalogSessionIndex = 0;
+						if (nameFields.Length >= 2)
 						{
-							i = int.Parse(xxx[1]);
+							datalogSessionIndex = int.Parse(nameFields[1]);
 						}
-						this.datalogControl.LoadSession(i);
+						this.datalogControl.LoadSession(datalogSessionIndex);
 						this.datalogControl.GotoSessionStartPoint();
 						ChangeView("Datalog");
 						break;
 
 					case "HandSSession":
-						int lll = 0;
-						if (xxx.Length >= 2)
+						int handSSessionIndex = 0;
+						if (nameFields.Length >= 2)
 						{
-							lll = int.Parse(xxx[1]);
+							handSSessionIndex = int.Parse(nameFields[1]);
 						}
-						this.HandSdatalogControl.LoadHandSSession(lll);
+						this.HandSdatalogControl.LoadHandSSession(handSSessionIndex);
 						this.HandSdatalogControl.GotoSessionStartPoint();
 						ChangeView("HandSDatalog");
 						break;
@@ -1090,105 +1090,105 @@ namespace Tiger
 
 					case "Snapshots":
 						{
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
 							snaps.ShowSnapshots();
-							ChangeView("Snapshots", xxx[1]);
+							ChangeView("Snapshots", nameFields[1]);
 						}
 						break;
 
 					case "Snapshot":
 						{
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
-							snaps.OpenSnapshot(xxx[1], xxx[2]);
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
+							snaps.OpenSnapshot(nameFields[1], nameFields[2]);
 							snaps.ShowNone();
-							ChangeView("Snapshots", xxx[1]);
+							ChangeView("Snapshots", nameFields[1]);
 						}
 						break;
 
 					case "SnapshotConfiguration":
 						{
-							string configPath = Path.Combine(Path.Combine(Configuration.Folders.SnapshotsRoot(xxx[1]), xxx[2]), "config.iss");
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
+							string configPath = Path.Combine(Path.Combine(Configuration.Folders.SnapshotsRoot(nameFields[1]), nameFields[2]), "config.iss");
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
 							snaps.ShowConfig();
-							ChangeView("Snapshots", xxx[1]);
+							ChangeView("Snapshots", nameFields[1]);
 						}
 						break;
 
 					case "SnapshotSummary":
 						{
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
 							snaps.ShowSummary();
-							ChangeView("Snapshots", xxx[1]);
+							ChangeView("Snapshots", nameFields[1]);
 						}
 						break;
 
 					case "SnapshotGastable":
 						{
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
-							ChangeView("Snapshots", xxx[1]);
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
+							ChangeView("Snapshots", nameFields[1]);
 							snaps.ShowGastable();
 						}
 						break;
 
 					case "SnapshotSessions":
 						{
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
 							snaps.ShowSessions();
-							ChangeView("Snapshots", xxx[1]);
+							ChangeView("Snapshots", nameFields[1]);
 						}
 						break;
 						
 					case "SnapshotDatalog":
 						{
-							int ix = 0;
+							int sessionIndex = 0;
 							// SnapshotDatalog and SnapshotHandSSession names hold four fields:
 							// kind, serial, snapshot, session index.
-							if (xxx.Length >= 4)
+							if (nameFields.Length >= 4)
 							{
-								ix = int.Parse(xxx[3]);
+								sessionIndex = int.Parse(nameFields[3]);
 							}
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
-							snaps.LoadSession(ix);
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
+							snaps.LoadSession(sessionIndex);
 							snaps.ShowDatalog();
-							ChangeView("Snapshots", xxx[1]);
+							ChangeView("Snapshots", nameFields[1]);
 						}
 						break;
 						
 					case "SnapshotHandSSession":
 						{
-							int ixx = 0;
-							if (xxx.Length >= 4)
+							int sessionIndex = 0;
+							if (nameFields.Length >= 4)
 							{
-								ixx = int.Parse(xxx[3]);
+								sessionIndex = int.Parse(nameFields[3]);
 							}
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
-							snaps.LoadHandSSession(ixx);
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
+							snaps.LoadHandSSession(sessionIndex);
 							snaps.ShowHandSDatalog();
-							ChangeView("Snapshots", xxx[1]);
+							ChangeView("Snapshots", nameFields[1]);
 						}
 						break;
 
 					case "SnapshotHandS":
 						{
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
 							snaps.ShowHandS();
-							ChangeView("Snapshots", xxx[1]);
+							ChangeView("Snapshots", nameFields[1]);
 						}
 						break;
 
 					case "SnapshotLogo":
 						{
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
 							snaps.ShowLogo();
-							ChangeView("Snapshots", xxx[1]);
+							ChangeView("Snapshots", nameFields[1]);
 						}
 						break;
 
 					case "SnapshotFeatures":
 						{
-							UCSnapshots snaps = GetSnapshot(xxx[1]);
+							UCSnapshots snaps = GetSnapshot(nameFields[1]);
 							snaps.ShowFeatures();
-							ChangeView("Snapshots", xxx[1]);
+							ChangeView("Snapshots", nameFields[1]);
 						}
 						break;
 
