@@ -1251,11 +1251,9 @@ namespace Tiger
 		/// </summary>
 		private TreeNode FindInstrumentNode(string serialNo)
 		{
-			TreeNode tn;
 			try
 			{
-				tn = this.treeViewNavigator.Nodes["Connect"].Nodes["Instrument," + serialNo];
-				return tn;
+				return this.treeViewNavigator.Nodes["Connect"].Nodes["Instrument," + serialNo];
 			}
 			catch { }
 
@@ -1334,9 +1332,7 @@ namespace Tiger
 					}
 					else
 					{
-						string msg;
-						msg = $"{Language.PCVersionNeeded}{Global.MyInstrument.Status.NeededPCVersion.ToString()}{Environment.NewLine}{Language.SuggestUpgrade}{Environment.NewLine}{Environment.NewLine}{Language.VersionIncompatibility}";
-						CubMessageBox.Show(this, msg, Application.ProductName, MessageBoxButtons.OK, true);
+						CubMessageBox.Show(this, $"{Language.PCVersionNeeded}{Global.MyInstrument.Status.NeededPCVersion.ToString()}{Environment.NewLine}{Language.SuggestUpgrade}{Environment.NewLine}{Environment.NewLine}{Language.VersionIncompatibility}", Application.ProductName, MessageBoxButtons.OK, true);
 					}
 
 				}
