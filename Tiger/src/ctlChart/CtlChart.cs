@@ -1127,19 +1127,19 @@ namespace ctlChart
 
         private void vScrollBarPanY_Scroll(object sender, System.Windows.Forms.ScrollEventArgs e)
         {
-            int usServerTime = 0;
+            int val = 0;
 
             if (this.vScrollBarPanY.SmallChange > 0)
             {
-               usServerTime = (e.NewValue + (this.vScrollBarPanY.SmallChange/2)) / this.vScrollBarPanY.SmallChange;
-               usServerTime = usServerTime * this.vScrollBarPanY.SmallChange;
+               val = (e.NewValue + (this.vScrollBarPanY.SmallChange/2)) / this.vScrollBarPanY.SmallChange;
+               val = val * this.vScrollBarPanY.SmallChange;
             }
 
           // The vertical bar runs top-down while values run bottom-up, so the value is mirrored
           // and then turned from thousandths back to a reading. This is the inverse of the val
           // formula in AdjustScrollBars. With Maximum 8400, Minimum 0, LargeChange 400 and value
           // 4000, the lower limit is (8400 + 0 - 400 - 4000) / 1000 = 4.
-          double lowerLimitValue = (vScrollBarPanY.Maximum + vScrollBarPanY.Minimum - vScrollBarPanY.LargeChange - usServerTime) / 1000.0;
+          double lowerLimitValue = (vScrollBarPanY.Maximum + vScrollBarPanY.Minimum - vScrollBarPanY.LargeChange - val) / 1000.0;
           // The span of the value axis is kept, so scrolling never zooms.
           double upperLimitValue = lowerLimitValue + (this._vaxis.Maximum - this._vaxis.Minimum);
 
