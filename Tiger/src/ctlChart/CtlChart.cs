@@ -683,7 +683,7 @@ namespace ctlChart
                   Row = TableSize - 1;                         
                } 
 
-               DataRow r = (DataRow) this.DataSource.Rows[Row];
+               DataRow r = this.DataSource.Rows[Row];
                rowTime  = this._session.GetRowTime(Row);
 
                float reading = this._session.GetRowValue(0, Row);
@@ -761,7 +761,7 @@ namespace ctlChart
                      {
                           
                           // shift down to previous row
-                        DataRow r1 = (DataRow) this.DataSource.Rows[previousSessionRow];
+                        DataRow r1 = this.DataSource.Rows[previousSessionRow];
 
                         float reading1 = this._session.GetRowValue(0, previousSessionRow);
                         float reading2 = this._session.GetRowValue(1, previousSessionRow);
@@ -779,7 +779,7 @@ namespace ctlChart
                         }
                      }
 
-                     DataRow r2 = (DataRow) this.DataSource.Rows[SessionRow];
+                     DataRow r2 = this.DataSource.Rows[SessionRow];
 
                      nearest_sessionRow = SessionRow;
                      nearest_datetime = this._session.GetRowTime(SessionRow);
