@@ -403,17 +403,17 @@ namespace Tiger
 			// Only column 1 is coloured. The colour comes from the value in the Reading column,
 			// which must be stored as double or the unboxing cast throws.
 			if (e.ColumnIndex == 1) { // reading
-				int j, row = e.RowIndex;
+				int readingColumn, row = e.RowIndex;
 
-				j = _Session.Data.Columns.IndexOf("Reading");
+				readingColumn = _Session.Data.Columns.IndexOf("Reading");
 				if (row < _Session.Data.Rows.Count)
 				{
 					// An alarm level of zero or less disables that threshold. Above the upper
 					// level the cell is red; otherwise, above the lower level it is orange.
-					if (_Session.upperAlarm > 0.0 && ((double)_Session.Data.Rows[row][j]) > _Session.upperAlarm)
+					if (_Session.upperAlarm > 0.0 && ((double)_Session.Data.Rows[row][readingColumn]) > _Session.upperAlarm)
 					{
 						e.CellStyle = redcell;
-					} else if (_Session.lowerAlarm > 0.0 && ((double)_Session.Data.Rows[row][j]) > _Session.lowerAlarm)
+					} else if (_Session.lowerAlarm > 0.0 && ((double)_Session.Data.Rows[row][readingColumn]) > _Session.lowerAlarm)
 					{
 						e.CellStyle = orangecell;
 					}
@@ -426,7 +426,7 @@ namespace Tiger
 						{
 							e.CellStyle = redcell;
 						}
-						if (((double)_Session.Data.Rows[row][j]) > 200.0)
+						if (((double)_Session.Data.Rows[row][readingColumn]) > 200.0)
 						{
 							e.CellStyle = redcell;
 						}
@@ -493,8 +493,8 @@ namespace Tiger
 		{
 			System.Drawing.Image img = System.Drawing.Image.FromStream(streamToPrint);
 
-			int m_marginLeft = e.MarginBounds.X;
-			int m_marginTop = e.MarginBounds.Y;
+			int marginLeft = e.MarginBounds.X;
+			int marginTop = e.MarginBounds.Y;
 			int imgWidth = img.Width;
 			int imgHeight = img.Height;
 
@@ -504,7 +504,7 @@ namespace Tiger
 				imgHeight = e.MarginBounds.Height;
 			}
 			// The image fills the margin width at the height worked out above.
-			Rectangle destRect = new Rectangle(m_marginLeft, m_marginTop, e.MarginBounds.Width, imgHeight);
+			Rectangle destRect = new Rectangle(marginLeft, marginTop, e.MarginBounds.Width, imgHeight);
 			e.Graphics.DrawImage(img, destRect);
 			img.Dispose();
 
@@ -904,9 +904,9 @@ namespace Tiger
             }
         }
 
-        internal void SetInstrumentSerial(Instrument instrument, string p) {
+        internal void SetInstrumentSerial(Instrument instrument, string serialNumber) {
 			_instrument = instrument;
-            _instrumentSerialNumber = p;
+            _instrumentSerialNumber = serialNumber;
         }
 
 		private void zoomToFitToolStripMenuItem_Click(object sender, EventArgs e)
