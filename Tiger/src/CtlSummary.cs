@@ -164,9 +164,9 @@ namespace Tiger
             // in their values.
             HideCalibrationParameters();
             // This only writes to the trace output and changes no state.
-            foreach (var e in Assembly.GetExecutingAssembly().GetManifestResourceNames())
+            foreach (var resourceName in Assembly.GetExecutingAssembly().GetManifestResourceNames())
             {
-                System.Diagnostics.Trace.WriteLine(e);
+                System.Diagnostics.Trace.WriteLine(resourceName);
             }
             // The due-date row and the overdue flag stay hidden until SetConfig decides whether
             // reminders apply.
@@ -778,12 +778,12 @@ namespace Tiger
             SelectCalAtSpan1Low = _instrument.Status.SelectCalAtSpan1Low;
 
 
-            bool warning = false;
+            bool showBar = false;
 
             //
             //  Adjust Datalog progress bar
             //
-            warning = false;
+            showBar = false;
             double size;
             double hands;
             double capacity;
@@ -809,19 +809,19 @@ namespace Tiger
                             value = 100;
                         pbDatalogUsed.Value = value;
 
-                        warning = true;
+                        showBar = true;
                     }
                 }
             }
 
-            // Here warning only means a percentage was computed. The bar is hidden when either
+            // showBar is set only when a percentage was computed. The bar is hidden when either
             // value is missing or unparsable, or when capacity is zero.
-            pbDatalogUsed.Visible = warning;
+            pbDatalogUsed.Visible = showBar;
 
             //
             //  Adjust file system bar
             //
-            warning = false;
+            showBar = false;
             double free;
             if (double.TryParse(FileSystemFree, out free))
             {
@@ -837,13 +837,13 @@ namespace Tiger
                             value = 100;
                         pbFileSystemFree.Value = value;
 
-                        warning = true;
+                        showBar = true;
                     }
                 }
             }
             // Same rule as the datalog bar: the bar shows only when both values parse and capacity
             // is above zero.
-            pbFileSystemFree.Visible = warning;
+            pbFileSystemFree.Visible = showBar;
 
             // The name wins over the serial number. When the serial is empty, InstrumentDesc keeps
             // its earlier value, since Clear does not reset it.
