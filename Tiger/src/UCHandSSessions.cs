@@ -116,9 +116,9 @@ namespace Tiger
             }
         }
 
-        internal void SetSnapshot(bool p, string id)
+        internal void SetSnapshot(bool snapshot, string id)
         {
-            _snapshot = p;
+            _snapshot = snapshot;
             if (_snapshot == true)
             {
                 // Clearing first stops repeated calls from adding duplicate session entries.

@@ -214,9 +214,9 @@ namespace Tiger
             }
         }
 
-        internal void SetSnapshot(bool p, string id)
+        internal void SetSnapshot(bool snapshot, string id)
         {
-            _snapshot = p;
+            _snapshot = snapshot;
             if(_snapshot)
             {
                 this.deleteSessionToolStripMenuItem.DropDownItems.Clear();
