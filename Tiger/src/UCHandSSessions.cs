@@ -95,22 +95,22 @@ namespace Tiger
                 var s = Encoding.GetEncoding(1252).GetString(bdata);
                 _sessions.AddRange(HandSSession.GetSessions(s, false));
                 CreateExportMenu();
-                foreach (var hd in _sessions)
+                foreach (var session in _sessions)
                 {
                     // Items are added in the same order as _sessions, so a list index is also a
                     // _sessions index; the export of checked sessions relies on this.
-                    var itm = listView1.Items.Add(hd.sessionNo, hd.sessionNo, imageKey: null);
-                    itm.SubItems.Add(hd.zoneName);
-                    itm.SubItems.Add(hd.startTime.ToString());
-                    itm.SubItems.Add(hd.gases);
-                    itm.SubItems.Add(hd.FinalSTEL);
-                    itm.SubItems.Add(hd.FinalTWA);
+                    var itm = listView1.Items.Add(session.sessionNo, session.sessionNo, imageKey: null);
+                    itm.SubItems.Add(session.zoneName);
+                    itm.SubItems.Add(session.startTime.ToString());
+                    itm.SubItems.Add(session.gases);
+                    itm.SubItems.Add(session.FinalSTEL);
+                    itm.SubItems.Add(session.FinalTWA);
 
                     if (tn != null)
                     {
                         // The tree node key is the prefix, a comma and the session's index, for
                         // example "abc,3".
-                        tn.Nodes.Add(keyPrefix + "," + hd.index + "", Language.Session + " " + hd.sessionNo);
+                        tn.Nodes.Add(keyPrefix + "," + session.index + "", Language.Session + " " + session.sessionNo);
                     }
                 }
             }
@@ -127,12 +127,12 @@ namespace Tiger
                 deleteSessionToolStripMenuItem.Visible = true;
                 deleteToolStripMenuItem.Enabled = true;
                 _snapshot_id = id;
-                foreach (HandSSession D in _sessions)
+                foreach (HandSSession session in _sessions)
                 {
                     ToolStripMenuItem stripbtn = new ToolStripMenuItem();
-                    stripbtn.Name = Language.Session + D.sessionNo;
+                    stripbtn.Name = Language.Session + session.sessionNo;
                     stripbtn.Size = new Size(152, 22);
-                    stripbtn.Text = Language.Session + " " + D.sessionNo;
+                    stripbtn.Text = Language.Session + " " + session.sessionNo;
                     stripbtn.Click += new EventHandler(menuItem_Click);
                     deleteSessionToolStripMenuItem.DropDownItems.Add(stripbtn);
                 }
@@ -150,8 +150,8 @@ namespace Tiger
 
         private void exportSessionToExcelToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var ckd = listView1.CheckedIndices;
-            if (ckd.Count < 1)
+            var checkedIndices = listView1.CheckedIndices;
+            if (checkedIndices.Count < 1)
             {
                 CubMessageBox.Show("Select some sessions to export!"); return;
             }
@@ -164,11 +164,11 @@ namespace Tiger
             {
                 var first = true;
                 var result = true;
-                foreach (var k in ckd)
+                foreach (var index in checkedIndices)
                 {
                     // CheckedIndices are used directly as _sessions positions. The third argument
                     // is false only for the first exported session and true for every later one.
-                    if (_sessions[(int)k].ExportExcel(fileExport.FileName, _Instrument, !first) == false)
+                    if (_sessions[(int)index].ExportExcel(fileExport.FileName, _Instrument, !first) == false)
                     {
                         result = false;
                         // The loop stops at the first failed session. Sessions already exported
@@ -223,14 +223,14 @@ namespace Tiger
 
         void menuItem_Click(object sender, EventArgs e)
         {
-            foreach (HandSSession D in _sessions)
+            foreach (HandSSession session in _sessions)
             {
                 // The match uses the menu text built in SetSnapshot, because ToString on a menu
                 // item returns its Text. Both formats must stay identical. If two sessions share a
                 // number, only the first is deleted.
-                if ((Language.Session + " " + D.sessionNo).Equals(sender.ToString()))
+                if ((Language.Session + " " + session.sessionNo).Equals(sender.ToString()))
                 {
-                    DeleteSession(D);
+                    DeleteSession(session);
                     return;
                 }
             }
@@ -241,50 +241,50 @@ namespace Tiger
             var handSLogFile = Folders.SnapshotsRoot(_Instrument.SerialNo);
             handSLogFile = Path.Combine(handSLogFile, _snapshot_id);
             handSLogFile = Path.Combine(handSLogFile, "handlog.isd");
-            Boolean recording = false;
-            StreamReader r = null;
-            StreamWriter w = null;
+            Boolean skipping = false;
+            StreamReader reader = null;
+            StreamWriter writer = null;
             try
             {
                 // Read and written as Windows-1252, as Init decodes the log, so every byte of the
                 // kept sessions stays as it was.
-                r = new StreamReader(handSLogFile, Encoding.GetEncoding(1252));
+                reader = new StreamReader(handSLogFile, Encoding.GetEncoding(1252));
                 // A leftover temp file from an earlier run is removed before the new one is
                 // written.
                 if (File.Exists(handSLogFile + ".tmp"))
                 {
                     File.Delete(handSLogFile + ".tmp");
                 }
-                w = new StreamWriter(handSLogFile + ".tmp", false, Encoding.GetEncoding(1252));
-                while (r.EndOfStream == false)
+                writer = new StreamWriter(handSLogFile + ".tmp", false, Encoding.GetEncoding(1252));
+                while (reader.EndOfStream == false)
                 {
-                    string s = r.ReadLine();
+                    string s = reader.ReadLine();
                     // A HANDLOG header whose third field equals the session number starts
                     // skipping. Any other header with at least three fields stops it. Lines before
                     // the first header are always kept.
                     if (s.StartsWith("HANDLOG,"))
                     {
-                        var lst = s.Split(',');
-                        if (lst.Length > 2)
+                        var fields = s.Split(',');
+                        if (fields.Length > 2)
                         {
-                            string sessionNo = lst[2];
+                            string sessionNo = fields[2];
                             if (session.sessionNo.Equals(sessionNo))
                             {
-                                recording = true;
+                                skipping = true;
                             }
                             else
                             {
-                                recording = false;
+                                skipping = false;
                             }
                         }
                     }
-                    if (recording == false)
+                    if (skipping == false)
                     {
-                        w.WriteLine(s);
+                        writer.WriteLine(s);
                     }
                 }
-                r.Close();
-                w.Close();
+                reader.Close();
+                writer.Close();
                 // The original file is replaced only after both streams are closed.
                 File.Delete(handSLogFile);
                 File.Copy(handSLogFile + ".tmp", handSLogFile);
@@ -295,8 +295,8 @@ namespace Tiger
                 // The error is logged and shown. The view below is still rebuilt from whatever
                 // file is now on disk.
                 log.Error("Exception deleting session " + session.sessionNo, e);
-                r?.Close();
-                w?.Close();
+                reader?.Close();
+                writer?.Close();
                 CubMessageBox.Show(Language.Failed_Delete, Application.ProductName);
             }
             listView1.Items.Clear();
