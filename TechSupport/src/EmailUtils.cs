@@ -28,9 +28,9 @@ namespace TechSupport {
 
                 using (SmtpClient smtc = new SmtpClient(SmtpHost, SmtpPort))
                 {
-                    var netircred = new NetworkCredential("apikey", "SENDGRID_API_KEY_PLACEHOLDER");
+                    var credentials = new NetworkCredential("apikey", "SENDGRID_API_KEY_PLACEHOLDER");
                     smtc.EnableSsl = true;
-                    smtc.Credentials = netircred;
+                    smtc.Credentials = credentials;
                     smtc.Send(mailMessage);
                 }
             }
