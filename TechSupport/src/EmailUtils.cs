@@ -20,8 +20,7 @@ namespace TechSupport {
                     {
                         if (File.Exists(file))
                         {
-                            Attachment attachment = new Attachment(file);
-                            mailMessage.Attachments.Add(attachment);
+                            mailMessage.Attachments.Add(new Attachment(file));
                         }
                     }
                 }
