@@ -20,17 +20,16 @@ namespace TechSupport {
                     {
                         if (File.Exists(file))
                         {
-                            Attachment attachment = new Attachment(file);
-                            mailMessage.Attachments.Add(attachment);
+                            mailMessage.Attachments.Add(new Attachment(file));
                         }
                     }
                 }
 
                 using (SmtpClient smtc = new SmtpClient(SmtpHost, SmtpPort))
                 {
-                    var netircred = new NetworkCredential("apikey", "SENDGRID_API_KEY_PLACEHOLDER");
+                    var credentials = new NetworkCredential("apikey", "SENDGRID_API_KEY_PLACEHOLDER");
                     smtc.EnableSsl = true;
-                    smtc.Credentials = netircred;
+                    smtc.Credentials = credentials;
                     smtc.Send(mailMessage);
                 }
             }
