@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GridType = SourceGrid.Grid;
 using SourceGrid;
 using log4net;
 using static Configuration.Folders;
@@ -8,7 +7,6 @@ using SourceGrid.Cells.Controllers;
 using SourceGrid.Cells.Editors;
 using SourceGrid.Cells.Views;
 using System.Security.Cryptography;
-using StringType = System.String;
 using log4net.Repository.Hierarchy;
 using Ionic.Zip;
 
