@@ -15,7 +15,6 @@ public partial class CtlConfig : UserControl
 		// these changes from user edits. It is cleared only at the end of the method.
 		_updating = true;
 		SetUpgradeButton();
-		_ = config.FileVersion;
 		// Config files older than version 9 carry no reminder fields. The reminder is shown off,
 		// as a 1-step interval, with today's date.
 		if (config.FileVersion < 9)
