@@ -893,8 +893,7 @@ public partial class CtlConfig : UserControl
 				lvDDSource.SelectedItems.CopyTo(moved, 0);
 				for (int j = 0; j < moved.Length; j++)
 				{
-					ListViewItem listViewItem = (ListViewItem)moved[j].Clone();
-					listView.Items.Insert(listView.Items.Count, listViewItem);
+					listView.Items.Insert(listView.Items.Count, (ListViewItem)moved[j].Clone());
 					lvDDSource.Items.Remove(moved[j]);
 				}
 				ClearLVHighlight(listView);
@@ -911,11 +910,9 @@ public partial class CtlConfig : UserControl
 			for (int l = 0; l < array.Length; l++)
 			{
 				ListViewItem listViewItem2 = array[l];
-				int num = index;
 				// A clone is inserted and the original removed, because one ListViewItem cannot
 				// belong to two lists at once.
-				ListViewItem listViewItem3 = (ListViewItem)listViewItem2.Clone();
-				listView.Items.Insert(num, listViewItem3);
+				listView.Items.Insert(index, (ListViewItem)listViewItem2.Clone());
 				lvDDSource.Items.Remove(listViewItem2);
 			}
 			ClearLVHighlight(listView);
@@ -934,8 +931,7 @@ public partial class CtlConfig : UserControl
 				lvDDSource.SelectedItems.CopyTo(moved2, 0);
 				for (int num2 = 0; num2 < moved2.Length; num2++)
 				{
-					ListViewItem listViewItem4 = (ListViewItem)moved2[num2].Clone();
-					listView.Items.Insert(listView.Items.Count, listViewItem4);
+					listView.Items.Insert(listView.Items.Count, (ListViewItem)moved2[num2].Clone());
 					lvDDSource.Items.Remove(moved2[num2]);
 				}
 				ClearLVHighlight(listView);
@@ -968,8 +964,7 @@ public partial class CtlConfig : UserControl
 				{
 					num3 = index2;
 				}
-				ListViewItem listViewItem6 = (ListViewItem)listViewItem5.Clone();
-				listView.Items.Insert(num3, listViewItem6);
+				listView.Items.Insert(num3, (ListViewItem)listViewItem5.Clone());
 				listView.Items.Remove(listViewItem5);
 			}
 			ClearLVHighlight(listView);
