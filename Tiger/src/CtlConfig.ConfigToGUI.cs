@@ -885,35 +885,35 @@ public partial class CtlConfig : UserControl
 				return;
 			}
 			Point pt = listView.PointToClient(new Point(e.X, e.Y));
-			ListViewItem itemAt = listView.GetItemAt(pt.X, pt.Y);
+			ListViewItem target = listView.GetItemAt(pt.X, pt.Y);
 			// A drop on empty space appends at the end.
-			if (itemAt == null)
+			if (target == null)
 			{
 				ListViewItem[] moved = new ListViewItem[lvDDSource.SelectedItems.Count];
 				lvDDSource.SelectedItems.CopyTo(moved, 0);
-				for (int j = 0; j < moved.Length; j++)
+				for (int i = 0; i < moved.Length; i++)
 				{
-					listView.Items.Insert(listView.Items.Count, (ListViewItem)moved[j].Clone());
-					lvDDSource.Items.Remove(moved[j]);
+					listView.Items.Insert(listView.Items.Count, (ListViewItem)moved[i].Clone());
+					lvDDSource.Items.Remove(moved[i]);
 				}
 				ClearLVHighlight(listView);
 				return;
 			}
-			int index = itemAt.Index;
+			int targetIndex = target.Index;
 			// The selection is copied first because removing items from the source changes
 			// SelectedItems while looping.
-			ListViewItem[] array = new ListViewItem[lvDDSource.SelectedItems.Count];
-			for (int k = 0; k < lvDDSource.SelectedItems.Count; k++)
+			ListViewItem[] selected = new ListViewItem[lvDDSource.SelectedItems.Count];
+			for (int i = 0; i < lvDDSource.SelectedItems.Count; i++)
 			{
-				array[k] = lvDDSource.SelectedItems[k];
+				selected[i] = lvDDSource.SelectedItems[i];
 			}
-			for (int l = 0; l < array.Length; l++)
+			for (int i = 0; i < selected.Length; i++)
 			{
-				ListViewItem listViewItem2 = array[l];
+				ListViewItem item = selected[i];
 				// A clone is inserted and the original removed, because one ListViewItem cannot
 				// belong to two lists at once.
-				listView.Items.Insert(index, (ListViewItem)listViewItem2.Clone());
-				lvDDSource.Items.Remove(listViewItem2);
+				listView.Items.Insert(targetIndex, (ListViewItem)item.Clone());
+				lvDDSource.Items.Remove(item);
 			}
 			ClearLVHighlight(listView);
 		}
@@ -923,49 +923,49 @@ public partial class CtlConfig : UserControl
 			{
 				return;
 			}
-			Point pt2 = listView.PointToClient(new Point(e.X, e.Y));
-			ListViewItem itemAt2 = listView.GetItemAt(pt2.X, pt2.Y);
-			if (itemAt2 == null)
+			Point pt = listView.PointToClient(new Point(e.X, e.Y));
+			ListViewItem target = listView.GetItemAt(pt.X, pt.Y);
+			if (target == null)
 			{
-				ListViewItem[] moved2 = new ListViewItem[lvDDSource.SelectedItems.Count];
-				lvDDSource.SelectedItems.CopyTo(moved2, 0);
-				for (int num2 = 0; num2 < moved2.Length; num2++)
+				ListViewItem[] moved = new ListViewItem[lvDDSource.SelectedItems.Count];
+				lvDDSource.SelectedItems.CopyTo(moved, 0);
+				for (int i = 0; i < moved.Length; i++)
 				{
-					listView.Items.Insert(listView.Items.Count, (ListViewItem)moved2[num2].Clone());
-					lvDDSource.Items.Remove(moved2[num2]);
+					listView.Items.Insert(listView.Items.Count, (ListViewItem)moved[i].Clone());
+					lvDDSource.Items.Remove(moved[i]);
 				}
 				ClearLVHighlight(listView);
 				return;
 			}
-			int index2 = itemAt2.Index;
-			ListViewItem[] array2 = new ListViewItem[listView.SelectedItems.Count];
-			for (int m = 0; m < listView.SelectedItems.Count; m++)
+			int targetIndex = target.Index;
+			ListViewItem[] selected = new ListViewItem[listView.SelectedItems.Count];
+			for (int i = 0; i < listView.SelectedItems.Count; i++)
 			{
-				array2[m] = listView.SelectedItems[m];
+				selected[i] = listView.SelectedItems[i];
 			}
-			for (int n = 0; n < array2.Length; n++)
+			for (int i = 0; i < selected.Length; i++)
 			{
-				ListViewItem listViewItem5 = array2[n];
-				int num3 = index2;
+				ListViewItem item = selected[i];
+				int insertAt = targetIndex;
 				// Dropping an item onto itself ends the move with no change and no highlight
 				// reset.
-				if (num3 == listViewItem5.Index)
+				if (insertAt == item.Index)
 				{
 					return;
 				}
 				// An item above the target is inserted one past it, because removing the original
 				// then shifts the list up. For example, moving 1 onto 3 inserts at 4, and after
 				// the removal it sits at 3.
-				if (listViewItem5.Index < num3)
+				if (item.Index < insertAt)
 				{
-					num3++;
+					insertAt++;
 				}
 				else
 				{
-					num3 = index2;
+					insertAt = targetIndex;
 				}
-				listView.Items.Insert(num3, (ListViewItem)listViewItem5.Clone());
-				listView.Items.Remove(listViewItem5);
+				listView.Items.Insert(insertAt, (ListViewItem)item.Clone());
+				listView.Items.Remove(item);
 			}
 			ClearLVHighlight(listView);
 		}
@@ -974,32 +974,32 @@ public partial class CtlConfig : UserControl
 	private void SoftMenu_DragOver(object sender, DragEventArgs e)
 	{
 		ListView listView = (ListView)sender;
-		int num = 0;
+		int slot = 0;
 		// Hover state slot 0 is for menu A. Every other list shares slot 1.
 		if (listView.Name != "lvSoftMenuA")
 		{
-			num = 1;
+			slot = 1;
 		}
 		Point pt = new Point(0, 0);
 		pt.X = e.X;
 		pt.Y = e.Y;
 		pt = listView.PointToClient(pt);
-		hoverItem[num] = listView.GetItemAt(pt.X, pt.Y);
+		hoverItem[slot] = listView.GetItemAt(pt.X, pt.Y);
 		e.Effect = DragDropEffects.Move;
 		pt.X = e.X;
 		pt.Y = e.Y;
 		pt = listView.PointToClient(pt);
-		hoverItem[num] = listView.GetItemAt(pt.X, pt.Y);
+		hoverItem[slot] = listView.GetItemAt(pt.X, pt.Y);
 		// The highlight is redrawn only when the hovered index changes. BeginUpdate and EndUpdate
 		// batch the repaint.
-		if (hoverItem[num] != null && savedHoverIndex[num] != hoverItem[num].Index)
+		if (hoverItem[slot] != null && savedHoverIndex[slot] != hoverItem[slot].Index)
 		{
 			listView.BeginUpdate();
 			ClearLVHighlight(listView);
-			hoverItem[num].BackColor = Color.DarkBlue;
-			hoverItem[num].ForeColor = Color.White;
+			hoverItem[slot].BackColor = Color.DarkBlue;
+			hoverItem[slot].ForeColor = Color.White;
 			listView.EndUpdate();
-			savedHoverIndex[num] = hoverItem[num].Index;
+			savedHoverIndex[slot] = hoverItem[slot].Index;
 		}
 	}
 
