@@ -612,11 +612,11 @@ public partial class CtlConfig : UserControl
 			{
 				// Bit 0x80 wins over bit 0x40, so 0xC0 selects Ask. With neither bit set the mode
 				// is Basic.
-				if ((config.SelectConfiguration & 0x80) == 128)
+				if ((config.SelectConfiguration & 0x80) == 0x80)
 				{
 					rbSelAsk.Checked = true;
 				}
-				else if ((config.SelectConfiguration & 0x40) == 64)
+				else if ((config.SelectConfiguration & 0x40) == 0x40)
 				{
 					rbSelAdv.Checked = true;
 				}
