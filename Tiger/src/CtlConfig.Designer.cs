@@ -2006,7 +2006,7 @@ namespace Tiger
             rbLamp9p8.TabIndex = 21;
             rbLamp9p8.TabStop = true;
             rbLamp9p8.UseVisualStyleBackColor = true;
-            rbLamp9p8.CheckedChanged += new System.EventHandler(rbLamp10p2_CheckedChanged);
+            rbLamp9p8.CheckedChanged += new System.EventHandler(rbLamp9p8_CheckedChanged);
             // 
             // rbLamp8p4
             // 

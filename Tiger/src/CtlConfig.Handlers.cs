@@ -544,7 +544,7 @@ namespace Tiger
             UpdateCalibrationDetails();
         }
 
-        private void rbLamp10p2_CheckedChanged(object sender, System.EventArgs e)
+        private void rbLamp9p8_CheckedChanged(object sender, System.EventArgs e)
         {
             UpdateCalibrationDetails();
         }
